@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class CardCollectDayScrollView : DynamicScrollView
+{
+    public GameObject itemObject;
+
+    /// <summary>
+    /// Parents the row under the grid when one is set, otherwise under the scroll view.
+    /// </summary>
+    public GameObject addItem(int id, int state, int cardId)
+    {
+        GameObject gameObject = itemObject;
+        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(((Component)grid).gameObject, gameObject);
+        CardCollectDayItem component = obj.GetComponent<CardCollectDayItem>();
+        component.show(id, state, cardId);
+        return obj;
+    }
+}

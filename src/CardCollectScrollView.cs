@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class CardCollectScrollView : DynamicScrollView
+{
+    public GameObject itemObject;
+
+    /// <summary>
+    /// Parents the entry under the grid when one is set, otherwise under the scroll view.
+    /// </summary>
+    public GameObject addItem(ActivityData.CardCollectListInfo info)
+    {
+        GameObject gameObject = itemObject;
+        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(((Component)grid).gameObject, gameObject);
+        CardCollectItem component = obj.GetComponent<CardCollectItem>();
+        component.show(info);
+        return obj;
+    }
+}

@@ -1,0 +1,232 @@
+using UnityEngine;
+using System.Collections;
+using System;
+using LitJson;
+
+public class CityPanel : BaseMonoBehaviour {
+
+	public GameObject heroPrefab;
+	
+	public UIButton btn3;
+
+	private const float topY = 65;
+	
+	private const float downY = -170;
+
+	private ArrayList heroList;
+
+	private ArrayList nameFirst;
+
+	private ArrayList nameSecond;
+	
+	// Use this for initialization
+	public void Awake () {
+		UIEventListener.Get(btn3.gameObject).onClick = onClick;
+		heroList = new ArrayList();
+	}
+
+	
+	public void OnEnable()
+	{
+		if((bool)Socket)
+		{
+			Socket.Send(CMD.Friend_online);
+			Socket.addCallBack(CMD.Friend_online , onOnlineBack);
+
+			// Both name lists are filled together, once per component, so checking nameFirst
+			// covers both.
+			if(nameFirst == null)
+			{
+				nameFirst = new ArrayList();
+				nameSecond = new ArrayList();
+
+				string[] rowArray = StringUtil.Split(Manager.Language.GetString("CreateRole.nameFirst" , string.Empty) , ",");
+				int rowLength = rowArray.Length;
+				for (int j = 0; j < rowLength; j++ )
+				{
+					nameFirst.Add(rowArray[j]);
+				}
+
+				rowArray = StringUtil.Split(Manager.Language.GetString("CreateRole.nameSecond" , string.Empty) , ",");
+				rowLength = rowArray.Length;
+				for (int j = 0; j < rowLength; j++ )
+				{
+					nameSecond.Add(rowArray[j]);
+				}
+			}
+		}
+	}
+
+	
+	public void OnDisable()
+	{
+		if((bool)Socket)
+		{
+			Socket.removeCallBack(CMD.Friend_online , onOnlineBack);
+			
+			if(heroList == null)
+			{
+				return;
+			}
+			// Avatars are destroyed on disable, so each enable rebuilds the crowd from a fresh
+			// reply.
+			for(int i=0;i<heroList.Count ;i++)
+			{
+				CityAvatar tempS = (CityAvatar)heroList[i];
+				Destroy(tempS.gameObject);
+			}
+			heroList.Clear();
+			CancelInvoke();
+		}
+	}
+
+	private string getRandomName()
+	{
+		// Both lists must be non-empty; an empty list makes the index lookup throw.
+		string name = (string)nameFirst[UnityEngine.Random.Range(0,nameFirst.Count)]+(string)nameSecond[UnityEngine.Random.Range(0,nameSecond.Count)];
+		return name;
+	}
+
+	private void onOnlineBack(JsonData msg)
+	{
+		Data.firend.initOnline(msg["data"]["online"]);
+
+		int onLen = Data.firend.onlineList.Count;
+
+		for(int i=0;i<onLen;i++)
+		{
+			FirendData.Online tempInfo = (FirendData.Online)Data.firend.onlineList[i];
+			creatHeros(tempInfo);
+		}
+
+		// Pads the crowd to 40 with random walkers. With 40 or more friends online, none are added
+		// and every friend is still shown.
+		if(heroList.Count < 40)
+		{
+			onLen = 40-heroList.Count;
+			for(int i=0;i<onLen;i++)
+			{
+				FirendData.Online cInfo = new FirendData.Online();
+				cInfo.role_name = getRandomName();
+				// The integer Range excludes its upper bound, giving head1 to head4.
+				cInfo.mod = "head"+(UnityEngine.Random.Range(1,5));
+				creatHeros(cInfo);
+			}
+		}
+
+		// Restarts the timer so repeated replies do not stack repeating calls.
+		CancelInvoke();
+		InvokeRepeating("showRun" , 1,1);
+	}
+
+	private void showRun()
+	{
+		// After padding, the list holds at least 40 avatars. An avatar showing a talk bubble is
+		// skipped for this tick.
+		int runIndex = UnityEngine.Random.Range(0 , heroList.Count);
+		CityAvatar tempS = (CityAvatar)heroList[runIndex];
+		if( tempS.talkBg.gameObject.activeSelf)
+		{
+			return;
+		}
+		
+		// run is 0..99: 81-99 emotion, 61-80 walk, 41-60 jump, 11-40 spin, 1-10 look around, 0
+		// nothing.
+		int run = UnityEngine.Random.Range(0 , 100);
+		if(run > 80)
+		{
+			tempS.showRandomEmotion();
+		}else if(run > 60)
+		{
+			float moveLen = UnityEngine.Random.Range(-150 , 150);
+			tempS.lookLeftAndRight(null,2,0.7f);
+			// Walks out by moveLen, then back by the same amount, ending where it started.
+			tempS.showMoveTo(new Vector2(tempS.transform.localPosition.x+moveLen , tempS.transform.localPosition.y),delegate() {
+				tempS.showMoveTo(new Vector2(tempS.transform.localPosition.x-moveLen , tempS.transform.localPosition.y),null,0.5f);
+			},0.5f);
+			
+		}else if(run > 40)
+		{
+			tempS.showJump();
+		}else if(run > 10)
+		{
+			tempS.showRound(360);
+		}else if(run > 0)
+		{
+			tempS.lookLeftAndRight(null,2,0.7f);
+		}
+	}
+
+	private void creatHeros(FirendData.Online oInfo)
+	{
+		GameObject obj = NGUITools.AddChild(gameObject,heroPrefab);
+		
+		int index = heroList.Count;
+		
+		// index%6 picks the horizontal slot and index/5-1 the row. The row step is (65+170)/10 =
+		// 23.5. Index 0 is slot 0, row -1, so y is about 23.5.
+		int yIndex = index%6;
+		int xIndex = index/5-1;
+		
+		float iW = 90;
+		float iH = topY-downY;
+		float f_iH = iH/10;
+		if(obj != null)
+		{
+			obj.SetActive(true);
+
+			float ranX = UnityEngine.Random.Range(-50,50);
+			float ranY = UnityEngine.Random.Range(-10,10);
+
+			obj.transform.localPosition = new Vector3(yIndex*iW+ranX-220,xIndex*-f_iH+ranY);
+			CityAvatar tempS = obj.GetComponent<CityAvatar>();
+			if(tempS)
+			{
+				// Depths grow with index so later avatars draw over earlier ones. The talk text
+				// sits above its own bubble.
+				tempS.model.depth += index;
+				tempS.shadow.depth += index;
+				
+				tempS.talkBg.depth += index+5;
+				tempS.talkTxt.depth = tempS.talkBg.depth + index+5;
+				
+				tempS.nameTxt.depth += index;
+				
+				tempS.show(oInfo.mod);
+				
+				tempS.changeState = BaseAvatar.Action.stand;
+				tempS.changeDirect = (BaseAvatar.Direct)(UnityEngine.Random.Range(100,0)>=50 ? 1: 0);
+				
+				if(!string.IsNullOrEmpty(oInfo.short_name))
+				{
+					tempS.nameTxt.text = "["+oInfo.short_name+"]"+oInfo.role_name;
+				}else
+				{
+					tempS.nameTxt.text = oInfo.role_name;
+				}
+					
+				heroList.Add(tempS);
+
+				// Only friends with a main set can get a battle bubble, shown about one time in
+				// five.
+				if(!string.IsNullOrEmpty(oInfo.main))
+				{
+					if(UnityEngine.Random.Range(100,0)>=80)
+					{
+						tempS.showTalkMsg("与"+oInfo.main+"战斗中");
+					}
+				}
+				
+			}
+		}
+	}
+
+	private void onClick(GameObject go)
+	{
+		SoundUtils.PlaySFX(SoundUtils.effect.click);
+		if(go == btn3.gameObject )
+		{
+			main.showActivityPanel(true);
+		}
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class DebugMain : BaseMonoBehaviour
+{
+
+	void Start ()
+	{
+
+	}
+	
+	void Update () {
+
+    }
+
+    public void BackToInit()
+    {
+        GlobalTools.GotoStage("DownLoad");
+    }
+
+    public void ClearUserInfo()
+    {
+        if (ES2.Exists("UserInfo.txt"))
+        {
+            ES2.Delete("UserInfo.txt");
+            if (GlobalTools.GameDebug)
+                Debug.Log("User info deleted.");
+        }
+    }
+}

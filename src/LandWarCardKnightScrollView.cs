@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class LandWarCardKnightScrollView : DynamicScrollView {
+
+	public GameObject itemObject;
+	
+	public void Awake(){
+		itemObject.SetActive(false);
+	}
+	
+	public GameObject addItem(LandWarData.CardTarget info){
+		GameObject go = itemObject;
+		// Rows go under the grid if there is one, else straight under the scroll view.
+		GameObject item = NGUITools.AddChild (grid?grid.gameObject:scroll.gameObject,go);
+		LandWarCardKnightItem script = item.GetComponent<LandWarCardKnightItem>();
+		script.show (info);
+		return item;
+	}
+}

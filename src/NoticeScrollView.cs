@@ -1,0 +1,36 @@
+using UnityEngine;
+
+public class NoticeScrollView : DynamicScrollView
+{
+    public GameObject itemObject;
+    public UITable table;
+   
+
+    public void Start(){
+        itemObject.SetActive(false);
+    }
+
+    public void OnEnable()
+    {
+
+    }
+
+    public GameObject addItem(NoticeInfo info)
+    {
+        GameObject obj = itemObject;
+        GameObject oo = NGUITools.AddChild(table.gameObject, obj);
+        NoticeScrollItem item = oo.GetComponent<NoticeScrollItem>();
+        return oo;
+    }
+
+    public void Reposition()
+    {
+        table.Reposition();
+        scroll.ResetPosition();
+    }
+
+    public void removeItems()
+    {
+        TransformUtils.removeAllChilds(table.gameObject, false);
+    }
+}
