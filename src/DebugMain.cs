@@ -2,6 +2,14 @@ using UnityEngine;
 
 public class DebugMain : BaseMonoBehaviour
 {
+    public GameObject backBtn;
+    public GameObject clearBtn;
+
+    void Awake()
+    {
+        UIEventListener.Get(backBtn).onClick = go => BackToInit();
+        UIEventListener.Get(clearBtn).onClick = go => ClearUserInfo();
+    }
 
 	void Start ()
 	{

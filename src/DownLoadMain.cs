@@ -113,10 +113,18 @@ public class DownLoadMain : BaseMonoBehaviour
         GlobalTools.GameDebug = gameSetting.GetInt("debug", 0) == 0?false:true;
         GlobalTools.LoadLocal = gameSetting.GetInt("LoadLocal", 0) == 0 ? false : true;
         GlobalTools.GameIP = gameSetting.GetString("ip", "");
+        GlobalTools.GameUrl = gameSetting.GetString("url", "");
         GlobalTools.GamePort = (short)gameSetting.GetInt("port", 0);
         GlobalTools.LogIP = gameSetting.GetString("LogIP", "");
         GlobalTools.LogPort = (short)gameSetting.GetInt("LogPort", 0);
         Debuger.EnableLog = gameSetting.GetInt("showLog", 0) == 0 ? false : true;
+    }
+
+    //清除本地推送
+    private void CleanNotification()
+    {
+        UnityEngine.iOS.NotificationServices.ClearLocalNotifications();
+        UnityEngine.iOS.NotificationServices.CancelAllLocalNotifications();
     }
 
     void OnApplicationPause(bool paused)

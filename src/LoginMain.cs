@@ -86,6 +86,7 @@ public class LoginMain : BaseMonoBehaviour
         UIEventListener.Get(debugBtn.gameObject).onClick = onClick;
         UIEventListener.Get(reportBtn.gameObject).onClick = onClick;
         UIEventListener.Get(loginBtn.gameObject).onClick = onClick;
+        UIEventListener.Get(testBtn.gameObject).onClick = go => EnterDebug();
 
         black.SetActive(false);
         debugObj.SetActive(false);

@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using LitJson;
-using Debuger;
 using DG.Tweening;
 
 /// <summary>

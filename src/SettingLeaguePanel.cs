@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Message;
 
 /// <summary>
 /// Lets the player switch to one of the two countries other than their current one. The first
@@ -119,7 +118,7 @@ public class SettingLeaguePanel : BaseMonoBehaviour
 		Dialog.show ("提示","修改成功, 将退回到登录界面",delegate(bool yes) {
 			if(yes)
 			{
-				if(!HoolaiSDK.isLogin)
+				if(!BralezaSDK.isLogin)
 				{
 					UnityEngine.SceneManagement.SceneManager.LoadScene("Login");
 				}

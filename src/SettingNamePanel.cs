@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message;
 
 public class SettingNamePanel : BaseMonoBehaviour
 {
@@ -86,7 +85,7 @@ public class SettingNamePanel : BaseMonoBehaviour
 		Dialog.show ("提示","修改成功, 将退回到登录界面",delegate(bool yes) {
 			if(yes)
 			{
-				if(!HoolaiSDK.isLogin)
+				if(!BralezaSDK.isLogin)
 				{
 					UnityEngine.SceneManagement.SceneManager.LoadScene("Login");
 				}

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Message;
 
 public class SettingPanel : BaseMonoBehaviour
 {
@@ -54,14 +53,10 @@ public class SettingPanel : BaseMonoBehaviour
 	private void onSceenChange()
 	{
 		int i = (screenBtn.value == true ? 1 : 0);
-		// The screen-message toggle also mutes or unmutes sound effects, sharing that state with
-		// the voice toggle.
-		SoundManager.MuteSFX(!(i==1));
-		// Toggle on calls closeScreen and toggle off calls openScreen, the inverse of the names.
 		if (i == 1) {
-			BaseMonoBehaviour.main.adventrue.closeScreen();
-		} else {
 			BaseMonoBehaviour.main.adventrue.openScreen();
+		} else {
+			BaseMonoBehaviour.main.adventrue.closeScreen();
 		}
 		ES2.Save<int>(i,"UserInfo.txt?tag=screenmsg");
 	}
@@ -94,7 +89,7 @@ public class SettingPanel : BaseMonoBehaviour
 		if (smallCloseBtn == go) {
 			BaseMonoBehaviour.main.hideSettingPanel ();
 		} else if (quitBtn == go) {
-			if(!HoolaiSDK.isLogin)
+			if(!BralezaSDK.isLogin)
 			{
 				UnityEngine.SceneManagement.SceneManager.LoadScene("Login");
 				return;

@@ -933,22 +933,6 @@ public class TavernPanel : BaseMonoBehaviour
         }
     }
 }
-public class TipSign : MonoBehaviour
-{
-    public void show(int count,bool check=true)
-    {
-        // When isBanshu is set, the badge is never changed, so it keeps its current visibility.
-        if(GlobalTools.isBanshu)
-            return;
-
-        gameObject.SetActive(count > 0&&check);
-    }
-
-    public void hide()
-    {
-        gameObject.SetActive(false);
-    }
-}
 public class TopBar : MonoBehaviour
 {
     

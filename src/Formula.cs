@@ -1,0 +1,9 @@
+namespace Expression
+{
+    public class Formula
+    {
+        public delegate void EvaluateFailedDelegate(string msg);
+
+        public EvaluateFailedDelegate OnEvaluateFailed;
+    }
+}

@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// One entry of a reward or cost string "sysid:num;sysid:num".
+/// </summary>
+public class ResInfo
+{
+    public string sysid;
+    public int num;
+
+    public static ResInfo str2info(string str)
+    {
+        string[] parts = StringUtil.Split(str, ":");
+        ResInfo info = new ResInfo();
+        info.sysid = parts[0];
+        info.num = parts.Length > 1 ? Convert.ToInt32(parts[1]) : 1;
+        return info;
+    }
+
+    public static ItemInfo str2item(string str)
+    {
+        ResInfo res = str2info(str);
+        ItemInfo item = new ItemInfo();
+        item.sysid = res.sysid;
+        item.num = res.num;
+        return item;
+    }
+
+    public static List<ItemInfo> str2itemList(string str)
+    {
+        List<ItemInfo> list = new List<ItemInfo>();
+        foreach (string entry in StringUtil.Split(str, ";"))
+        {
+            if (entry.Length > 0)
+                list.Add(str2item(entry));
+        }
+        return list;
+    }
+}

@@ -1,0 +1,65 @@
+using LitJson;
+
+/// <summary>
+/// 角色数据
+/// </summary>
+public class RoleData : BaseData
+{
+    public string uid;
+    public string role_name;
+    public int level;
+    public int exp;
+    public int vip;
+    public int gold;
+    public int ticket;
+    public int coin;
+    public string mod;
+    public string channel;
+    public int league_id;
+    public int union_id;
+    public int server_id;
+    public string server_name;
+    public string zone_id;
+    public string zone_name;
+    //服务器时间,开服时间,开服天数
+    public int server_time;
+    public int open_time;
+    public int server_day;
+    public int local_time;
+    public long record_server_time;
+    public int rename_num;
+    public int league_change;
+    public string sign;
+    public bool isGm;
+    public bool isSuper;
+
+    /// <summary>
+    /// Takes the role's fields from the login reply; the fields it lacks keep their values.
+    /// </summary>
+    public void initData(JsonData data)
+    {
+        foreach (string key in data.Keys)
+        {
+            if (data[key] != null)
+                update(key, data[key]);
+        }
+    }
+
+    public void init()
+    {
+        CacheData.Instance.flashHeroList();
+    }
+
+    /// <summary>
+    /// A hero that the server added on a later day is new from that day until its exchange ends.
+    /// </summary>
+    public bool checkNewHero(hero_info info)
+    {
+        return info.server_day > 1 && server_day >= info.server_day && server_day < info.server_day + info.exchange_day;
+    }
+
+    public bool checkExchangeHero(hero_info info)
+    {
+        return info.exchange_day > 0 && server_day >= info.server_day && server_day < info.server_day + info.exchange_day;
+    }
+}

@@ -1,0 +1,5 @@
+public class Skill_info
+{
+    public int id;
+    public static Expression.Formula fm;
+}

@@ -1,0 +1,12 @@
+public class SoundUtils
+{
+    public enum effect
+    {
+        click
+    }
+
+    public static void PlaySFX(effect sfx)
+    {
+        SoundManager.PlaySFX(sfx.ToString());
+    }
+}

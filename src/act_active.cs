@@ -1,0 +1,4 @@
+public class act_active
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_active_box
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_active_day
+{
+    public int id;
+}

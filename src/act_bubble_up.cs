@@ -1,0 +1,4 @@
+public class act_bubble_up
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_goblin_shop_refresh
+{
+    public int num;
+}

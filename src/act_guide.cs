@@ -1,0 +1,4 @@
+public class act_guide
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_guide_key
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_level_gift
+{
+    public int id;
+}

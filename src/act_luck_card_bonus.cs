@@ -1,0 +1,4 @@
+public class act_luck_card_bonus
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_magical_girl_buy
+{
+    public int num;
+}

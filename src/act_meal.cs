@@ -1,0 +1,4 @@
+public class act_meal
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_neko
+{
+    public int level;
+}

@@ -1,0 +1,4 @@
+public class act_neko_price
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class act_seven_day
+{
+    public int day;
+}

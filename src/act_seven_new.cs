@@ -1,0 +1,4 @@
+public class act_seven_new
+{
+    public int id;
+}

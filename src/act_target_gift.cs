@@ -1,0 +1,4 @@
+public class act_target_gift
+{
+    public int id;
+}

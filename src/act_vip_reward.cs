@@ -1,0 +1,4 @@
+public class act_vip_reward
+{
+    public int vip_level;
+}

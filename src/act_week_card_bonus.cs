@@ -1,0 +1,4 @@
+public class act_week_card_bonus
+{
+    public int id;
+}

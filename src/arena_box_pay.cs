@@ -1,0 +1,4 @@
+public class arena_box_pay
+{
+    public int num;
+}

@@ -1,0 +1,4 @@
+public class arena_info
+{
+    public int id;
+}

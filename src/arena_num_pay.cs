@@ -1,0 +1,4 @@
+public class arena_num_pay
+{
+    public int num;
+}

@@ -1,0 +1,4 @@
+public class arena_rank_reward
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class buff_info
+{
+    public int id;
+}

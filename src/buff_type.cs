@@ -1,0 +1,4 @@
+public class buff_type
+{
+    public int id;
+}

@@ -1,0 +1,5 @@
+public class card_collect_channel
+{
+    public int id;
+    public string channel;
+}

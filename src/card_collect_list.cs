@@ -1,0 +1,4 @@
+public class card_collect_list
+{
+    public int id;
+}

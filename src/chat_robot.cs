@@ -1,0 +1,5 @@
+public class chat_robot
+{
+    public int id;
+    public int server_day;
+}

@@ -1,0 +1,4 @@
+public class close_beta_reward
+{
+    public int id;
+}

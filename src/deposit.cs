@@ -1,0 +1,4 @@
+public class deposit
+{
+    public int id;
+}

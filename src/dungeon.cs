@@ -1,0 +1,4 @@
+public class dungeon
+{
+    public int id;
+}

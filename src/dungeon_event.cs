@@ -1,0 +1,4 @@
+public class dungeon_event
+{
+    public int id;
+}

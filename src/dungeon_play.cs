@@ -1,0 +1,4 @@
+public class dungeon_play
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class equip_exchange_refresh
+{
+    public int num;
+}

@@ -1,0 +1,5 @@
+public class equip_index
+{
+    public int id;
+    public int weapon_type;
+}

@@ -1,0 +1,5 @@
+public class error_code
+{
+    public string id;
+    public string desc;
+}

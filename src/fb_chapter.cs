@@ -1,0 +1,4 @@
+public class fb_chapter
+{
+    public int id;
+}

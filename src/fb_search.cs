@@ -1,0 +1,4 @@
+public class fb_search
+{
+    public int id;
+}

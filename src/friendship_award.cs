@@ -1,0 +1,4 @@
+public class friendship_award
+{
+    public int id;
+}

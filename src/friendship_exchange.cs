@@ -1,0 +1,4 @@
+public class friendship_exchange
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class friendship_refresh
+{
+    public int id;
+}

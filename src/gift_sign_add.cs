@@ -1,0 +1,4 @@
+public class gift_sign_add
+{
+    public int num;
+}

@@ -1,0 +1,4 @@
+public class gift_sign_in
+{
+    public int id;
+}

@@ -1,0 +1,6 @@
+public class guide
+{
+    public int id;
+    public string desc;
+    public int next;
+}

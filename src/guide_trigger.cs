@@ -1,0 +1,5 @@
+public class guide_trigger
+{
+    public string key;
+    public int guide_id;
+}

@@ -1,0 +1,4 @@
+public class hero_awake_appraise
+{
+    public int appraise;
+}

@@ -1,0 +1,6 @@
+public class hero_awake_level
+{
+    public int id;
+    public int appraise;
+    public int weapon_type;
+}

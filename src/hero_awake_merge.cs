@@ -1,0 +1,4 @@
+public class hero_awake_merge
+{
+    public int id;
+}

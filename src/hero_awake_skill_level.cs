@@ -1,0 +1,4 @@
+public class hero_awake_skill_level
+{
+    public int id;
+}

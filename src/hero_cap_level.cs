@@ -1,0 +1,4 @@
+public class hero_cap_level
+{
+    public int level;
+}

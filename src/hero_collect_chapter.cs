@@ -1,0 +1,4 @@
+public class hero_collect_chapter
+{
+    public int chapter_id;
+}

@@ -1,0 +1,4 @@
+public class hero_collect_count
+{
+    public int req_num;
+}

@@ -1,0 +1,5 @@
+public class hero_collect_info
+{
+    public int id;
+    public int chapter;
+}

@@ -1,0 +1,4 @@
+public class hero_collect_reward
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class hero_comment
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class hero_exp
+{
+    public int level;
+}

@@ -1,0 +1,13 @@
+public class hero_info
+{
+    public int uid;
+    public string name;
+    public int appraise;
+    public int weapon_type;
+    public int is_better;
+    public int is_new;
+    public int can_exchange;
+    public int server_day;
+    public int exchange_day;
+    public string model;
+}

@@ -1,0 +1,4 @@
+public class hero_level_bonus
+{
+    public int id;
+}

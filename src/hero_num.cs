@@ -1,0 +1,4 @@
+public class hero_num
+{
+    public int num;
+}

@@ -1,0 +1,4 @@
+public class hero_sp_weapon_level
+{
+    public int level;
+}

@@ -1,0 +1,4 @@
+public class hero_strategy
+{
+    public int id;
+}

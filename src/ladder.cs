@@ -1,0 +1,4 @@
+public class ladder
+{
+    public int ladder_rank;
+}

@@ -1,0 +1,4 @@
+public class ladder_card
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class ladder_rank_reward
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class league_boss
+{
+    public int id;
+}

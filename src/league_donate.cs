@@ -1,0 +1,4 @@
+public class league_donate
+{
+    public int id;
+}

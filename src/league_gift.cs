@@ -1,0 +1,4 @@
+public class league_gift
+{
+    public int level;
+}

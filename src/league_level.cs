@@ -1,0 +1,4 @@
+public class league_level
+{
+    public int level;
+}

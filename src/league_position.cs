@@ -1,0 +1,4 @@
+public class league_position
+{
+    public string position;
+}

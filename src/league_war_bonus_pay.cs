@@ -1,0 +1,4 @@
+public class league_war_bonus_pay
+{
+    public int num;
+}

@@ -1,0 +1,4 @@
+public class league_war_cd_pay
+{
+    public int num;
+}

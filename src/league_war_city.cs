@@ -1,0 +1,4 @@
+public class league_war_city
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class league_war_rank_reward
+{
+    public int id;
+}

@@ -1,0 +1,5 @@
+public class loading_tips
+{
+    public int id;
+    public string msg;
+}

@@ -1,0 +1,4 @@
+public class main
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class main_area
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class main_event
+{
+    public int id;
+}

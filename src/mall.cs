@@ -1,0 +1,4 @@
+public class mall
+{
+    public int rank;
+}

@@ -1,0 +1,4 @@
+public class menus
+{
+    public string id;
+}

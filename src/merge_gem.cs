@@ -1,0 +1,4 @@
+public class merge_gem
+{
+    public int source;
+}

@@ -1,0 +1,4 @@
+public class monster_info
+{
+    public int id;
+}

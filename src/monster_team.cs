@@ -1,0 +1,4 @@
+public class monster_team
+{
+    public int cpi;
+}

@@ -1,0 +1,4 @@
+public class new_equip_compose
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class new_equip_guide
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class pay_info
+{
+    public int id;
+}

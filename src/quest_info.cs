@@ -1,0 +1,4 @@
+public class quest_info
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class red_packet
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class release_logs
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class role_levelup_exp
+{
+    public int level;
+}

@@ -1,0 +1,4 @@
+public class scout_buy_place
+{
+    public int num;
+}

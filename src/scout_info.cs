@@ -1,0 +1,4 @@
+public class scout_info
+{
+    public int scout_level;
+}

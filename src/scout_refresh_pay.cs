@@ -1,0 +1,4 @@
+public class scout_refresh_pay
+{
+    public int num;
+}

@@ -1,0 +1,5 @@
+public class setting_info
+{
+    public string name;
+    public string value;
+}

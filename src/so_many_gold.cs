@@ -1,0 +1,4 @@
+public class so_many_gold
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class summon_info
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class treasure_formation
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class treasure_info
+{
+    public int id;
+}

@@ -1,0 +1,4 @@
+public class union_donate
+{
+    public int id;
+}

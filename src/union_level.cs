@@ -1,0 +1,4 @@
+public class union_level
+{
+    public int level;
+}

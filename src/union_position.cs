@@ -1,0 +1,4 @@
+public class union_position
+{
+    public int position_id;
+}

@@ -1,0 +1,4 @@
+public class union_tournament_reward
+{
+    public int id;
+}

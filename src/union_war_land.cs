@@ -1,0 +1,4 @@
+public class union_war_land
+{
+    public int id;
+}

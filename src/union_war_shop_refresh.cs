@@ -1,0 +1,4 @@
+public class union_war_shop_refresh
+{
+    public int num;
+}

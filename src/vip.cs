@@ -1,0 +1,4 @@
+public class vip
+{
+    public int level;
+}

@@ -1,0 +1,4 @@
+public class weapon_type_bonus
+{
+    public int id;
+}

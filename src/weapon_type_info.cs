@@ -1,0 +1,4 @@
+public class weapon_type_info
+{
+    public int id;
+}

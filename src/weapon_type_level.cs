@@ -1,0 +1,4 @@
+public class weapon_type_level
+{
+    public int level;
+}

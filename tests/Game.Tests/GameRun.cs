@@ -1,0 +1,124 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Runs the game as the player does: the stand-in server on free loopback ports with a data
+/// folder, the first scene on the stand-in engine, saved state in a folder of its own.
+/// </summary>
+public sealed class GameRun : IDisposable
+{
+    public readonly StandInServer Server;
+    private readonly string savePath;
+
+    /// <param name="dataDirs">folders under tests/Game.Tests/data or stubs/Server, before the sample data</param>
+    public GameRun(params string[] dataDirs)
+    {
+        savePath = Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(savePath);
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", savePath);
+        // The game keeps the socket port in a short, so the server takes free ports below 32768.
+        System.Random random = new System.Random();
+        while (Server == null)
+        {
+            int port = random.Next(20000, 32000);
+            StandInServer server = new StandInServer(port, port + 1, dataDirs.Select(Folder).Append(StandInServer.SampleData).ToArray());
+            try
+            {
+                server.Start();
+                Server = server;
+            }
+            catch (System.Net.Sockets.SocketException)
+            {
+                server.Stop();
+            }
+        }
+        EngineHost.Boot("Empty");
+        Assert.True(Until(() => Scene == "Login", 30), "the game did not reach the Login scene");
+        GlobalTools.GameUrl = "127.0.0.1:" + Server.WebPort;
+    }
+
+    public static string Folder(string name)
+    {
+        string tests = Path.Combine(StandInServer.SampleData, "..", "..", "..", "tests", "Game.Tests", "data", name);
+        return Directory.Exists(tests) ? tests : Path.Combine(StandInServer.SampleData, "..", name);
+    }
+
+    public string Scene
+    {
+        get { return SceneManager.GetActiveScene().name; }
+    }
+
+    public static T Get<T>() where T : UnityEngine.Object
+    {
+        return UnityEngine.Object.FindObjectOfType<T>();
+    }
+
+    public bool Until(Func<bool> done, float seconds = 20)
+    {
+        return EngineHost.RunUntil(done, seconds);
+    }
+
+    public bool Shows(string text)
+    {
+        return EngineHost.Look().Contains(text);
+    }
+
+    public bool UntilShows(string text, float seconds = 20)
+    {
+        return Until(() => Shows(text), seconds);
+    }
+
+    public void Click(string name)
+    {
+        Assert.True(EngineHost.Click(name), "nothing to click: " + name + "\n" + EngineHost.Look());
+        EngineHost.Frame();
+    }
+
+    public void Type(string name, string text)
+    {
+        Assert.True(EngineHost.Type(name, text), "no input: " + name);
+        EngineHost.Frame();
+    }
+
+    public bool Sent(string request)
+    {
+        return Server.Requests.Any(r => r.StartsWith(request, StringComparison.Ordinal));
+    }
+
+    /// <summary>
+    /// The debug login up to the server choice, connected to the chosen server.
+    /// </summary>
+    public void Login(string user = "bob", string channel = "braleza")
+    {
+        Assert.True(Until(() => EngineHost.Find("debugObj") != null), "no debug login");
+        Type("username", user);
+        Type("password", channel);
+        Click("debugBtn");
+        Assert.True(Until(() => Get<ServerSelectPanel>() != null && Get<ServerSelectPanel>().goBtn.isEnabled && Sent("socket Role.version")),
+            "no server chosen\n" + EngineHost.Look());
+    }
+
+    /// <summary>
+    /// Logs in and enters the main scene.
+    /// </summary>
+    public void Enter()
+    {
+        Login();
+        Click("goBtn");
+        Assert.True(Until(() => BaseMonoBehaviour.main != null && Scene == "Index"), "not in the game\n" + EngineHost.Look());
+        EngineHost.Run(0.5f);
+    }
+
+    public void Dispose()
+    {
+        UnitySingleton<GameSocket>.Instance.Closed();
+        Server.Stop();
+        Directory.Delete(savePath, true);
+    }
+}
