@@ -202,15 +202,17 @@ public class GameSocket : UnitySingleton<GameSocket>
             {
                 StateObject so = (StateObject)ar.AsyncState;
                 int size = clientSocket.EndReceive(ar);
-                Receive();
                 if (size <= 0)
                 {
                     clientSocket.Close();
+                    return;
                 }
                 byte[] data = new byte[size];
                 Array.Copy(so.buffer, 0, data, 0, size);
                 SplitPackage(data);
-                
+                // The next read may complete at once on this thread, so it starts after this data
+                // is split, keeping the bytes in order.
+                Receive();
             }
         }
         catch (Exception e)

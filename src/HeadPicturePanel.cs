@@ -1,11 +1,14 @@
+using System.Collections.Generic;
+using System.Linq;
 using LitJson;
 using UnityEngine;
 
 /// <summary>
-/// Picks the role's head picture among the heroes the player owns.
+/// Picks the role's head picture among the heroes' heads; the reply's change sets Data.role.mod.
 /// </summary>
 public class HeadPicturePanel : BaseMonoBehaviour
 {
+    public UILabel nowTxt;
     public UIGrid grid;
     public GameObject headItem;
     public GameObject closeBtn;
@@ -19,15 +22,15 @@ public class HeadPicturePanel : BaseMonoBehaviour
     void OnEnable()
     {
         Socket.addCallBack(CMD.Role_head, onHead);
+        Data.role.bind("mod", showNow, true);
         TransformUtils.removeAllChilds(grid.gameObject, false);
-        if (Data.hero.heroList == null)
-            return;
-        foreach (HeroInfo info in Data.hero.heroList)
+        foreach (hero_info info in Cache.HeroList.Values.Cast<hero_info>().OrderBy(hero => hero.uid))
         {
             GameObject item = NGUITools.AddChild(grid.gameObject, headItem);
-            item.name = "head" + info.mod;
+            item.name = "head" + info.model;
             item.SetActive(true);
-            Res.showHeadIcon(item.GetComponent<UITexture>(), info.mod, false);
+            Res.showHeadIcon(item.GetComponent<UITexture>(), info.model, false);
+            item.transform.Find("nameTxt").GetComponent<UILabel>().text = info.name;
             IndexPanel.RegistUIButton(item, go => sendHead(go.name.Substring(4)));
         }
         grid.Reposition();
@@ -36,6 +39,13 @@ public class HeadPicturePanel : BaseMonoBehaviour
     void OnDisable()
     {
         Socket.removeCallBack(CMD.Role_head, onHead);
+        Data.role.unbind("mod", showNow);
+    }
+
+    void showNow(object mod)
+    {
+        hero_info hero = Cache.HeroList.Values.Cast<hero_info>().FirstOrDefault(info => info.model == Data.role.mod);
+        nowTxt.text = "当前头像：" + (hero != null ? hero.name : Data.role.mod);
     }
 
     void sendHead(string mod)
@@ -47,8 +57,6 @@ public class HeadPicturePanel : BaseMonoBehaviour
 
     void onHead(JsonData msg)
     {
-        Data.role.update("mod", msg["data"]["mod"]);
-        gameObject.SetActive(false);
         Tip.show("设置成功！", 20);
     }
 

@@ -97,7 +97,7 @@ public class SettingLeaguePanel : BaseMonoBehaviour
 
 	public void OnInfo(LitJson.JsonData msg)
 	{
-		LitJson.JsonData list = msg ["data"] ["list"];
+		System.Collections.IDictionary list = msg ["data"] ["list"];
 		foreach (System.Collections.DictionaryEntry line in list) {
 			// Any key that does not match leagueId1 fills the second label, so this assumes the
 			// list holds exactly the two offered countries.

@@ -44,7 +44,8 @@ namespace UnityEngine
         // ---- host API ----
         public static void Boot(string scene = "Empty")
         {
-            foreach (GameObject g in roots.ToList()) DestroyNow(g);
+            // Scene objects go first, then the kept ones; teardown callbacks may make new objects, which go too.
+            while (roots.Count > 0) foreach (GameObject g in roots.OrderBy(r => r.keep).ToList()) { DestroyNow(g); roots.Remove(g); }
             foreach (GameObject g in templates.Values) DestroyNow(g);
             roots.Clear(); templates.Clear(); behaviours.Clear(); pendingStart.Clear(); invokes.Clear(); coroutines.Clear();
             tweens.Clear(); destroys.Clear(); loads.Clear(); activating.Clear(); later.Clear();

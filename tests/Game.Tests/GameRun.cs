@@ -13,8 +13,9 @@ using Xunit;
 /// </summary>
 public sealed class GameRun : IDisposable
 {
-    public readonly StandInServer Server;
+    public StandInServer Server;
     private readonly string savePath;
+    private readonly string[] dataFolders;
 
     /// <param name="dataDirs">folders under tests/Game.Tests/data or stubs/Server, before the sample data</param>
     public GameRun(params string[] dataDirs)
@@ -22,12 +23,13 @@ public sealed class GameRun : IDisposable
         savePath = Path.Combine(Path.GetTempPath(), "cardgame-test-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(savePath);
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", savePath);
+        dataFolders = dataDirs.Select(Folder).Append(StandInServer.SampleData).ToArray();
         // The game keeps the socket port in a short, so the server takes free ports below 32768.
         System.Random random = new System.Random();
         while (Server == null)
         {
             int port = random.Next(20000, 32000);
-            StandInServer server = new StandInServer(port, port + 1, dataDirs.Select(Folder).Append(StandInServer.SampleData).ToArray());
+            StandInServer server = new StandInServer(port, port + 1, dataFolders);
             try
             {
                 server.Start();
@@ -113,6 +115,15 @@ public sealed class GameRun : IDisposable
         Click("goBtn");
         Assert.True(Until(() => BaseMonoBehaviour.main != null && Scene == "Index"), "not in the game\n" + EngineHost.Look());
         EngineHost.Run(0.5f);
+    }
+
+    /// <summary>
+    /// Stops the server, which drops the game's link, and starts it again on the same ports.
+    /// </summary>
+    public void StopServer()
+    {
+        Server.Stop();
+        Server = new StandInServer(Server.WebPort, Server.SocketPort, dataFolders);
     }
 
     public void Dispose()
