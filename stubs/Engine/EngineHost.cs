@@ -263,7 +263,9 @@ namespace UnityEngine
                             Transform beside = panel && IsPanel(c.GetType()) ? c.transform.parent : null;
                             if (beside != null)
                                 found = found ?? beside.children.Select(ch => ch.go.Existing(ft)).FirstOrDefault(x => x != null);
-                            v = found ?? ChildFor(beside != null ? beside.go : c.go, f.Name, !panel).GetComponent(ft);
+                            // A movie waits hidden too, so that it plays when it is shown.
+                            bool movie = ft.GetCustomAttributes<RequireComponent>(true).Any(r => r.types.Contains(typeof(MMT.MobileMovieTexture)));
+                            v = found ?? ChildFor(beside != null ? beside.go : c.go, f.Name, !panel && !movie).GetComponent(ft);
                         }
                         if (v != null) f.SetValue(c, v);
                     }

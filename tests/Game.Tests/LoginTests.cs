@@ -93,9 +93,10 @@ public class LoginTests
         {
             run.Login();
             run.Click("goBtn");
-            Assert.True(run.Until(() => !GameRun.Get<LoginMain>().bg.activeSelf));
-            run.Click("skipBtn");
+            Assert.True(run.Until(() => GameRun.Get<LoginMain>().movie.gameObject.activeSelf));
+            Assert.Null(GameRun.Get<CreatePanel>());
             Assert.True(run.Until(() => GameRun.Get<CreatePanel>() != null));
+            Assert.False(GameRun.Get<LoginMain>().movie.gameObject.activeSelf);
             run.Type("nameInput", "Anna");
             run.Click("okBtn");
             Assert.True(run.Until(() => run.Scene == "Index"));
