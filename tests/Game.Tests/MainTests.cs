@@ -161,6 +161,28 @@ public class MainTests
             run.Click("signBtn");
             run.Click("saveBtn");
             Assert.True(run.UntilShows("[FF3333]签名含有非法字符[-]"));
+            run.Click("headBtn");
+            run.Click("head1002");
+            Assert.True(run.UntilShows("[FF3333]金币不足[-]"));
+        }
+    }
+
+    [Fact]
+    public void ChangeTakesRoleFieldsBagCountsAndHeroes()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            DataManager data = UnitySingleton<DataManager>.Instance;
+            data.onChange(LitJson.JsonMapper.ToObject("{\"change\":{\"role\":{\"gold\":\"480\"},\"bag\":{\"coin\":5},"
+                + "\"hero\":{\"7\":{\"pid\":7,\"uid\":1001,\"level\":3,\"pos\":1}}}}"));
+            Assert.Equal(480, data.role.gold);
+            Assert.True(run.Shows("label Index/indexPanel/goldTxt: 480"));
+            Assert.Equal(5, data.bag.getItemCount("coin"));
+            Assert.Equal("1001", data.hero.getHeroInfo(7).mod);
+            data.onChange(LitJson.JsonMapper.ToObject("{\"change\":{\"bag\":{\"coin\":0},\"hero\":{\"7\":{\"pid\":7,\"uid\":1001,\"level\":4,\"pos\":1}}}}"));
+            Assert.Equal(0, data.bag.getItemCount("coin"));
+            Assert.Equal(4, data.hero.getHeroInfo(7).level);
         }
     }
 
