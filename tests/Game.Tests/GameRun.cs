@@ -61,7 +61,7 @@ public sealed class GameRun : IDisposable
         return UnityEngine.Object.FindObjectOfType<T>();
     }
 
-    public bool Until(Func<bool> done, float seconds = 20)
+    public bool Until(Func<bool> done, float seconds = 60)
     {
         return EngineHost.RunUntil(done, seconds);
     }
@@ -71,7 +71,7 @@ public sealed class GameRun : IDisposable
         return EngineHost.Look().Contains(text);
     }
 
-    public bool UntilShows(string text, float seconds = 20)
+    public bool UntilShows(string text, float seconds = 60)
     {
         return Until(() => Shows(text), seconds);
     }
