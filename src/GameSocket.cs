@@ -36,6 +36,7 @@ public class GameSocket : UnitySingleton<GameSocket>
     private class StateObject
     {
         internal byte[] buffer;
+        internal Socket socket;
 
         internal StateObject(int size)
         {
@@ -137,6 +138,7 @@ public class GameSocket : UnitySingleton<GameSocket>
     public void Receive()
     {
         StateObject stateObject = new StateObject(8192);
+        stateObject.socket = clientSocket;
         clientSocket.BeginReceive(stateObject.buffer, 0, stateObject.buffer.Length, SocketFlags.None, new AsyncCallback(receiveCallback), stateObject);
     }
 
@@ -201,6 +203,9 @@ public class GameSocket : UnitySingleton<GameSocket>
             lock (this)
             {
                 StateObject so = (StateObject)ar.AsyncState;
+                // A read of a socket closed by a reconnect ends here, so it cannot close the new one.
+                if (so.socket != clientSocket)
+                    return;
                 int size = clientSocket.EndReceive(ar);
                 if (size <= 0)
                 {
