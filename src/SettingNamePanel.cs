@@ -31,9 +31,7 @@ public class SettingNamePanel : BaseMonoBehaviour
 			// confirmed first.
 			if(Data.role.rename_num>0)
 			{
-				// change_name_req is only loaded in show when rename_num > 0. The reply can raise
-				// rename_num while the panel stays open, so this may read a field that was never
-				// set.
+				change_name_req = (setting_info)Cache.SettingInfo["change_name_req"];
 				ItemInfo _info = ResInfo.str2item(change_name_req.value);
 				DiamondsDialog.show("提示", "本次改名需要"+_info.num+"彩钻(只消耗彩钻)",Data.checkDiamondsTip(DiamondsTip.RoleChangeName),delegate(bool boo,bool check) {
 					if(boo)

@@ -64,6 +64,11 @@ public class MainTests
             Assert.True(run.UntilShows("修改成功, 将退回到登录界面"));
             Assert.True(run.Sent("socket Role.rename {\"name\":\"Anna\"}"));
             Assert.Equal("Anna", Role.role_name);
+            run.Click("cancelBtn");
+            run.Type("nameTxt", "Berta");
+            run.Click("saveBtn");
+            Assert.True(run.Shows("本次改名需要100彩钻(只消耗彩钻)"));
+            run.Click("cancelBtn");
             run.Click("closeBtn");
             run.Click("nameBtn");
             Assert.True(run.Shows("本次需要100"));
