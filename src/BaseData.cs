@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Linq;
 using System.Reflection;
 using LitJson;
 
@@ -13,6 +14,18 @@ public class BaseData
     public T json2info<T>(JsonData json)
     {
         return CacheData.json2info<T>(json);
+    }
+
+    /// <summary>
+    /// Takes the model's fields from a reply; the fields it lacks keep their values.
+    /// </summary>
+    public void initData(JsonData data)
+    {
+        foreach (string key in data.Keys)
+        {
+            if (data[key] != null)
+                update(key, data[key]);
+        }
     }
 
     /// <summary>
@@ -49,7 +62,9 @@ public class BaseData
         Type type = field != null ? field.FieldType : property != null ? property.PropertyType : null;
         if (type == null)
             return;
-        if (value is JsonData)
+        if (value is JsonData && type == typeof(JsonData[]))
+            value = ((IList)value).Cast<JsonData>().ToArray();
+        else if (value is JsonData)
             value = ((JsonData)value).IsObject || ((JsonData)value).IsArray ? value : ((JsonData)value).ToString();
         if (value != null && !type.IsInstanceOfType(value))
             value = Convert.ChangeType(value, type);

@@ -14,4 +14,12 @@ public class CMD
     public const string League_change = "League.change";
     public const string League_changeinfo = "League.changeinfo";
     public const string Notice_getinfo = "Notice.getinfo";
+    public const string UnionRace_getinfo = "UnionRace.getinfo";
+    public const string UnionRace_getlist = "UnionRace.getlist";
+    public const string UnionRace_auto = "UnionRace.auto";
+    public const string UnionRace_save = "UnionRace.save";
+    public const string UnionRace_agree = "UnionRace.agree";
+    public const string UnionRace_getrewardlist = "UnionRace.getrewardlist";
+    public const string UnionRace_reward = "UnionRace.reward";
+    public const string Arena_combatlog = "Arena.combatlog";
 }

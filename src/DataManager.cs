@@ -9,6 +9,7 @@ public class DataManager : UnitySingleton<DataManager>
     public RoleData role = new RoleData();
     public BagData bag = new BagData();
     public HeroData hero = new HeroData();
+    public KnightDuelData knightDuel = new KnightDuelData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
 
@@ -17,6 +18,7 @@ public class DataManager : UnitySingleton<DataManager>
         role = new RoleData();
         bag = new BagData();
         hero = new HeroData();
+        knightDuel = new KnightDuelData();
         serverAllList.Clear();
         serverSelfList.Clear();
     }

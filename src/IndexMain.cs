@@ -29,6 +29,7 @@ public class IndexMain : BaseMonoBehaviour
     {
         showIndexPanel();
         playIndexMusic();
+        InvokeRepeating("tickLocalTime", 1f, 1f);
     }
 
     void OnDestroy()
@@ -76,5 +77,37 @@ public class IndexMain : BaseMonoBehaviour
     void hideTapLight()
     {
         tapLight.SetActive(false);
+    }
+
+    // Game clock: the role's local_time (the server's time at login) runs on by the second
+    void tickLocalTime()
+    {
+        Data.role.local_time++;
+    }
+
+    // Union tournament
+    public KnightPanel knightPanel;
+    public KnightDuelPanel knightDuelPanel;
+
+    public void showKnightPanel()
+    {
+        showPanel(knightPanel.gameObject);
+    }
+
+    public void hideKnightPanel()
+    {
+        knightPanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showKnightDuelPanel()
+    {
+        showPanel(knightDuelPanel.gameObject);
+    }
+
+    public void hideKnightDuelPanel()
+    {
+        knightDuelPanel.gameObject.SetActive(false);
+        showIndexPanel();
     }
 }

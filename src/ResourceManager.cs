@@ -102,4 +102,12 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.mainTexture = Resources.Load<Texture>((full ? "HeadFull/" : "Head/") + mod);
     }
+
+    /// <summary>
+    /// A head from the heads atlas: the sprite is named after the model.
+    /// </summary>
+    public void showHeadIcon(UISprite icon, string mod, bool full)
+    {
+        icon.spriteName = mod;
+    }
 }

@@ -17,6 +17,9 @@ public class RoleData : BaseData
     public string channel;
     public int league_id;
     public int union_id;
+    //联盟职位,比武报名提示
+    public int union_pos;
+    public int union_race;
     public int server_id;
     public string server_name;
     public string zone_id;
@@ -32,18 +35,6 @@ public class RoleData : BaseData
     public string sign;
     public bool isGm;
     public bool isSuper;
-
-    /// <summary>
-    /// Takes the role's fields from the login reply; the fields it lacks keep their values.
-    /// </summary>
-    public void initData(JsonData data)
-    {
-        foreach (string key in data.Keys)
-        {
-            if (data[key] != null)
-                update(key, data[key]);
-        }
-    }
 
     public void init()
     {

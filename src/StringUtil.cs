@@ -16,6 +16,18 @@ public class StringUtil
         return string.Format("{0:D2}:{1:D2}:{2:D2}", total / 3600, total / 60 % 60, total % 60);
     }
 
+    /// <summary>
+    /// Seconds as "HH:mm:ss", as "mm:ss" without hour, and with the whole days first ("2天03:04:05")
+    /// with day.
+    /// </summary>
+    public static string timeFormat(int seconds, bool hour, bool day)
+    {
+        string days = day && seconds >= 86400 ? seconds / 86400 + "天" : string.Empty;
+        int hours = day ? seconds % 86400 / 3600 : seconds / 3600;
+        string minutes = string.Format("{0:D2}:{1:D2}", seconds / 60 % 60, seconds % 60);
+        return hour ? days + string.Format("{0:D2}:", hours) + minutes : minutes;
+    }
+
     public static long GetTimeStamp()
     {
         return DateTimeOffset.UtcNow.ToUnixTimeSeconds();

@@ -1,4 +1,5 @@
 public class weapon_type_change
 {
     public int id;
+    public string name;
 }

@@ -38,6 +38,7 @@ public class UISprite : UIWidget
     float mFill = 1f;
     public string spriteName;
     public UIAtlas atlas;
+    public bool isGray;
     public float fillAmount { get => mFill; set => mFill = Mathf.Clamp01(value); }
 }
 
