@@ -70,6 +70,22 @@ public class UnionTournamentTests
     }
 
     [Fact]
+    public void AnEndedTournamentWithoutRosterShowsEmptySlotsAndNoLike()
+    {
+        using (GameRun run = new GameRun("union-ended"))
+        {
+            run.Enter();
+            run.Click("KnightDuelPanel");
+            Assert.True(run.UntilShows("cdTxt: 比武已结束"));
+            Assert.True(run.Shows("stateTxt: [ffff00]未提交[-]"));
+            Assert.True(run.Shows("bg/KnightBtn28/nameTxt: 空"));
+            Assert.True(run.Shows("bg/KnightBtn101/nameTxt: 待定"));
+            Assert.True(run.Shows("MemberBtn1/nameTxt: 未设置"));
+            Assert.False(Panel.good1Btn.activeSelf || Panel.good2Btn.activeSelf || Panel.roundLight.activeSelf);
+        }
+    }
+
+    [Fact]
     public void MemberBelowOfficerMayNotChangeTheRoster()
     {
         using (GameRun run = new GameRun("data-member"))
