@@ -3,7 +3,7 @@ using System.Collections;
 using LitJson;
 
 /// <summary>
-/// 背包数据: the player's items by config id.
+/// 背包数据: the player's items, a stack by config id, or a single item (a hero card) by its own id.
 /// </summary>
 public class BagData : BaseData
 {
@@ -11,17 +11,68 @@ public class BagData : BaseData
 
     public int getItemCount(string sysid)
     {
-        ItemInfo info = (ItemInfo)itemList[sysid];
-        return info == null ? 0 : info.num;
+        int count = 0;
+        foreach (ItemInfo info in itemList.Values)
+        {
+            if (info.sysid == sysid)
+                count += info.num;
+        }
+        return count;
     }
 
     /// <summary>
-    /// Takes new counts {sysid: num}; a count of 0 removes the item.
+    /// The items whose config row is of the given type (ItemInfo.TypeHero: hero cards).
+    /// </summary>
+    public ArrayList getItemByType(int type)
+    {
+        ArrayList list = new ArrayList();
+        foreach (ItemInfo info in itemList.Values)
+        {
+            if (info.baseInfo != null && info.baseInfo.type == type)
+                list.Add(info);
+        }
+        list.Sort(new IdCompare());
+        return list;
+    }
+
+    /// <summary>
+    /// Whether the bag holds num of the item, or the materials to craft what is missing
+    /// (hero_awake_merge: three of each material a craft, materials crafted in turn).
+    /// </summary>
+    public bool getItemMergy(string sysid, long num)
+    {
+        long have = getItemCount(sysid);
+        if (have >= num)
+            return true;
+        hero_awake_merge merge = (hero_awake_merge)CacheData.Instance.HeroAwakeMergeList[sysid];
+        if (merge == null)
+            return false;
+        foreach (ItemInfo material in ResInfo.str2itemList(merge.material_req))
+        {
+            if (!getItemMergy(material.sysid, material.num * 3 * (num - have)))
+                return false;
+        }
+        return true;
+    }
+
+    /// <summary>
+    /// Takes new counts {sysid: num}, or single items {id: {sysid, num, is_lock}}; a count of 0
+    /// removes the entry.
     /// </summary>
     public void itemUpdate(JsonData counts)
     {
         foreach (string sysid in counts.Keys)
         {
+            if (counts[sysid].IsObject)
+            {
+                ItemInfo item = json2info<ItemInfo>(counts[sysid]);
+                item.id = sysid;
+                if (item.num > 0)
+                    itemList[sysid] = item;
+                else
+                    itemList.Remove(sysid);
+                continue;
+            }
             int num = Convert.ToInt32(counts[sysid].ToString());
             if (num <= 0)
             {
@@ -32,6 +83,14 @@ public class BagData : BaseData
             info.sysid = sysid;
             info.num = num;
             itemList[sysid] = info;
+        }
+    }
+
+    private class IdCompare : IComparer
+    {
+        public int Compare(object x, object y)
+        {
+            return string.CompareOrdinal(((ItemInfo)x).id, ((ItemInfo)y).id);
         }
     }
 }

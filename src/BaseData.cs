@@ -10,6 +10,11 @@ public class BaseData
 {
     private Hashtable bindList = new Hashtable();
 
+    /// <summary>
+    /// Set once the model holds the server's data.
+    /// </summary>
+    public bool Init;
+
     public T json2info<T>(JsonData json)
     {
         return CacheData.json2info<T>(json);

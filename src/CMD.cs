@@ -14,4 +14,10 @@ public class CMD
     public const string League_change = "League.change";
     public const string League_changeinfo = "League.changeinfo";
     public const string Notice_getinfo = "Notice.getinfo";
+    public const string Role_getinfo = "Role.getinfo";
+    public const string Gem_wake = "Gem.wake";
+    public const string Gem_up = "Gem.up";
+    public const string RoleWake_merge = "RoleWake.merge";
+    public const string Collect_set = "Collect.set";
+    public const string RoleMerge_hero = "RoleMerge.hero";
 }

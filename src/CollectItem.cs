@@ -28,8 +28,6 @@ public class CollectItem : BaseMonoBehaviour {
 	{
 		select.SetActive(true);
 		panel.showSelect(info , this);
-		// Clicking clears the tip; show only ever turns it on, so a reused item keeps its tip
-		// until clicked.
 		tipNum.hide();
 	}
 
@@ -39,10 +37,7 @@ public class CollectItem : BaseMonoBehaviour {
 		bg.spriteName = "fettersring"+info.appraise;
 		nameTxt.text = HeroConstants.getHeroName(info.name,info.appraise);
 		done.SetActive(Data.collect.isDone(minfo));
-		if(Data.collect.canTip(minfo))
-		{
-			tipNum.show(1,true);
-		}
+		tipNum.show(Data.collect.canTip(minfo) ? 1 : 0,true);
 		icon.spriteName = info.icon +"";
 	}
 }

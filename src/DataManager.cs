@@ -9,6 +9,8 @@ public class DataManager : UnitySingleton<DataManager>
     public RoleData role = new RoleData();
     public BagData bag = new BagData();
     public HeroData hero = new HeroData();
+    public CollectData collect = new CollectData();
+    public MysteryData mystery = new MysteryData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
 
@@ -17,6 +19,8 @@ public class DataManager : UnitySingleton<DataManager>
         role = new RoleData();
         bag = new BagData();
         hero = new HeroData();
+        collect = new CollectData();
+        mystery = new MysteryData();
         serverAllList.Clear();
         serverSelfList.Clear();
     }
@@ -38,6 +42,7 @@ public class DataManager : UnitySingleton<DataManager>
             {
                 hero.list = msg["change"]["hero"];
                 hero.init();
+                hero.Init = true;
             }
             else
             {

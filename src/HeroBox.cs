@@ -13,4 +13,13 @@ public class HeroBox : BaseMonoBehaviour
         frame.gameObject.SetActive(showFrame);
         frame.spriteName = HeroConstants.getQualityBG(appraise);
     }
+
+    /// <summary>
+    /// A hero card: the picture of the hero its loot_id ("hero:uid") names.
+    /// </summary>
+    public void show(ItemInfo card, bool showFrame)
+    {
+        hero_info info = HeroConstants.getHeroInfo(System.Convert.ToInt32(StringUtil.Split(card.baseInfo.loot_id, ":")[1]));
+        show(info.model, info.appraise, showFrame);
+    }
 }

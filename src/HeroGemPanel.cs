@@ -396,14 +396,12 @@ public class HeroGemPanel : BaseMonoBehaviour
         foreach (var item in dic1)
         {
             addEffectStr = addEffectStr + "[00ff00]" + item.Key + "+" + item.Value + " [-]";
-            // A line break comes after the 1st, 4th, 7th and so on entries, because the check runs
-            // before the count goes up. So the first line holds one effect and later lines hold
-            // three.
+            // A line break comes after every third entry.
+            effectCount++;
             if (effectCount % 3 == 0)
             {
                 addEffectStr += "\n";
             }
-            effectCount++;
         }
 
         if (string.IsNullOrEmpty(addEffectStr))
@@ -461,7 +459,7 @@ public class HeroGemPanel : BaseMonoBehaviour
 
             int maxLimit = dicLimits[info.quality];
 
-            if (info.gem_wake != maxLimit)
+            if (info.gem_wake < wakeMax)
             {
                 wakeTxt.text = "主角提升到下个品质后可继续觉醒";
             }
@@ -470,8 +468,7 @@ public class HeroGemPanel : BaseMonoBehaviour
                 wakeTxt.text = "宝具觉醒已达最高";
             }
             // Awakening stays open only while below both the global cap and the quality cap.
-            // wakeTxt says the next quality unlocks more whenever gem_wake is not equal to the
-            // quality cap.
+            // wakeTxt says the next quality unlocks more while gem_wake is below the global cap.
             awake.gameObject.SetActive(info.gem_wake < wakeMax && info.gem_wake < maxLimit);
         }
         else

@@ -18,4 +18,20 @@ public class HeroInfo
     {
         get { return (hero_info)CacheData.Instance.HeroList[uid]; }
     }
+    public int cpi;
+    public int upgrade_level;
+    public int skill_level;
+    public int wake_level;
+    public int star_step;
+    public int gem_wake;
+    public int gem_level;
+    public int gem_cpi;
+
+    /// <summary>
+    /// The stars lit on the hero's current ring: five to a ring, star_step rings full.
+    /// </summary>
+    public int getWakeLevel()
+    {
+        return wake_level - star_step * 5;
+    }
 }

@@ -186,8 +186,7 @@ public class HeroStoneMergyPanel : BaseMonoBehaviour
         box.show(itemInfo, false);
         nameTxt.text = ItemConstants.getColorNameByQuality(itemInfo);
         long num = Data.bag.getItemCount(itemInfo.sysid);
-        // Green when the bag holds enough or getItemMergy says the count can be crafted; this one
-        // colour is reused for every material line.
+        // Green when the bag holds enough or getItemMergy says the count can be crafted.
         color = (num >= itemInfo.num || Data.bag.getItemMergy(itemInfo.sysid, itemInfo.num * 3)) ? "00ff00" : "ffffff";
 
         countTxt.text = "需要数量 [" + color + "]" + num + " / " + itemInfo.num + "[-]";
@@ -326,8 +325,7 @@ public class HeroStoneMergyPanel : BaseMonoBehaviour
         long num = Data.bag.getItemCount(info.sysid);
         // Needs three times the item's listed count; e.g. num 2 needs 6 in the bag.
         long costnum = info.num * 3;
-        label.text = "[" + color + "]" + num + " / " + costnum + "[-]";
-        // A green colour from show passes every material, whatever its own count.
-        return (num >= costnum || color == "00ff00") ? 1 : 0;
+        label.text = "[" + (num >= costnum ? "00ff00" : "ffffff") + "]" + num + " / " + costnum + "[-]";
+        return num >= costnum ? 1 : 0;
     }
 }

@@ -1,3 +1,5 @@
+using System.Reflection;
+using LitJson;
 using UnityEngine;
 
 /// <summary>
@@ -29,6 +31,8 @@ public class IndexMain : BaseMonoBehaviour
     {
         showIndexPanel();
         playIndexMusic();
+        Socket.addCallBack(CMD.Role_getinfo, onRoleInfo);
+        Socket.Send(CMD.Role_getinfo);
     }
 
     void OnDestroy()
@@ -76,5 +80,92 @@ public class IndexMain : BaseMonoBehaviour
     void hideTapLight()
     {
         tapLight.SetActive(false);
+    }
+
+    // heroes: special weapon, awakening stones, card collection, quick merge
+    public HeroGemPanel heroGemPanel;
+    public HeroStonePanel heroStonePanel;
+    public CollectPanel collectPanel;
+    public QuickPanel quickPanel;
+
+    /// <summary>
+    /// The player's heroes and bag come as the reply's change; its data holds the heroes'
+    /// stones and the collection.
+    /// </summary>
+    void onRoleInfo(JsonData msg)
+    {
+        Data.hero.initStone(msg["data"]["stone"]);
+        Data.collect.initData(msg["data"]["collect"]);
+        checkGemTip();
+    }
+
+    /// <summary>
+    /// The special weapon screen opens over the main screen; it has no close of its own.
+    /// </summary>
+    public void showHeroGemPanel()
+    {
+        heroGemPanel.gameObject.SetActive(true);
+    }
+
+    public void showHeroStonePanel()
+    {
+        showPanel(heroStonePanel.gameObject);
+    }
+
+    public void hideHeroStonePanel()
+    {
+        heroStonePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showCollectPanel()
+    {
+        showPanel(collectPanel.gameObject);
+    }
+
+    public void hideCollectPanel()
+    {
+        collectPanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    /// <summary>
+    /// Where to get a material: the guide text of its setting.
+    /// </summary>
+    public void showMergyGuidePanel(string guide)
+    {
+        Tip.show(guide);
+    }
+
+    /// <summary>
+    /// The mystery realm opens at the floor (its screen comes with the mystery realm).
+    /// </summary>
+    public void showMysteryPanel(int id)
+    {
+        Data.mystery.id = id;
+    }
+
+    /// <summary>
+    /// The fielded heroes whose special weapon has the materials of its next awakening.
+    /// </summary>
+    public void checkGemTip()
+    {
+        Data.hero.gemTipHero.Clear();
+        if (Data.hero.fightList == null)
+            return;
+        foreach (HeroInfo info in Data.hero.fightList.Values)
+        {
+            hero_sp_weapon_type type;
+            if (!Cache.HeroSpWeaponTypeList.TryGetValue(info.baseInfo.sp_weapon_type, out type))
+                continue;
+            PropertyInfo req = type.GetType().GetProperty("req_" + (info.gem_wake + 1));
+            if (req == null)
+                continue;
+            bool enough = true;
+            foreach (ItemInfo item in ResInfo.str2itemList((string)req.GetValue(type, null)))
+                enough &= Data.bag.getItemCount(item.sysid) >= item.num;
+            if (enough)
+                Data.hero.gemTipHero.Add(info.pid);
+        }
     }
 }

@@ -12,7 +12,12 @@ public class IndexPanel : BaseMonoBehaviour
     /// </summary>
     public enum Menu
     {
-        SettingPanel
+        SettingPanel,
+        CallPanel,
+        HeroGemPanel,
+        HeroStonePanel,
+        CollectPanel,
+        QuickPanel
     }
 
     public UILabel nameTxt;
@@ -82,6 +87,18 @@ public class IndexPanel : BaseMonoBehaviour
         {
             case Menu.SettingPanel:
                 main.showSettingPanel();
+                break;
+            case Menu.HeroGemPanel:
+                main.showHeroGemPanel();
+                break;
+            case Menu.HeroStonePanel:
+                main.showHeroStonePanel();
+                break;
+            case Menu.CollectPanel:
+                main.showCollectPanel();
+                break;
+            case Menu.QuickPanel:
+                main.quickPanel.show();
                 break;
         }
     }

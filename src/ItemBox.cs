@@ -9,6 +9,7 @@ public class ItemBox : BaseMonoBehaviour
     public UISprite frame;
     public UILabel nameTxt;
     public UILabel numTxt;
+    public UILabel countTxt;
     public ItemInfo itemInfo;
 
     public void show(ItemInfo info, bool showNum = true)

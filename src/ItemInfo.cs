@@ -1,3 +1,6 @@
+using System;
+using System.Collections;
+
 /// <summary>
 /// An item the player holds: its config row id and count.
 /// </summary>
@@ -13,13 +16,50 @@ public class ItemInfo
     public const int EquipAmulet = 8;
     public const int EquipHelm = 9;
     public const int EquipGlove = 10;
+    public const int TypeHero = 4;
 
     public string id;
     public string sysid;
     public int num;
+    public int is_lock;
 
     public item_info baseInfo
     {
         get { return (item_info)CacheData.Instance.ItemList[sysid]; }
+    }
+
+    public static ItemInfo createItemInfoByBaseId(string sysid, long num)
+    {
+        ItemInfo info = new ItemInfo();
+        info.sysid = sysid;
+        info.num = (int)num;
+        return info;
+    }
+
+    /// <summary>
+    /// The [prop, value] pairs of an effect string "prop:value;prop:value".
+    /// </summary>
+    public static ArrayList parseProp(string effect)
+    {
+        ArrayList props = new ArrayList();
+        foreach (string entry in StringUtil.Split(effect ?? string.Empty, ";"))
+        {
+            if (entry.Length > 0)
+                props.Add(StringUtil.Split(entry, ":"));
+        }
+        return props;
+    }
+
+    /// <summary>
+    /// Each prop's total value over the pairs.
+    /// </summary>
+    public static Hashtable getProps(ArrayList props)
+    {
+        Hashtable table = new Hashtable();
+        foreach (string[] prop in props)
+        {
+            table[prop[0]] = (table[prop[0]] == null ? 0 : (int)table[prop[0]]) + Convert.ToInt32(prop[1]);
+        }
+        return table;
     }
 }

@@ -102,4 +102,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.mainTexture = Resources.Load<Texture>((full ? "HeadFull/" : "Head/") + mod);
     }
+
+    public void showGemIcon(UITexture icon, string id)
+    {
+        icon.mainTexture = Resources.Load<Texture>("Gem/" + id);
+    }
 }

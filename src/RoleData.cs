@@ -32,6 +32,8 @@ public class RoleData : BaseData
     public string sign;
     public bool isGm;
     public bool isSuper;
+    public int fight_max;
+    public int rich_maxid;
 
     /// <summary>
     /// Takes the role's fields from the login reply; the fields it lacks keep their values.

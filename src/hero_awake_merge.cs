@@ -1,4 +1,6 @@
 public class hero_awake_merge
 {
-    public int id;
+    public string id;
+    public string material_req;
+    public string gold_req;
 }

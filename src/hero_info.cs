@@ -10,4 +10,7 @@ public class hero_info
     public int server_day;
     public int exchange_day;
     public string model;
+    public int sp_weapon_type;
+    public int sp_weapon_icon;
+    public string weapon;
 }

@@ -1,4 +1,5 @@
 public class hero_num
 {
     public int num;
+    public int level;
 }

@@ -376,3 +376,25 @@ public static class NGUITools
         Object.Destroy(obj);
     }
 }
+
+public class UITooltip : MonoBehaviour
+{
+    static UILabel label;
+
+    public static void Show(string text)
+    {
+        if (!label)
+        {
+            GameObject go = new GameObject("UITooltip");
+            Object.DontDestroyOnLoad(go);
+            label = go.AddComponent<UILabel>();
+        }
+        label.text = text;
+        label.gameObject.SetActive(true);
+    }
+
+    public static void Hide()
+    {
+        if (label) label.gameObject.SetActive(false);
+    }
+}
