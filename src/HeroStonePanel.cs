@@ -20,6 +20,13 @@ public class HeroStonePanel : BaseMonoBehaviour
             stoneBoxes[i] = transform.FindChild("stones/stone" + (i + 1)).GetComponent<StoneItemBox>();
             UIEventListener.Get(stoneBoxes[i].gameObject).onClick = onClick;
         }
+        // The crafting reads a box's slot from its prefab name: downItemBox1..3, stoneItemBox1..6.
+        ItemBox[] boxes = { mergyPanel.downBox1, mergyPanel.downBox2, mergyPanel.downBox3,
+            mergyPanel.box1, mergyPanel.box2, mergyPanel.box3, mergyPanel.box4, mergyPanel.box5, mergyPanel.box6 };
+        for (int i = 0; i < boxes.Length; i++)
+        {
+            boxes[i].name = i < 3 ? "downItemBox" + (i + 1) : "stoneItemBox" + (i - 2);
+        }
         mergyPanel.gameObject.SetActive(false);
     }
 

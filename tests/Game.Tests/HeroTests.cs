@@ -99,6 +99,11 @@ public class HeroTests
             Assert.False(panel.gameObject.activeSelf);
             run.Click("stones/stone3");
             Assert.True(run.Shows("limitTxt: 要求勇者等级 40"));
+            run.Click("downItemBox1");
+            Assert.True(run.Shows("costTxt: 合成花费：500金币"));
+            run.Click("stoneItemBox1");
+            Assert.True(run.Shows("costTxt: 合成花费：5000金币"));
+            Assert.False(run.Shows("stoneItemBox2"));
             run.Click("mergyPanel/getBtn");
             Assert.True(run.Shows("您无法进入秘境第8层，请通关上一层"));
         }
