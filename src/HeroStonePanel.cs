@@ -35,6 +35,11 @@ public class HeroStonePanel : BaseMonoBehaviour
         show();
     }
 
+    public void OnDisable()
+    {
+        mergyPanel.gameObject.SetActive(false);
+    }
+
     void onClick(GameObject go)
     {
         SoundUtils.PlaySFX(SoundUtils.effect.click);

@@ -38,8 +38,7 @@ public class HeroTests
             Assert.True(run.Shows("aItemBox2/countTxt: [ff0000]2/5[-]"));
             run.Click("upBtn");
             Assert.True(run.UntilShows("treasureSp/levelTxt: Lv.1"));
-            Assert.True(run.Shows("levelSp/wakeTxt: 觉醒+2之后开启升级"));
-            Assert.False(GameRun.Get<HeroGemPanel>().transform.FindChild("downBg/formationObj/levelUp").gameObject.activeSelf);
+            Assert.True(run.Shows("levelUp/upTxt: 10% →[00ff00]20%↑[-]"));
             run.Click("HeroGemItem2/con");
             Assert.True(run.Shows("downBg/hasBtn"));
             Assert.False(run.Shows("treasureSp/nameTxt"));
@@ -47,14 +46,15 @@ public class HeroTests
     }
 
     [Fact]
-    public void SpecialWeaponTellsTheMastersQualityCapAndTheTopLevel()
+    public void SpecialWeaponTellsTheMastersQualityCapAndTheTopLevels()
     {
         using (GameRun run = Enter("gem-top"))
         {
             run.Click("HeroGemPanel");
             Assert.True(run.Shows("awakeSp/wakeTxt: 主角提升到下个品质后可继续觉醒"));
+            Assert.True(run.Shows("levelSp/wakeTxt: 觉醒+2之后开启升级"));
             Assert.False(run.Shows("awake/awakeBtn"));
-            Assert.True(run.Shows("levelUp/upBtn"));
+            Assert.False(run.Shows("levelUp/upBtn"));
             run.Click("HeroGemItem2/con");
             Assert.True(run.Shows("awakeSp/wakeTxt: 宝具觉醒已达最高"));
             Assert.True(run.Shows("levelSp/wakeTxt: 宝具升级已达最高"));
@@ -72,10 +72,12 @@ public class HeroTests
             Assert.True(run.Shows("levelTxt: 天赋Lv.2"));
             Assert.True(run.Shows("stones/stone1/nameTxt: [00e4ff]勇气之石[-]"));
             Assert.False(run.Shows("stones/stone4"));
+            run.Click("stones/stone2");
             run.Click("HeroStoneItem2/con");
             Assert.False(run.Shows("stones/stone1"));
             run.Click("heroStonePanel/closeBtn");
             Assert.True(run.Shows("indexPanel/nameTxt"));
+            Assert.False(run.Shows("mergyPanel"));
         }
     }
 
