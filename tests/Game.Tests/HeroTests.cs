@@ -32,6 +32,8 @@ public class HeroTests
             Assert.True(run.Shows("aItemBox2/countTxt: [00ff00]5/3[-]"));
             Assert.True(run.Shows("HeroGemItem3/heroNameTxt: 请前往上阵"));
             Assert.True(run.Shows("HeroGemItem6/heroNameTxt: Lv.20级开启"));
+            run.Click("aItemBox1/addBtn");
+            Assert.True(run.Shows("宝具之魂与宝具宝石：秘境第3层掉落"));
             run.Click("awakeBtn");
             Assert.True(run.UntilShows("treasureSp/nameTxt: [ff8c26]圣光之剑[-]+2"));
             Assert.True(run.Sent("socket Gem.wake {\"pid\":7}"));
