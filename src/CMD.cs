@@ -22,4 +22,10 @@ public class CMD
     public const string UnionRace_getrewardlist = "UnionRace.getrewardlist";
     public const string UnionRace_reward = "UnionRace.reward";
     public const string Arena_combatlog = "Arena.combatlog";
+    public const string Role_getinfo = "Role.getinfo";
+    public const string Gem_wake = "Gem.wake";
+    public const string Gem_up = "Gem.up";
+    public const string RoleWake_merge = "RoleWake.merge";
+    public const string Collect_set = "Collect.set";
+    public const string RoleMerge_hero = "RoleMerge.hero";
 }

@@ -10,6 +10,8 @@ public class DataManager : UnitySingleton<DataManager>
     public BagData bag = new BagData();
     public HeroData hero = new HeroData();
     public KnightDuelData knightDuel = new KnightDuelData();
+    public CollectData collect = new CollectData();
+    public MysteryData mystery = new MysteryData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
 
@@ -19,6 +21,8 @@ public class DataManager : UnitySingleton<DataManager>
         bag = new BagData();
         hero = new HeroData();
         knightDuel = new KnightDuelData();
+        collect = new CollectData();
+        mystery = new MysteryData();
         serverAllList.Clear();
         serverSelfList.Clear();
     }
@@ -40,6 +44,7 @@ public class DataManager : UnitySingleton<DataManager>
             {
                 hero.list = msg["change"]["hero"];
                 hero.init();
+                hero.Init = true;
             }
             else
             {

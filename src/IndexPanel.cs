@@ -13,7 +13,12 @@ public class IndexPanel : BaseMonoBehaviour
     public enum Menu
     {
         SettingPanel,
-        KnightDuelPanel
+        KnightDuelPanel,
+        CallPanel,
+        HeroGemPanel,
+        HeroStonePanel,
+        CollectPanel,
+        QuickPanel
     }
 
     public UILabel nameTxt;
@@ -86,6 +91,18 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.KnightDuelPanel:
                 main.showKnightDuelPanel();
+                break;
+            case Menu.HeroGemPanel:
+                main.showHeroGemPanel();
+                break;
+            case Menu.HeroStonePanel:
+                main.showHeroStonePanel();
+                break;
+            case Menu.CollectPanel:
+                main.showCollectPanel();
+                break;
+            case Menu.QuickPanel:
+                main.quickPanel.show();
                 break;
         }
     }

@@ -110,4 +110,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.spriteName = mod;
     }
+
+    public void showGemIcon(UITexture icon, string id)
+    {
+        icon.mainTexture = Resources.Load<Texture>("Gem/" + id);
+    }
 }

@@ -35,6 +35,8 @@ public class RoleData : BaseData
     public string sign;
     public bool isGm;
     public bool isSuper;
+    public int fight_max;
+    public int rich_maxid;
 
     public void init()
     {

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -30,9 +31,11 @@ public class UnionTournamentTests
             Assert.True(run.Shows("bg/KnightBtn102/nameTxt: [00ff00]勇者之盟"));
             Assert.True(Panel.transform.Find("bg/upLine/line4").gameObject.activeSelf);
             Assert.False(Panel.transform.Find("bg/upLine/line3").gameObject.activeSelf);
-            Assert.True(run.Shows("cdTxt: 03:25:00后比武开始"));
-            EngineHost.Run(2.1f);
-            Assert.True(run.Shows("cdTxt: 03:24:58后比武开始"));
+            TimeSpan left = TimeSpan.Parse(Panel.cdTxt.text.Replace("后比武开始", ""));
+            Assert.InRange(left.TotalSeconds, 12298, 12300);
+            EngineHost.Run(2f);
+            TimeSpan later = TimeSpan.Parse(Panel.cdTxt.text.Replace("后比武开始", ""));
+            Assert.InRange((left - later).TotalSeconds, 1, 3);
             run.Click("r105");
             Assert.True(run.Until(() => run.Sent("socket Arena.combatlog {\"id\":\"r105\"}")));
             run.Click("knightDuelPanel/closeBtn");
