@@ -37,8 +37,7 @@ public class ArenaResultPanel : BaseMonoBehaviour {
 		gameObject.SetActive(true);
 		
 
-		// The message names the tier in last_id, looked up after the zero was replaced by 1.
-		ladder info = (ladder)(Cache.LadderList[Data.ladder.last_id ]);
+		ladder info = (ladder)(Cache.LadderList[Data.ladder.id ]);
 		if(Data.ladder.id > Data.ladder.last_id)
 		{
 			loseFace.SetActive(false);

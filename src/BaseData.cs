@@ -73,4 +73,9 @@ public class BaseData
         PropertyInfo property = GetType().GetProperty(key);
         return property == null ? null : property.GetValue(this);
     }
+
+    public CacheData Cache
+    {
+        get { return CacheData.Instance; }
+    }
 }

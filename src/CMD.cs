@@ -14,4 +14,18 @@ public class CMD
     public const string League_change = "League.change";
     public const string League_changeinfo = "League.changeinfo";
     public const string Notice_getinfo = "Notice.getinfo";
+    public const string Arena_getinfo = "Arena.getinfo";
+    public const string Arena_fight = "Arena.fight";
+    public const string Arena_refresh = "Arena.refresh";
+    public const string Arena_box = "Arena.box";
+    public const string Arena_reward = "Arena.reward";
+    public const string Arena_getrank = "Arena.getrank";
+    public const string Arena_new = "Arena.new";
+    public const string Arena_getlog = "Arena.getlog";
+    public const string Arena_combatlog = "Arena.combatlog";
+    public const string Ladder_getinfo = "Ladder.getinfo";
+    public const string Ladder_getrank = "Ladder.getrank";
+    public const string Ladder_card = "Ladder.card";
+    public const string Ladder_reward = "Ladder.reward";
+    public const string Ladder_clearcd = "Ladder.clearcd";
 }

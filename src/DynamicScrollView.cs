@@ -40,4 +40,10 @@ public class DynamicScrollView : BaseMonoBehaviour
         first.transform.parent = null;
         Object.Destroy(first);
     }
+
+    public void removeItem(GameObject item)
+    {
+        item.transform.parent = null;
+        Object.Destroy(item);
+    }
 }

@@ -77,4 +77,28 @@ public class IndexMain : BaseMonoBehaviour
     {
         tapLight.SetActive(false);
     }
+
+    // Arena and ladder
+    public Arena2Panel arena2Panel;
+    public ArenaPanel arenaPanel;
+
+    public void showArena2Panel()
+    {
+        showPanel(arena2Panel.gameObject);
+    }
+
+    public void hideArena2Panel()
+    {
+        arena2Panel.gameObject.SetActive(false);
+    }
+
+    public void showArenaPanel()
+    {
+        showPanel(arenaPanel.gameObject);
+    }
+
+    public void hideArenaPanel()
+    {
+        arenaPanel.gameObject.SetActive(false);
+    }
 }

@@ -12,7 +12,9 @@ public class IndexPanel : BaseMonoBehaviour
     /// </summary>
     public enum Menu
     {
-        SettingPanel
+        SettingPanel,
+        Arena2Panel,
+        ArenaPanel
     }
 
     public UILabel nameTxt;
@@ -82,6 +84,12 @@ public class IndexPanel : BaseMonoBehaviour
         {
             case Menu.SettingPanel:
                 main.showSettingPanel();
+                break;
+            case Menu.Arena2Panel:
+                main.showArena2Panel();
+                break;
+            case Menu.ArenaPanel:
+                main.showArenaPanel();
                 break;
         }
     }

@@ -102,4 +102,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.mainTexture = Resources.Load<Texture>((full ? "HeadFull/" : "Head/") + mod);
     }
+
+    public void showHeadIcon(UISprite icon, string mod, bool full)
+    {
+        icon.spriteName = (full ? "HeadFull_" : "Head_") + mod;
+    }
 }

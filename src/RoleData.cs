@@ -32,6 +32,8 @@ public class RoleData : BaseData
     public string sign;
     public bool isGm;
     public bool isSuper;
+    public int cpi;
+    public int arena_point;
 
     /// <summary>
     /// Takes the role's fields from the login reply; the fields it lacks keep their values.

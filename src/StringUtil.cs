@@ -36,4 +36,12 @@ public class StringUtil
     {
         return count >= 100000 ? count / 10000 + "万" : count.ToString();
     }
+
+    /// <summary>
+    /// The time from b to a as "HH:mm:ss".
+    /// </summary>
+    public static string DateDiff(DateTime a, DateTime b)
+    {
+        return timeFormat((float)(a - b).TotalSeconds);
+    }
 }

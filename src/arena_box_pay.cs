@@ -1,4 +1,5 @@
 public class arena_box_pay
 {
     public int num;
+    public string req;
 }

@@ -1,4 +1,6 @@
 public class ladder_card
 {
     public int id;
+    public string name;
+    public int debuff;
 }

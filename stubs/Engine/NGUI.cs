@@ -24,6 +24,8 @@ public class UIWidget : UIRect
     public int width = 100, height = 100, depth;
     public Color color { get => mColor; set => mColor = value; }
     public override float alpha { get => mColor.a; set => mColor.a = Mathf.Clamp01(value); }
+    // No art here, so the size stays as it is.
+    public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget

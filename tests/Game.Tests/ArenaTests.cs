@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The arena (challengers, sub-panels, replays) and the ladder (members and cards, the tier-change
+/// notice, the daily rewards, the card events, the rank list).
+/// </summary>
+public class ArenaTests
+{
+    private static DataManager Data
+    {
+        get { return UnitySingleton<DataManager>.Instance; }
+    }
+
+    private static IndexMain Main
+    {
+        get { return BaseMonoBehaviour.main; }
+    }
+
+    [Fact]
+    public void ArenaShowsChallengersAndAFightBringsTheChangedRankDialog()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("Arena2Panel");
+            Assert.True(run.UntilShows("剩余挑战次数：2/5"));
+            Assert.True(run.Shows("luckTxt: 今日幸运尾数：7"));
+            Assert.True(run.Shows("prizeTxt: [00ff00]本次挑战免费[-]"));
+            Assert.True(run.Shows("titleTxt: 青铜竞技场"));
+            Assert.True(run.Shows("tipTxt: 战力值>60000的前10名玩家次日可进入下级竞技场"));
+            Assert.True(run.Shows("selfPlayer/rankTxt: 第12名"));
+            Assert.True(run.Shows("player5/nameTxt: [00e4ff]流浪者[-]"));
+            Assert.True(run.Shows("scoreTxt: 积分：1200"));
+            run.Click("player2/fightBtn");
+            Assert.True(run.UntilShows("您挑战的目标名次已变"));
+            Assert.True(run.Sent("socket Arena.fight {\"id\":\"20002\",\"rank\":8}"));
+            Assert.True(run.Shows("countTxt: 剩余挑战次数：0/5"));
+            Assert.True(run.Shows("prizeTxt: 本次挑战需要：[ff8c26]彩钻[-]x10"));
+            Assert.True(run.Shows("selfPlayer/rankTxt: 第13名"));
+            run.Click("Dialog/okBtn");
+            Assert.False(run.Shows("您挑战的目标名次已变"));
+            Assert.Equal(0, Data.arena.refresh);
+            run.Click("refreshBtn");
+            Assert.True(run.Until(() => !Main.arena2Panel.player4.fightBtn.activeSelf));
+            Assert.True(run.Shows("player1/nameTxt: [d200ff]白鸽[-]"));
+            run.Click("arena2Panel/backBtn");
+            Assert.False(Main.arena2Panel.gameObject.activeSelf);
+            Assert.True(run.Shows("indexPanel/nameTxt: 勇者"));
+        }
+    }
+
+    [Fact]
+    public void ArenaSubPanelsShowRewardBoxRankAndBrackets()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("Arena2Panel");
+            Assert.True(run.UntilShows("awardCdTxt: 可领取奖励"));
+            run.Click("boxBtn");
+            Assert.True(run.Shows("awardPanel/rankTxt: 第15名"));
+            Assert.True(run.Shows("awardPanel/resTxt: [ff8c26]彩钻[-]x20 [01e402]金币[-]x1000"));
+            run.Click("awardPanel/okBtn");
+            Assert.True(run.Until(() => !Main.arena2Panel.awardPanel.okBtn.isEnabled));
+            Assert.True(run.Sent("socket Arena.reward"));
+            Assert.Equal(1, Data.arena.rewardInfo.done);
+            run.Click("awardPanel/closeBtn");
+            run.Click("scoreBtn");
+            Assert.True(run.Shows("boxPanel/costTxt: 开启宝箱需要：[00e4ff]积分[-]x100"));
+            run.Click("boxPanel/okBtn");
+            Assert.True(run.UntilShows("scoreTxt: 积分：1100"));
+            Assert.Equal(1, Data.arena.box_num);
+            run.Click("rankBtn");
+            Assert.True(run.UntilShows("第1名  [ff0808]剑圣[-]  Lv.45  战力：98000"));
+            run.Click("rankPanel/closeBtn");
+            run.Click("btn2");
+            Assert.True(run.Shows("rankShowPanel/titleTxt: 白银竞技场"));
+            Assert.True(run.Shows("第1-10名  [ff8c26]彩钻[-]x150 [01e402]金币[-]x8000"));
+            Assert.False(run.Shows("第11-50名"));
+        }
+    }
+
+    [Fact]
+    public void ReplayListShowsPastFightsAndAsksForAReplay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("Arena2Panel");
+            Assert.True(run.UntilShows("今日幸运尾数"));
+            run.Click("listBtn");
+            Assert.True(run.UntilShows("c9001/nameTxt: (狼)[00e4ff]沙漠之狐[-]"));
+            ArenaReplayListScrollItem won = EngineHost.Find("c9001").GetComponent<ArenaReplayListScrollItem>();
+            Assert.Equal("winmark", won.winImg.spriteName);
+            Assert.Equal("upmark", won.upSign.spriteName);
+            Assert.Equal("2", won.rankTxt.text);
+            ArenaReplayListScrollItem lost = EngineHost.Find("c9002").GetComponent<ArenaReplayListScrollItem>();
+            Assert.Equal("losemark", lost.winImg.spriteName);
+            Assert.False(lost.upSign.gameObject.activeSelf);
+            Assert.True(run.Shows("c9002/nameTxt: [ff8c26]风之子[-]"));
+            run.Click("c9001/replayBtn");
+            Assert.True(run.Until(() => run.Sent("socket Arena.combatlog {\"id\":\"c9001\"}")));
+        }
+    }
+}
