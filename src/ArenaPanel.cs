@@ -52,6 +52,7 @@ public class ArenaPanel : BaseMonoBehaviour
         }
         else if (go == awardBtn)
         {
+            rewardPanel.gameObject.SetActive(true);
             rewardPanel.show(1);
         }
         else if (go == rankBtn)

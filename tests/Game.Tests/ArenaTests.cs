@@ -104,4 +104,125 @@ public class ArenaTests
             Assert.True(run.Until(() => run.Sent("socket Arena.combatlog {\"id\":\"c9001\"}")));
         }
     }
+
+    /// <summary>
+    /// Logs in and opens the ladder from the main menu, up to the tier-change notice.
+    /// </summary>
+    private static void OpenLadder(GameRun run)
+    {
+        run.Enter();
+        run.Click("ArenaPanel");
+        Assert.True(run.UntilShows("arenaPanel/cardTxt: 卡片：祝福卡x1"), EngineHost.Look());
+    }
+
+    [Fact]
+    public void LadderCardGoesToTheChosenMemberThenNoneAreLeft()
+    {
+        using (GameRun run = new GameRun())
+        {
+            OpenLadder(run);
+            run.Click("black");
+            Assert.True(run.Shows("arenaPanel/titleTxt: 白银组"));
+            Assert.True(run.Shows("arenaPanel/rankTxt: 第4名"));
+            Assert.True(run.Shows("20002/nameTxt: [d200ff]月影[-]"));
+            run.Click("20002/useBtn");
+            Assert.True(EngineHost.Find("20002").GetComponent<ArenaPlayerItem>().selectBox.activeSelf);
+            Assert.False(EngineHost.Find("20001").GetComponent<ArenaPlayerItem>().selectBox.activeSelf);
+            Assert.True(run.Shows("cardPanel/disTxt: 是否确定将当前拥有的[00ff00]祝福卡[-]使用给"));
+            Assert.True(run.Shows("cardPanel/heroNameTxt: [d200ff]月影[-]"));
+            Assert.True(run.Shows("cardPanel/deadTxt: 1"));
+            run.Click("cardPanel/okBtn");
+            Assert.True(run.UntilShows("arenaPanel/cardTxt: 卡片：0"));
+            Assert.True(run.Sent("socket Ladder.card {\"id\":\"20002\",\"evid\":0}"));
+            run.Click("20001/useBtn");
+            Assert.True(run.Shows("您已经没有更多卡片"));
+            Assert.False(Main.arenaPanel.cardPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void LadderNoticeNamesTheNewTierOnPromotionAndDemotion()
+    {
+        using (GameRun run = new GameRun())
+        {
+            OpenLadder(run);
+            Assert.True(run.Shows("resultPanel/msgTxt: 您在昨天的晋级战中排名第3，成功晋级到了白银组！"));
+            run.Click("black");
+            Assert.False(Main.arenaPanel.resultPanel.gameObject.activeSelf);
+            Data.ladder.last_id = 3;
+            Main.arenaPanel.resultPanel.show();
+            Assert.True(run.Shows("resultPanel/msgTxt: 您在昨天的晋级战中排名第3，无奈降级到了白银组！"));
+            run.Click("black");
+            Data.ladder.last_id = 2;
+            Main.arenaPanel.resultPanel.show();
+            Assert.False(Main.arenaPanel.resultPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void LadderRewardsShowYesterdaysBracketsAndClaimOnce()
+    {
+        using (GameRun run = new GameRun())
+        {
+            OpenLadder(run);
+            run.Click("black");
+            run.Click("awardBtn");
+            AwardScrollItem[] rows = Main.arenaPanel.rewardPanel.list.GetComponentsInChildren<AwardScrollItem>();
+            Assert.Equal(new[] { "第1名", "第2-3名", "第4-10名" }, rows.Select(r => r.rankTxt.text).OrderBy(t => t.Length).ThenBy(t => t));
+            Assert.True(rows.Single(r => r.yellowBox.activeSelf).rankTxt.text == "第2-3名");
+            Assert.True(run.Shows("rewardPanel/rankTxt: 第3名"));
+            run.Click("rewardPanel/okBtn");
+            Assert.True(run.Until(() => run.Sent("socket Ladder.reward")));
+            Assert.Equal(1, Data.ladder.reward);
+            Assert.False(Main.arenaPanel.rewardPanel.okBtn.gameObject.activeSelf);
+            run.Click("rewardPanel/returnBtn");
+            run.Click("awardBtn");
+            Assert.True(Main.arenaPanel.rewardPanel.getTxt.gameObject.activeSelf);
+            Assert.False(Main.arenaPanel.rewardPanel.okBtn.gameObject.activeSelf);
+            rows = Main.arenaPanel.rewardPanel.list.GetComponentsInChildren<AwardScrollItem>();
+            Assert.Equal("第2-10名", rows.Single(r => r.yellowBox.activeSelf).rankTxt.text);
+        }
+    }
+
+    [Fact]
+    public void LadderCardEventsListOpenOnesAndAnAnsweredOneLeaves()
+    {
+        using (GameRun run = new GameRun())
+        {
+            OpenLadder(run);
+            run.Click("black");
+            Assert.True(run.Shows("event7/cardTxt: 对你使用了[ff0000]诅咒卡[-]"));
+            Assert.True(run.Shows("event8/nameTxt: [01e402]过客[-]"));
+            Assert.Null(EngineHost.Find("event6"));
+            run.Click("event8/answerBtn");
+            Assert.True(run.Shows("cardPanel/heroNameTxt: [01e402]过客[-]"));
+            run.Click("cardPanel/cancelBtn");
+            run.Click("event7/answerBtn");
+            Assert.True(run.Shows("cardPanel/heroNameTxt: [d200ff]月影[-]"));
+            run.Click("cardPanel/okBtn");
+            Assert.True(run.Until(() => EngineHost.Find("event7") == null));
+            Assert.True(run.Sent("socket Ladder.card {\"id\":\"20002\",\"evid\":7}"));
+            Assert.NotNull(EngineHost.Find("event8"));
+        }
+    }
+
+    [Fact]
+    public void LadderRankListShowsRulesMedalsAndOwnRow()
+    {
+        using (GameRun run = new GameRun())
+        {
+            OpenLadder(run);
+            run.Click("black");
+            run.Click("rankBtn");
+            Assert.True(run.UntilShows("rankListPanel/tipTxt: 白银组前3名晋级，后3名降级，胜场相同按[00ff00]伤害总量[-]排名"));
+            RankListScrollItem[] rows = Main.arenaPanel.rankListPanel.list.GetComponentsInChildren<RankListScrollItem>();
+            Assert.Equal(4, rows.Length);
+            Assert.Equal("rank1", rows[0].rankImg.spriteName);
+            Assert.True(rows[2].rankImg.gameObject.activeSelf);
+            Assert.False(rows[3].rankImg.gameObject.activeSelf);
+            Assert.Equal("4", rows[3].rankTxt.text);
+            Assert.Equal(new[] { false, false, false, true }, rows.Select(r => r.yellowBox.activeSelf));
+            Assert.True(run.Shows("hurtTxt: 累计伤害：350000"));
+        }
+    }
 }
