@@ -57,18 +57,6 @@ public class ArenaData : BaseData
     }
 
     /// <summary>
-    /// Takes the fields that a reply carries; the others keep their values.
-    /// </summary>
-    public void initData(JsonData data)
-    {
-        foreach (string key in data.Keys)
-        {
-            if (data[key] != null)
-                update(key, data[key]);
-        }
-    }
-
-    /// <summary>
     /// Builds the challengers and the reward from the last reply; resetRank also forgets the rank
     /// shown before, as on a first show.
     /// </summary>

@@ -74,6 +74,19 @@ public class BaseData
         return property == null ? null : property.GetValue(this);
     }
 
+    /// <summary>
+    /// Takes the fields that a reply carries (as the role's from the login reply); the fields it
+    /// lacks keep their values.
+    /// </summary>
+    public void initData(JsonData data)
+    {
+        foreach (string key in data.Keys)
+        {
+            if (data[key] != null)
+                update(key, data[key]);
+        }
+    }
+
     public CacheData Cache
     {
         get { return CacheData.Instance; }

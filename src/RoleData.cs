@@ -35,18 +35,6 @@ public class RoleData : BaseData
     public int cpi;
     public int arena_point;
 
-    /// <summary>
-    /// Takes the role's fields from the login reply; the fields it lacks keep their values.
-    /// </summary>
-    public void initData(JsonData data)
-    {
-        foreach (string key in data.Keys)
-        {
-            if (data[key] != null)
-                update(key, data[key]);
-        }
-    }
-
     public void init()
     {
         CacheData.Instance.flashHeroList();
