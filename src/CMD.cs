@@ -28,4 +28,17 @@ public class CMD
     public const string RoleWake_merge = "RoleWake.merge";
     public const string Collect_set = "Collect.set";
     public const string RoleMerge_hero = "RoleMerge.hero";
+    public const string Arena_getinfo = "Arena.getinfo";
+    public const string Arena_fight = "Arena.fight";
+    public const string Arena_refresh = "Arena.refresh";
+    public const string Arena_box = "Arena.box";
+    public const string Arena_reward = "Arena.reward";
+    public const string Arena_getrank = "Arena.getrank";
+    public const string Arena_new = "Arena.new";
+    public const string Arena_getlog = "Arena.getlog";
+    public const string Ladder_getinfo = "Ladder.getinfo";
+    public const string Ladder_getrank = "Ladder.getrank";
+    public const string Ladder_card = "Ladder.card";
+    public const string Ladder_reward = "Ladder.reward";
+    public const string Ladder_clearcd = "Ladder.clearcd";
 }

@@ -14,6 +14,8 @@ public class DataManager : UnitySingleton<DataManager>
     public MysteryData mystery = new MysteryData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
+    public ArenaData arena = new ArenaData();
+    public LadderData ladder = new LadderData();
 
     public void clearAllData()
     {
@@ -25,6 +27,8 @@ public class DataManager : UnitySingleton<DataManager>
         mystery = new MysteryData();
         serverAllList.Clear();
         serverSelfList.Clear();
+        arena = new ArenaData();
+        ladder = new LadderData();
     }
 
     /// <summary>

@@ -18,7 +18,9 @@ public class IndexPanel : BaseMonoBehaviour
         HeroGemPanel,
         HeroStonePanel,
         CollectPanel,
-        QuickPanel
+        QuickPanel,
+        Arena2Panel,
+        ArenaPanel
     }
 
     public UILabel nameTxt;
@@ -103,6 +105,12 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.QuickPanel:
                 main.quickPanel.show();
+                break;
+            case Menu.Arena2Panel:
+                main.showArena2Panel();
+                break;
+            case Menu.ArenaPanel:
+                main.showArenaPanel();
                 break;
         }
     }

@@ -37,6 +37,8 @@ public class RoleData : BaseData
     public bool isSuper;
     public int fight_max;
     public int rich_maxid;
+    public int cpi;
+    public int arena_point;
 
     public void init()
     {
