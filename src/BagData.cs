@@ -34,4 +34,46 @@ public class BagData : BaseData
             itemList[sysid] = info;
         }
     }
+
+    // equipment
+    public Hashtable equipList = new Hashtable();
+
+    /// <summary>
+    /// The equipment of one slot type, or all of it for ItemInfo.EquipAll.
+    /// </summary>
+    public ArrayList getEquipByType(int type)
+    {
+        ArrayList list = new ArrayList();
+        foreach (ItemInfo info in equipList.Values)
+        {
+            if (type == ItemInfo.EquipAll || info.baseInfo.equip_type == type)
+                list.Add(info);
+        }
+        return list;
+    }
+
+    /// <summary>
+    /// Takes equipment changes {id: {id, sysid, cpi}}; a value that is not a piece removes it.
+    /// </summary>
+    public void equipUpdate(JsonData equips)
+    {
+        foreach (string id in equips.Keys)
+        {
+            if (equips[id] != null && equips[id].IsObject)
+                addEquip(equips[id]);
+            else
+                equipList.Remove(id);
+        }
+    }
+
+    public ItemInfo addEquip(JsonData json)
+    {
+        ItemInfo info = new ItemInfo();
+        info.id = json["id"].ToString();
+        info.sysid = json["sysid"].ToString();
+        info.num = 1;
+        info.cpi = (int)json["cpi"];
+        equipList[info.id] = info;
+        return info;
+    }
 }

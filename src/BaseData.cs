@@ -65,6 +65,26 @@ public class BaseData
         }
     }
 
+    private Hashtable labelList = new Hashtable();
+
+    /// <summary>
+    /// Shows the field's value in a label, now and each time it changes.
+    /// </summary>
+    public void bind(string key, UILabel label)
+    {
+        Action<object> callback = value => label.text = Convert.ToString(value);
+        labelList[label] = callback;
+        bind(key, callback, true);
+    }
+
+    public void unbind(string key, UILabel label)
+    {
+        Action<object> callback = (Action<object>)labelList[label];
+        labelList.Remove(label);
+        if (callback != null)
+            unbind(key, callback);
+    }
+
     private object getValue(string key)
     {
         FieldInfo field = GetType().GetField(key);

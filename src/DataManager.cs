@@ -9,6 +9,9 @@ public class DataManager : UnitySingleton<DataManager>
     public RoleData role = new RoleData();
     public BagData bag = new BagData();
     public HeroData hero = new HeroData();
+    public MergyData mergy = new MergyData();
+    public EquipData equip = new EquipData();
+    public RecuitData recuit = new RecuitData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
 
@@ -17,13 +20,16 @@ public class DataManager : UnitySingleton<DataManager>
         role = new RoleData();
         bag = new BagData();
         hero = new HeroData();
+        mergy = new MergyData();
+        equip = new EquipData();
+        recuit = new RecuitData();
         serverAllList.Clear();
         serverSelfList.Clear();
     }
 
     /// <summary>
     /// The "change" that a reply or push carries: {"role": {field: value}, "bag": {sysid: num},
-    /// "hero": {pid: hero}}.
+    /// "hero": {pid: hero}, "equip": {id: piece}, "recuit": {field: value}}.
     /// </summary>
     public void onChange(JsonData msg)
     {
@@ -43,6 +49,13 @@ public class DataManager : UnitySingleton<DataManager>
             {
                 hero.heroUpdate(msg["change"]["hero"]);
             }
+        }
+        if (change.Contains("equip"))
+            bag.equipUpdate(msg["change"]["equip"]);
+        if (change.Contains("recuit"))
+        {
+            foreach (string key in msg["change"]["recuit"].Keys)
+                recuit.update(key, msg["change"]["recuit"][key]);
         }
     }
 

@@ -13,10 +13,12 @@ public class ItemInfo
     public const int EquipAmulet = 8;
     public const int EquipHelm = 9;
     public const int EquipGlove = 10;
+    public const int EquipAll = 0;
 
     public string id;
     public string sysid;
     public int num;
+    public int cpi;
 
     public item_info baseInfo
     {

@@ -9,4 +9,9 @@ public class SoundUtils
     {
         SoundManager.PlaySFX(sfx.ToString());
     }
+
+    public static void PlaySFX(string sfx)
+    {
+        SoundManager.PlaySFX(sfx);
+    }
 }

@@ -1,4 +1,6 @@
 public class new_equip_exchange
 {
     public int id;
+    public string req;
+    public string res;
 }

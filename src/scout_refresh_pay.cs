@@ -1,4 +1,5 @@
 public class scout_refresh_pay
 {
     public int num;
+    public string req;
 }

@@ -143,6 +143,7 @@ public class UIToggle : MonoBehaviour
     public static UIToggle current;
     public int group;
     public List<EventDelegate> onChange = new List<EventDelegate>();
+    public UIWidget activeSprite;
     bool state;
 
     public bool value
@@ -152,6 +153,7 @@ public class UIToggle : MonoBehaviour
         {
             if (state == value) return;
             state = value;
+            if (activeSprite) activeSprite.alpha = value ? 1f : 0f;
             if (value && group != 0)
                 foreach (UIToggle t in list.ToList()) if (t != this && t.group == group) t.value = false;
             UIToggle prev = current;
@@ -330,6 +332,32 @@ public class UISpriteAnimation : MonoBehaviour
     public bool isPlaying => playing && enabled;
     public void Play() { playing = true; enabled = true; }
     public void Pause() => playing = false;
+    // Called members for the forge's lights: a run that does not loop ends after frames/framesPerSecond.
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    public int frames = 8;
+    float elapsed;
+    public void ResetToBeginning() => elapsed = 0f;
+    void Update()
+    {
+        if (!playing || loop) return;
+        elapsed += Time.deltaTime;
+        if (elapsed < (float)frames / framesPerSecond) return;
+        playing = false;
+        EventDelegate.Execute(onFinished);
+    }
+}
+
+// The tooltip: one label shown while a button is held.
+public class UITooltip : MonoBehaviour
+{
+    static UILabel label;
+    public static void Show(string text)
+    {
+        if (!label) { label = new GameObject("UITooltip").AddComponent<UILabel>(); Object.DontDestroyOnLoad(label.gameObject); }
+        label.text = text;
+        label.gameObject.SetActive(true);
+    }
+    public static void Hide() { if (label) label.gameObject.SetActive(false); }
 }
 
 public class UIDragDropItem : MonoBehaviour
