@@ -97,6 +97,9 @@ public class MergeTests
             Assert.True(run.Shows("hero4/statusTxt: [ff0000]暂留中[-]"));
             Assert.True(run.Shows("KeepScroll1/timeTxt: 2:00:00"));
             Assert.True(run.Shows("soulTxt: 1800"));
+            run.Click("hero1/heroBox");
+            Assert.True(run.Shows("cardPanel/nameTxt: [d200ff]圣骑士[-]"));
+            run.Click("cardPanel/closeBtn");
             run.Click("hero1/changeBtn");
             Assert.True(run.Shows("是否使用[01F0F3]1200[-]勇者之魂兑换[d200ff]圣骑士[-]？"));
             run.Click("Dialog/okBtn");
