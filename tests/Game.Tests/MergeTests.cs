@@ -11,14 +11,14 @@ public class MergeTests
         get { return UnitySingleton<DataManager>.Instance; }
     }
 
-    private static GameRun OpenForge()
+    private static GameRun OpenForge(string tier = "中级打造", params string[] dataDirs)
     {
-        GameRun run = new GameRun();
+        GameRun run = new GameRun(dataDirs);
         run.Enter();
         run.Click("TavernPanel");
         Assert.True(run.UntilShows("本次免费"));
         run.Click("mergyBtn");
-        Assert.True(run.UntilShows("label Index/mergePanel1/popTxt: 中级打造"));
+        Assert.True(run.UntilShows("label Index/mergePanel1/popTxt: " + tier));
         return run;
     }
 
@@ -59,6 +59,17 @@ public class MergeTests
             Assert.True(run.UntilShows("stoneTxt: [00FF00]1/1"));
             Assert.True(run.Sent("socket RoleMerge.composeexchange {\"id\":1}"));
             Assert.True(run.Shows("stone1/costTxt: [d200ff]一阶龙石[-][FF0000]1/3[-]"));
+        }
+    }
+
+    [Fact]
+    public void ForgeBelowTheExchangeLevelListsOnlyTheFirstTierAndKeepsTheExchangeShut()
+    {
+        using (GameRun run = OpenForge("初级打造", "forge-low"))
+        {
+            Assert.Equal(new[] { "初级打造" }, BaseMonoBehaviour.main.mergePanel1.popupList.items.ToArray());
+            Assert.True(run.Shows("exchangeTxt: 10级开放"));
+            Assert.True(run.Shows("button Index/mergePanel1/exchangeBtn (disabled)"));
         }
     }
 
