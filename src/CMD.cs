@@ -41,4 +41,17 @@ public class CMD
     public const string Ladder_card = "Ladder.card";
     public const string Ladder_reward = "Ladder.reward";
     public const string Ladder_clearcd = "Ladder.clearcd";
+    // forging and the tavern
+    public const string RoleMerge_composeInfo = "RoleMerge.composeInfo";
+    public const string RoleMerge_compose = "RoleMerge.compose";
+    public const string RoleMerge_decompose = "RoleMerge.decompose";
+    public const string RoleMerge_composeexchange = "RoleMerge.composeexchange";
+    public const string RoleMerge_composebuy = "RoleMerge.composebuy";
+    public const string RoleMerge_heroInfo = "RoleMerge.heroInfo";
+    public const string RoleMerge_heroFlush = "RoleMerge.heroFlush";
+    public const string RoleMerge_exchangeHero = "RoleMerge.exchangeHero";
+    public const string RoleMerge_addNegotiate = "RoleMerge.addNegotiate";
+    public const string RoleMerge_exchangeNegotiate = "RoleMerge.exchangeNegotiate";
+    public const string RoleMerge_delNegotiate = "RoleMerge.delNegotiate";
+    public const string RoleMerge_buyRoom = "RoleMerge.buyRoom";
 }

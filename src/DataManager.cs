@@ -12,6 +12,9 @@ public class DataManager : UnitySingleton<DataManager>
     public KnightDuelData knightDuel = new KnightDuelData();
     public CollectData collect = new CollectData();
     public MysteryData mystery = new MysteryData();
+    public MergyData mergy = new MergyData();
+    public EquipData equip = new EquipData();
+    public RecuitData recuit = new RecuitData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
     public ArenaData arena = new ArenaData();
@@ -25,6 +28,9 @@ public class DataManager : UnitySingleton<DataManager>
         knightDuel = new KnightDuelData();
         collect = new CollectData();
         mystery = new MysteryData();
+        mergy = new MergyData();
+        equip = new EquipData();
+        recuit = new RecuitData();
         serverAllList.Clear();
         serverSelfList.Clear();
         arena = new ArenaData();
@@ -33,7 +39,7 @@ public class DataManager : UnitySingleton<DataManager>
 
     /// <summary>
     /// The "change" that a reply or push carries: {"role": {field: value}, "bag": {sysid: num},
-    /// "hero": {pid: hero}}.
+    /// "hero": {pid: hero}, "equip": {id: piece}, "recuit": {field: value}}.
     /// </summary>
     public void onChange(JsonData msg)
     {
@@ -54,6 +60,13 @@ public class DataManager : UnitySingleton<DataManager>
             {
                 hero.heroUpdate(msg["change"]["hero"]);
             }
+        }
+        if (change.Contains("equip"))
+            bag.equipUpdate(msg["change"]["equip"]);
+        if (change.Contains("recuit"))
+        {
+            foreach (string key in msg["change"]["recuit"].Keys)
+                recuit.update(key, msg["change"]["recuit"][key]);
         }
     }
 

@@ -20,7 +20,8 @@ public class IndexPanel : BaseMonoBehaviour
         CollectPanel,
         QuickPanel,
         Arena2Panel,
-        ArenaPanel
+        ArenaPanel,
+        TavernPanel
     }
 
     public UILabel nameTxt;
@@ -111,6 +112,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.ArenaPanel:
                 main.showArenaPanel();
+                break;
+            case Menu.TavernPanel:
+                main.showTavernPanel();
                 break;
         }
     }

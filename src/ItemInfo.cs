@@ -17,11 +17,13 @@ public class ItemInfo
     public const int EquipHelm = 9;
     public const int EquipGlove = 10;
     public const int TypeHero = 4;
+    public const int EquipAll = 0;
 
     public string id;
     public string sysid;
     public int num;
     public int is_lock;
+    public int cpi;
 
     public item_info baseInfo
     {

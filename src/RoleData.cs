@@ -39,6 +39,7 @@ public class RoleData : BaseData
     public int rich_maxid;
     public int cpi;
     public int arena_point;
+    public int hero_soul;
 
     public void init()
     {

@@ -17,14 +17,15 @@ public class StringUtil
     }
 
     /// <summary>
-    /// Seconds as "HH:mm:ss", as "mm:ss" without hour, and with the whole days first ("2天03:04:05")
-    /// with day.
+    /// Seconds left (none below 0) as "HH:mm:ss", as "mm:ss" without hour (the minutes count on),
+    /// and with the whole days first ("2天03:04:05") with day.
     /// </summary>
     public static string timeFormat(int seconds, bool hour, bool day)
     {
+        seconds = Math.Max(seconds, 0);
         string days = day && seconds >= 86400 ? seconds / 86400 + "天" : string.Empty;
         int hours = day ? seconds % 86400 / 3600 : seconds / 3600;
-        string minutes = string.Format("{0:D2}:{1:D2}", seconds / 60 % 60, seconds % 60);
+        string minutes = string.Format("{0:D2}:{1:D2}", hour ? seconds / 60 % 60 : seconds / 60, seconds % 60);
         return hour ? days + string.Format("{0:D2}:", hours) + minutes : minutes;
     }
 
@@ -55,5 +56,13 @@ public class StringUtil
     public static string DateDiff(DateTime a, DateTime b)
     {
         return timeFormat((float)(a - b).TotalSeconds);
+    }
+
+    /// <summary>
+    /// A count with thousands separators, as "12,000".
+    /// </summary>
+    public static string format(int count)
+    {
+        return count.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
     }
 }

@@ -10,4 +10,5 @@ public class item_info
     public string dungeon_id;
     public int use_level;
     public string equip_effect_base;
+    public int effect_base;
 }
