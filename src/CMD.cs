@@ -14,4 +14,9 @@ public class CMD
     public const string League_change = "League.change";
     public const string League_changeinfo = "League.changeinfo";
     public const string Notice_getinfo = "Notice.getinfo";
+    public const string Role_quick = "Role.quick";
+    public const string ActActive_getinfo = "ActActive.getinfo";
+    public const string ActActive_box = "ActActive.box";
+    public const string ActActive_reward = "ActActive.reward";
+    public const string Sign_start = "Sign.start";
 }

@@ -11,6 +11,8 @@ public class DataManager : UnitySingleton<DataManager>
     public HeroData hero = new HeroData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
+    public ActivityData activity = new ActivityData();
+    public SignInData signIn = new SignInData();
 
     public void clearAllData()
     {
@@ -19,6 +21,8 @@ public class DataManager : UnitySingleton<DataManager>
         hero = new HeroData();
         serverAllList.Clear();
         serverSelfList.Clear();
+        activity = new ActivityData();
+        signIn = new SignInData();
     }
 
     /// <summary>

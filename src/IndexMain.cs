@@ -77,4 +77,36 @@ public class IndexMain : BaseMonoBehaviour
     {
         tapLight.SetActive(false);
     }
+
+    // Daily activities and check-in
+    public DailyPanel dailyPanel;
+    public SignInPanel signInPanel;
+
+    public void showDailyPanel()
+    {
+        nowPanel.SetActive(false);
+        showPanel(dailyPanel.gameObject);
+    }
+
+    public void hideDailyPanel()
+    {
+        dailyPanel.gameObject.SetActive(false);
+    }
+
+    public void showSignIn()
+    {
+        nowPanel.SetActive(false);
+        showPanel(signInPanel.gameObject);
+        signInPanel.show();
+        // The board's cells by day (day1..day25), so that a day can be clicked by its name.
+        for (int i = 0; i < signInPanel.grid.transform.childCount; i++)
+            signInPanel.grid.transform.GetChild(i).name = "day" + (i + 1);
+    }
+
+    public void hideSignIn()
+    {
+        signInPanel.gameObject.SetActive(false);
+        signInPanel.panel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
 }

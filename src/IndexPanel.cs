@@ -12,7 +12,9 @@ public class IndexPanel : BaseMonoBehaviour
     /// </summary>
     public enum Menu
     {
-        SettingPanel
+        SettingPanel,
+        DailyPanel,
+        SignInPanel
     }
 
     public UILabel nameTxt;
@@ -82,6 +84,12 @@ public class IndexPanel : BaseMonoBehaviour
         {
             case Menu.SettingPanel:
                 main.showSettingPanel();
+                break;
+            case Menu.DailyPanel:
+                main.showDailyPanel();
+                break;
+            case Menu.SignInPanel:
+                main.showSignIn();
                 break;
         }
     }

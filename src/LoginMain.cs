@@ -495,6 +495,11 @@ public class LoginMain : BaseMonoBehaviour
             {
                 Data.role.initData(dic);
                 Data.role.init();
+                if (data.Contains("signIn"))
+                {
+                    Data.signIn.initData(dic["signIn"]);
+                    Data.signIn.init();
+                }
                 Data.role.local_time = Data.role.server_time;
 
                 WWW dis = new WWW("http://stat.game.example/Tool_Stat/up/channel/" + BralezaSDK.instance.getChannel() + "/uid/" + username.value + "/type/logined/plat/" + Application.platform + "/sign/" + TakenTools.getSign(BralezaSDK.instance.getChannel() + username.value + "logined" + Application.platform));

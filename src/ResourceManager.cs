@@ -102,4 +102,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.mainTexture = Resources.Load<Texture>((full ? "HeadFull/" : "Head/") + mod);
     }
+
+    public void showItemIcon(UISprite icon, ItemInfo item, bool full)
+    {
+        icon.spriteName = item.sysid;
+    }
 }

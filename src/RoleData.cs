@@ -32,6 +32,10 @@ public class RoleData : BaseData
     public string sign;
     public bool isGm;
     public bool isSuper;
+    //日常活跃提示数
+    public int act_active;
+    //今日已打卡
+    public int signin;
 
     /// <summary>
     /// Takes the role's fields from the login reply; the fields it lacks keep their values.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Message;
 
 public class SignInDetailPanel : BaseMonoBehaviour
 {
@@ -42,12 +41,11 @@ public class SignInDetailPanel : BaseMonoBehaviour
 			EmailContentItem _item = (EmailContentItem)itemList[i];
 			if(i<_itemInfo_extra.Count)
 			{
+				_item.gameObject.SetActive(true);
 				_item.show(_itemInfo_extra[i]);
 			}
 			else
 			{
-				// Unused slots are hidden but never reactivated here, so a later call with more
-				// extras leaves them hidden.
 				_item.gameObject.SetActive(false);
 			}
 		}

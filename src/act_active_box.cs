@@ -1,4 +1,6 @@
 public class act_active_box
 {
     public int id;
+    public int active_point;
+    public string reward;
 }

@@ -1,4 +1,5 @@
 public class gift_sign_add
 {
     public int num;
+    public string req;
 }

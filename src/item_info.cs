@@ -4,4 +4,5 @@ public class item_info
     public string name;
     public int appraise;
     public int equip_type;
+    public string desc;
 }

@@ -376,3 +376,20 @@ public static class NGUITools
         Object.Destroy(obj);
     }
 }
+
+public class UITooltip : MonoBehaviour
+{
+    static UILabel label;
+
+    public static void Show(string text)
+    {
+        if (!label) label = new GameObject("UITooltip").AddComponent<UILabel>();
+        label.text = text;
+        label.gameObject.SetActive(true);
+    }
+
+    public static void Hide()
+    {
+        if (label) label.gameObject.SetActive(false);
+    }
+}
