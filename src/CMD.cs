@@ -54,4 +54,9 @@ public class CMD
     public const string RoleMerge_exchangeNegotiate = "RoleMerge.exchangeNegotiate";
     public const string RoleMerge_delNegotiate = "RoleMerge.delNegotiate";
     public const string RoleMerge_buyRoom = "RoleMerge.buyRoom";
+    public const string Role_quick = "Role.quick";
+    public const string ActActive_getinfo = "ActActive.getinfo";
+    public const string ActActive_box = "ActActive.box";
+    public const string ActActive_reward = "ActActive.reward";
+    public const string Sign_start = "Sign.start";
 }

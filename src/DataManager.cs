@@ -19,6 +19,8 @@ public class DataManager : UnitySingleton<DataManager>
     public ArrayList serverSelfList = new ArrayList();
     public ArenaData arena = new ArenaData();
     public LadderData ladder = new LadderData();
+    public ActivityData activity = new ActivityData();
+    public SignInData signIn = new SignInData();
 
     public void clearAllData()
     {
@@ -35,6 +37,8 @@ public class DataManager : UnitySingleton<DataManager>
         serverSelfList.Clear();
         arena = new ArenaData();
         ladder = new LadderData();
+        activity = new ActivityData();
+        signIn = new SignInData();
     }
 
     /// <summary>

@@ -21,7 +21,9 @@ public class IndexPanel : BaseMonoBehaviour
         QuickPanel,
         Arena2Panel,
         ArenaPanel,
-        TavernPanel
+        TavernPanel,
+        DailyPanel,
+        SignInPanel
     }
 
     public UILabel nameTxt;
@@ -115,6 +117,12 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.TavernPanel:
                 main.showTavernPanel();
+                break;
+            case Menu.DailyPanel:
+                main.showDailyPanel();
+                break;
+            case Menu.SignInPanel:
+                main.showSignIn();
                 break;
         }
     }

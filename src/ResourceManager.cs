@@ -115,4 +115,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.mainTexture = Resources.Load<Texture>("Gem/" + id);
     }
+
+    public void showItemIcon(UISprite icon, ItemInfo item, bool full)
+    {
+        icon.spriteName = item.sysid;
+    }
 }

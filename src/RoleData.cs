@@ -40,6 +40,10 @@ public class RoleData : BaseData
     public int cpi;
     public int arena_point;
     public int hero_soul;
+    //日常活跃提示数
+    public int act_active;
+    //今日已打卡
+    public int signin;
 
     public void init()
     {

@@ -11,4 +11,5 @@ public class item_info
     public int use_level;
     public string equip_effect_base;
     public int effect_base;
+    public string desc;
 }
