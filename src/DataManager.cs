@@ -11,6 +11,9 @@ public class DataManager : UnitySingleton<DataManager>
     public HeroData hero = new HeroData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
+    public ChatData chat = new ChatData();
+    public FirendData firend = new FirendData();
+    public FirendFightData firendFight = new FirendFightData();
 
     public void clearAllData()
     {
@@ -19,6 +22,9 @@ public class DataManager : UnitySingleton<DataManager>
         hero = new HeroData();
         serverAllList.Clear();
         serverSelfList.Clear();
+        chat = new ChatData();
+        firend = new FirendData();
+        firendFight = new FirendFightData();
     }
 
     /// <summary>

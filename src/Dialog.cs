@@ -30,6 +30,14 @@ public class Dialog : UnitySingleton<Dialog>
         cancelBtn.transform.Find("txt").GetComponent<UILabel>().text = options != null && options.Length > 1 ? options[1] : "取消";
     }
 
+    /// <summary>
+    /// The same, for a callback that answers a value (not used).
+    /// </summary>
+    public void show<T>(string title, string msg, Func<bool, T> callback, int type = 0, string[] options = null)
+    {
+        show(title, msg, (Action<bool>)(yes => callback(yes)), type, options);
+    }
+
     void onClick(GameObject go)
     {
         SoundUtils.PlaySFX(SoundUtils.effect.click);

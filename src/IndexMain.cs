@@ -23,6 +23,7 @@ public class IndexMain : BaseMonoBehaviour
         levelUpPanel.SetActive(false);
         gameGuide.gameObject.SetActive(false);
         Socket.addCallBack("Change", Data.onChange);
+        Socket.addCallBack(CMD.Chat_msg, chatPanel.onMsg);
     }
 
     void Start()
@@ -76,5 +77,39 @@ public class IndexMain : BaseMonoBehaviour
     void hideTapLight()
     {
         tapLight.SetActive(false);
+    }
+
+    // Chat, red packets and friends online
+    public ChatPanel chatPanel;
+    public CityPanel cityPanel;
+    public PlayerInfoPanel playerInfoPanel;
+
+    public void showChatPanel()
+    {
+        // As the scene holds them: the channel tabs are one toggle group, the player menu waits hidden.
+        foreach (GameObject tab in new[] { chatPanel.worldBtn, chatPanel.familyBtn, chatPanel.priBtn, chatPanel.knightBtn })
+            tab.GetComponent<UIToggle>().group = 1;
+        chatPanel.menu.gameObject.SetActive(false);
+        chatPanel.gameObject.SetActive(true);
+    }
+
+    public void showCityPanel()
+    {
+        cityPanel.gameObject.SetActive(true);
+    }
+
+    public void showPlayerInfoPanel(string uid)
+    {
+        playerInfoPanel.show(uid);
+    }
+
+    /// <summary>
+    /// No activity screen is in src: back to the main screen, whose gift buttons open the activities.
+    /// </summary>
+    public void showActivityPanel(bool first)
+    {
+        if (nowPanel != indexPanel.gameObject)
+            nowPanel.SetActive(false);
+        showIndexPanel();
     }
 }

@@ -12,7 +12,9 @@ public class IndexPanel : BaseMonoBehaviour
     /// </summary>
     public enum Menu
     {
-        SettingPanel
+        SettingPanel,
+        ChatPanel,
+        CityPanel
     }
 
     public UILabel nameTxt;
@@ -82,6 +84,12 @@ public class IndexPanel : BaseMonoBehaviour
         {
             case Menu.SettingPanel:
                 main.showSettingPanel();
+                break;
+            case Menu.ChatPanel:
+                main.showChatPanel();
+                break;
+            case Menu.CityPanel:
+                main.showCityPanel();
                 break;
         }
     }

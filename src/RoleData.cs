@@ -16,7 +16,7 @@ public class RoleData : BaseData
     public string mod;
     public string channel;
     public int league_id;
-    public int union_id;
+    public string union_id;
     public int server_id;
     public string server_name;
     public string zone_id;

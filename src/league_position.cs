@@ -1,4 +1,5 @@
 public class league_position
 {
     public string position;
+    public string name;
 }

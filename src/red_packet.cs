@@ -1,4 +1,5 @@
 public class red_packet
 {
     public int id;
+    public string name;
 }

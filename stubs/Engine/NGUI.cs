@@ -30,6 +30,7 @@ public class UILabel : UIWidget
 {
     string mText = "";
     public int fontSize = 20;
+    public int maxWidth;
     public string text { get => mText; set => mText = value ?? ""; }
 }
 
@@ -172,6 +173,7 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
     public string defaultText = "";
+    public bool isSelected;
     string mValue = "";
     UILabel mLabel;
 
@@ -249,6 +251,8 @@ public class UIProgressBar : MonoBehaviour
 }
 
 public class UISlider : UIProgressBar { }
+
+public class UIScrollBar : UIProgressBar { }
 
 public class UIGrid : MonoBehaviour
 {
@@ -347,6 +351,22 @@ public class UIDragDropItem : MonoBehaviour
 public class UICamera : MonoBehaviour
 {
     public static GameObject hoveredObject;
+    static Camera mMain;
+
+    // No scene holds a camera here: the interface camera stands at the origin, kept across scenes.
+    public static Camera mainCamera
+    {
+        get
+        {
+            if (!mMain)
+            {
+                GameObject g = new GameObject("UICamera");
+                DontDestroyOnLoad(g);
+                mMain = g.AddComponent<Camera>();
+            }
+            return mMain;
+        }
+    }
 }
 
 public static class NGUITools

@@ -88,6 +88,7 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1);
         public static Color black => new Color(0, 0, 0);
         public static Color clear => new Color(0, 0, 0, 0);
+        public static Color yellow => new Color(1, 0.92f, 0.016f);
         public static Color Lerp(Color x, Color y, float t)
         {
             t = Mathf.Clamp01(t);
