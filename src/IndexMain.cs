@@ -84,12 +84,28 @@ public class IndexMain : BaseMonoBehaviour
     public CityPanel cityPanel;
     public PlayerInfoPanel playerInfoPanel;
 
+    private bool chatPanelSet;
+
     public void showChatPanel()
     {
-        // As the scene holds them: the channel tabs are one toggle group, the player menu waits hidden.
-        foreach (GameObject tab in new[] { chatPanel.worldBtn, chatPanel.familyBtn, chatPanel.priBtn, chatPanel.knightBtn })
-            tab.GetComponent<UIToggle>().group = 1;
-        chatPanel.menu.gameObject.SetActive(false);
+        if (!chatPanelSet)
+        {
+            // As the scene holds them: the channel tabs are one toggle group, each showing its own
+            // list, world first, and the player menu waits hidden.
+            chatPanelSet = true;
+            GameObject[] tabs = { chatPanel.worldBtn, chatPanel.familyBtn, chatPanel.priBtn, chatPanel.knightBtn };
+            ChatScrollView[] lists = { chatPanel.list1, chatPanel.list2, chatPanel.list3, chatPanel.list4 };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                UIToggle tab = tabs[i].GetComponent<UIToggle>();
+                GameObject list = lists[i].gameObject;
+                tab.group = 1;
+                list.SetActive(tab.value);
+                EventDelegate.Add(tab.onChange, () => list.SetActive(tab.value));
+            }
+            tabs[0].GetComponent<UIToggle>().value = true;
+            chatPanel.menu.gameObject.SetActive(false);
+        }
         chatPanel.gameObject.SetActive(true);
     }
 

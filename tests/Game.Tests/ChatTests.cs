@@ -147,7 +147,7 @@ public class ChatTests
             Assert.True(run.Shows("[FF0000]至少保留一个频道"));
             run.Click("checkBox2");
             run.Click("submitBtn");
-            Assert.True(run.Sent("socket Chat.all {\"types\":\"2\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Chat.all {\"types\":\"2\"}")));
             run.Click("chatEditBtn");
             Assert.True(run.Shows("checkBox2 = true"));
             Assert.True(run.Shows("checkBox1 = false"));
@@ -162,7 +162,7 @@ public class ChatTests
             run.Enter();
             run.Click("CityPanel");
             Assert.True(run.UntilShows("nameTxt: [蜀]小红"));
-            Assert.True(run.Sent("socket Friend.online {}"));
+            Assert.True(run.Until(() => run.Sent("socket Friend.online {}")));
             Assert.True(run.Shows("nameTxt: 阿强"));
             Assert.Equal(40, BaseMonoBehaviour.main.cityPanel.GetComponentsInChildren<CityAvatar>().Length);
         }
