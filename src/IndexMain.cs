@@ -34,6 +34,7 @@ public class IndexMain : BaseMonoBehaviour
 
     void OnDestroy()
     {
+        Socket.removeCallBack(CMD.Chat_msg, chatPanel.onMsg);
         if (GameSocket.main == this)
             GameSocket.main = null;
     }
