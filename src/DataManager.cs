@@ -21,6 +21,9 @@ public class DataManager : UnitySingleton<DataManager>
     public LadderData ladder = new LadderData();
     public ActivityData activity = new ActivityData();
     public SignInData signIn = new SignInData();
+    public ChatData chat = new ChatData();
+    public FirendData firend = new FirendData();
+    public FirendFightData firendFight = new FirendFightData();
 
     public void clearAllData()
     {
@@ -39,6 +42,9 @@ public class DataManager : UnitySingleton<DataManager>
         ladder = new LadderData();
         activity = new ActivityData();
         signIn = new SignInData();
+        chat = new ChatData();
+        firend = new FirendData();
+        firendFight = new FirendFightData();
     }
 
     /// <summary>

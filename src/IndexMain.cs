@@ -25,6 +25,7 @@ public class IndexMain : BaseMonoBehaviour
         levelUpPanel.SetActive(false);
         gameGuide.gameObject.SetActive(false);
         Socket.addCallBack("Change", Data.onChange);
+        Socket.addCallBack(CMD.Chat_msg, chatPanel.onMsg);
     }
 
     void Start()
@@ -38,6 +39,7 @@ public class IndexMain : BaseMonoBehaviour
 
     void OnDestroy()
     {
+        Socket.removeCallBack(CMD.Chat_msg, chatPanel.onMsg);
         if (GameSocket.main == this)
             GameSocket.main = null;
     }
@@ -320,6 +322,56 @@ public class IndexMain : BaseMonoBehaviour
     {
         signInPanel.gameObject.SetActive(false);
         signInPanel.panel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    // Chat, red packets and friends online
+    public ChatPanel chatPanel;
+    public CityPanel cityPanel;
+    public PlayerInfoPanel playerInfoPanel;
+
+    private bool chatPanelSet;
+
+    public void showChatPanel()
+    {
+        if (!chatPanelSet)
+        {
+            // As the scene holds them: the channel tabs are one toggle group, each showing its own
+            // list, world first, and the player menu waits hidden.
+            chatPanelSet = true;
+            GameObject[] tabs = { chatPanel.worldBtn, chatPanel.familyBtn, chatPanel.priBtn, chatPanel.knightBtn };
+            ChatScrollView[] lists = { chatPanel.list1, chatPanel.list2, chatPanel.list3, chatPanel.list4 };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                UIToggle tab = tabs[i].GetComponent<UIToggle>();
+                GameObject list = lists[i].gameObject;
+                tab.group = 1;
+                list.SetActive(tab.value);
+                EventDelegate.Add(tab.onChange, () => list.SetActive(tab.value));
+            }
+            tabs[0].GetComponent<UIToggle>().value = true;
+            chatPanel.menu.gameObject.SetActive(false);
+        }
+        chatPanel.gameObject.SetActive(true);
+    }
+
+    public void showCityPanel()
+    {
+        cityPanel.gameObject.SetActive(true);
+    }
+
+    public void showPlayerInfoPanel(string uid)
+    {
+        playerInfoPanel.show(uid);
+    }
+
+    /// <summary>
+    /// No activity screen is in src: back to the main screen, whose gift buttons open the activities.
+    /// </summary>
+    public void showActivityPanel(bool first)
+    {
+        if (nowPanel != indexPanel.gameObject)
+            nowPanel.SetActive(false);
         showIndexPanel();
     }
 }

@@ -23,7 +23,9 @@ public class IndexPanel : BaseMonoBehaviour
         ArenaPanel,
         TavernPanel,
         DailyPanel,
-        SignInPanel
+        SignInPanel,
+        ChatPanel,
+        CityPanel
     }
 
     public UILabel nameTxt;
@@ -123,6 +125,12 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.SignInPanel:
                 main.showSignIn();
+                break;
+            case Menu.ChatPanel:
+                main.showChatPanel();
+                break;
+            case Menu.CityPanel:
+                main.showCityPanel();
                 break;
         }
     }

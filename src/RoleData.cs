@@ -16,10 +16,10 @@ public class RoleData : BaseData
     public string mod;
     public string channel;
     public int league_id;
-    public int union_id;
     //联盟职位,比武报名提示
     public int union_pos;
     public int union_race;
+    public string union_id;
     public int server_id;
     public string server_name;
     public string zone_id;
