@@ -10,6 +10,11 @@ public class BaseData
 {
     private Hashtable bindList = new Hashtable();
 
+    public CacheData Cache
+    {
+        get { return UnitySingleton<ResourceManager>.Instance.cache; }
+    }
+
     public T json2info<T>(JsonData json)
     {
         return CacheData.json2info<T>(json);

@@ -12,7 +12,9 @@ public class IndexPanel : BaseMonoBehaviour
     /// </summary>
     public enum Menu
     {
-        SettingPanel
+        SettingPanel,
+        LandWarPanel,
+        LandWarChoicePanel
     }
 
     public UILabel nameTxt;
@@ -82,6 +84,12 @@ public class IndexPanel : BaseMonoBehaviour
         {
             case Menu.SettingPanel:
                 main.showSettingPanel();
+                break;
+            case Menu.LandWarPanel:
+                main.enterLand(1);
+                break;
+            case Menu.LandWarChoicePanel:
+                main.landWarChoicePanel.show(1, 0);
                 break;
         }
     }

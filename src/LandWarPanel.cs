@@ -639,9 +639,8 @@ public class LandWarPanel : BaseMonoBehaviour
     void showFightCD()
     {
         // fire_cd holds an absolute end time, and 0 means no cooldown; it is not a remaining
-        // count. A nonzero time that has already passed still shows the button, with a negative
-        // remaining time.
-        if (Data.landWar.landInfo.fire_cd == 0)
+        // count.
+        if (Data.landWar.landInfo.fire_cd <= Data.role.local_time)
         {
             warCdTxt.text = "冷却时间：" + StringUtil.timeFormat(0, false);
             warCdBtn.SetActive(false);

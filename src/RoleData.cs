@@ -16,7 +16,7 @@ public class RoleData : BaseData
     public string mod;
     public string channel;
     public int league_id;
-    public int union_id;
+    public string union_id;
     public int server_id;
     public string server_name;
     public string zone_id;
@@ -32,6 +32,8 @@ public class RoleData : BaseData
     public string sign;
     public bool isGm;
     public bool isSuper;
+    //双倍采矿次数
+    public int union_war_double;
 
     /// <summary>
     /// Takes the role's fields from the login reply; the fields it lacks keep their values.

@@ -36,4 +36,22 @@ public class StringUtil
     {
         return count >= 100000 ? count / 10000 + "万" : count.ToString();
     }
+
+    /// <summary>
+    /// Seconds as "HH:mm:ss", or "mm:ss" without the hours; with days, a day or more as "N天HH:mm:ss".
+    /// </summary>
+    public static string timeFormat(long seconds, bool hour, bool day = false)
+    {
+        if (day && seconds >= 86400)
+            return seconds / 86400 + "天" + timeFormat(seconds % 86400);
+        return hour ? timeFormat(seconds) : string.Format("{0:D2}:{1:D2}", seconds / 60, seconds % 60);
+    }
+
+    /// <summary>
+    /// An order's short name between stars, as "☆KT☆".
+    /// </summary>
+    public static string getStarName(string shortName)
+    {
+        return "☆" + shortName + "☆";
+    }
 }

@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using DG.Tweening;
 
 public class ToolKit
 {
@@ -10,5 +12,13 @@ public class ToolKit
         GameObject go = NGUITools.AddChild(parent.gameObject, (GameObject)Resources.Load(path));
         go.name = name;
         return go.GetComponent<T>();
+    }
+
+    /// <summary>
+    /// Calls fn after the delay, on the game's clock.
+    /// </summary>
+    public static void delayCall(float delay, Action fn)
+    {
+        DOVirtual.DelayedCall(delay, () => fn());
     }
 }

@@ -1,4 +1,6 @@
 public class union_war_land
 {
     public int id;
+    public string name;
+    public int star;
 }

@@ -7,6 +7,7 @@ namespace DG.Tweening
 {
     public enum Ease { Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic, InBack, OutBack }
     public enum LoopType { Restart, Yoyo }
+    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
     public delegate void TweenCallback();
     public delegate T DOGetter<out T>();
     public delegate void DOSetter<in T>(T value);
@@ -187,5 +188,10 @@ namespace DG.Tweening
             DOTween.Make(() => t.localPosition.y, y => t.localPosition = new Vector3(t.localPosition.x, y, t.localPosition.z), endValue, duration, (a, b, f) => a + (b - a) * f, t);
         public static Tweener DOScaleY(this Transform t, float endValue, float duration) =>
             DOTween.Make(() => t.localScale.y, y => t.localScale = new Vector3(t.localScale.x, y, t.localScale.z), endValue, duration, (a, b, f) => a + (b - a) * f, t);
+        public static Tweener DOLocalRotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        {
+            Vector3 start = t.localEulerAngles;
+            return DOTween.Make(() => 0f, f => t.localEulerAngles = Vector3.LerpUnclamped(start, endValue, f), 1f, duration, (a, b, f) => a + (b - a) * f, t);
+        }
     }
 }

@@ -267,6 +267,13 @@ namespace UnityEngine
                             bool movie = ft.GetCustomAttributes<RequireComponent>(true).Any(r => r.types.Contains(typeof(MMT.MobileMovieTexture)));
                             v = found ?? ChildFor(beside != null ? beside.go : c.go, f.Name, !panel && !movie).GetComponent(ft);
                         }
+                        else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && typeof(Component).IsAssignableFrom(ft.GetGenericArguments()[0]))
+                        {
+                            // A list of components (mine slots, stars) gets fifteen children named after the field, one each.
+                            var list = (System.Collections.IList)Activator.CreateInstance(ft);
+                            for (int i = 1; i <= 15; i++) list.Add(ChildFor(c.go, f.Name + i, true).GetComponent(ft.GetGenericArguments()[0]));
+                            v = list;
+                        }
                         if (v != null) f.SetValue(c, v);
                     }
             }

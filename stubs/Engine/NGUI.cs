@@ -24,6 +24,7 @@ public class UIWidget : UIRect
     public int width = 100, height = 100, depth;
     public Color color { get => mColor; set => mColor = value; }
     public override float alpha { get => mColor.a; set => mColor.a = Mathf.Clamp01(value); }
+    public void MakePixelPerfect() { }
 }
 
 public class UILabel : UIWidget
@@ -330,6 +331,8 @@ public class UISpriteAnimation : MonoBehaviour
     public bool isPlaying => playing && enabled;
     public void Play() { playing = true; enabled = true; }
     public void Pause() => playing = false;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    public void ResetToBeginning() { }
 }
 
 public class UIDragDropItem : MonoBehaviour
