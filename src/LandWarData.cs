@@ -289,7 +289,7 @@ public class LandWarData : BaseData
 		// cards mean a count of 0.
 		if(cardInfo.cards != null)  //cards中卡牌 id -> count,如果count=0的卡牌不会发回
 		{
-			foreach(System.Collections.DictionaryEntry de in cardInfo.cards)
+			foreach(System.Collections.DictionaryEntry de in (System.Collections.IDictionary)cardInfo.cards)
 			{
 				// Keys and values arrive as JSON object entries, so both go through strings before
 				// conversion, e.g. key "12" with value 3 gives id 12, count 3.

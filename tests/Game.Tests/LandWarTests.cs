@@ -53,4 +53,38 @@ public class LandWarTests
             Assert.True(run.UntilShows("mineralList7/hpTxt: 耐力 500/500"));
         }
     }
+    [Fact]
+    public void CardOverviewShowsCountsEffectsAndTargets()
+    {
+        using (GameRun run = EnterLand())
+        {
+            run.Click("detailBtn");
+            Assert.True(run.UntilShows("effectTxt1: 丰收卡数量:2[00ff00] 积分产出+15%"), EngineHost.Look());
+            Assert.True(run.Shows("effectTxt2: 诅咒卡数量:1[ff0000] 积分产出-10%"));
+            Assert.True(run.Shows("effectTxt3: 鼓舞卡数量：0"));
+            Assert.True(run.Shows("effectTxt4: 宿敌/友军合计数量：1"));
+            Assert.True(run.Shows("effectTxt5: 合计效果：我方全体积分获得[00ff00]+15%"));
+            Assert.True(run.Shows("LandWarCardPanel/nameTxt: 丰收卡"));
+            Assert.True(run.Shows("LandWarCardPanel/flashTxt: [ff0000]10:00[-]后刷新"));
+        }
+    }
+
+    [Fact]
+    public void CardTargetRowUsesOurCardOnThatOrder()
+    {
+        using (GameRun run = EnterLand())
+        {
+            run.Click("detailBtn");
+            Assert.True(run.UntilShows("heroNameTxt: [赤炎]狂涛"));
+            Assert.True(run.Shows("stateTxt: 对我们使用了：[00ff00]正面卡x0[-]  [ff0000]负面卡x3"));
+            Assert.True(run.Shows("当前状态：诅咒卡[ffffff]x3[-]"));
+            run.Click("itemObject(Clone)/useBtn");
+            Assert.True(run.UntilShows("丰收卡使用成功"));
+            Assert.True(run.Sent("socket UnionWar.usecard {\"id\":\"u3\"}"));
+            Assert.Equal(1, LandWar.landInfo.card_used);
+            EngineHost.Run(1.1f);
+            Assert.False(run.Shows("useBtn"));
+            Assert.True(run.Shows("itemObject(Clone)/flashTxt: [ff0000]10:00[-]后刷新"));
+        }
+    }
 }
