@@ -41,7 +41,7 @@ public class LandWarBigCard : BaseMonoBehaviour {
 		if(isDebuff){
 			useTxt.text=color+StringUtil.getStarName(useCard.fshort_name)+useCard.fname+"\n对我们使用了[-]";
 		}else{
-			useTxt.text=color+"我们对"+StringUtil.getStarName(useCard.fshort_name)+useCard.tname+"使用了[-]";
+			useTxt.text=color+"我们对"+StringUtil.getStarName(useCard.tshort_name)+useCard.tname+"使用了[-]";
 		}
 
 

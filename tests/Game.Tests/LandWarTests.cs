@@ -87,4 +87,42 @@ public class LandWarTests
             Assert.True(run.Shows("itemObject(Clone)/flashTxt: [ff0000]10:00[-]后刷新"));
         }
     }
+    [Fact]
+    public void UsedCardRevealNamesTheTargetOrTheUserOnUs()
+    {
+        using (GameRun run = EnterLand("landcard"))
+        {
+            run.Click("checkBox");
+            Assert.True(run.UntilShows("bigCard/useTxt: [ff0000]☆KT☆狂涛\\n对我们使用了[-]"));
+            Assert.True(run.Shows("bigCard/descTxt: 积分产出降低5%"));
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.cardlog")));
+            run.Click("detailBtn");
+            Assert.True(run.UntilShows("heroNameTxt: [苍蓝]晨曦"));
+            run.Click("itemObject(Clone)/useBtn");
+            Assert.True(run.UntilShows("bigCard/useTxt: [00ff00]我们对☆CX☆晨曦使用了[-]"));
+            Assert.True(run.Shows("bigCard/nameTxt: 丰收卡"));
+        }
+    }
+
+    [Fact]
+    public void ReplyToAnOrderNeedsACardOfItsKind()
+    {
+        using (GameRun run = EnterLand())
+        {
+            run.Click("noticeItem1");
+            Assert.True(run.Shows("msgTxt: 狂涛骑士团对我们累计使用了[ff0000]3张负面卡[-],我们必须让对方知道我们的厉害!"));
+            Assert.True(run.Shows("tipTxt: [FF0000]你没有可用的负面卡[-]"));
+            Assert.False(run.Shows("button Index/LandWarPanel/LandWarReplyPanel/backBtn\n"));
+            run.Click("LandWarReplyPanel/closeBtn");
+            run.Click("noticeItem2");
+            Assert.True(run.Shows("talkTxt: 他们帮助过我们, 现在是回报的时候了!"));
+            Assert.False(run.Shows("LandWarReplyPanel/tipTxt"));
+            run.Click("replayBtn");
+            Assert.True(run.UntilShows("丰收卡使用成功"));
+            Assert.True(run.Sent("socket UnionWar.usecard {\"id\":\"u3\"}"));
+            run.Click("noticeItem2");
+            Assert.True(run.Shows("LandWarReplyPanel/flashTxt: 卡牌已使用[ff0000]10:00[-]后刷新"));
+            Assert.True(run.Shows("tipTxt: [FF0000]你没有可用的正面卡[-]"));
+        }
+    }
 }
