@@ -112,7 +112,7 @@ public class LandWarTests
             run.Click("noticeItem1");
             Assert.True(run.Shows("msgTxt: 狂涛骑士团对我们累计使用了[ff0000]3张负面卡[-],我们必须让对方知道我们的厉害!"));
             Assert.True(run.Shows("tipTxt: [FF0000]你没有可用的负面卡[-]"));
-            Assert.False(run.Shows("button Index/LandWarPanel/LandWarReplyPanel/backBtn\n"));
+            Assert.True(run.Shows("LandWarReplyPanel/backBtn (disabled)"));
             run.Click("LandWarReplyPanel/closeBtn");
             run.Click("noticeItem2");
             Assert.True(run.Shows("talkTxt: 他们帮助过我们, 现在是回报的时候了!"));
