@@ -58,8 +58,7 @@ public class LandWarBuyPanel : BaseMonoBehaviour {
 		// The current amount is read back from the label, so countTxt is the only record of the
 		// chosen number.
 		int num = Convert.ToInt32 (countTxt.text);
-		// The check runs before adding, so the shown amount can pass maxCount by up to 10.
-		if(num<=maxCount){
+		if(num+10<=maxCount){
 			num+= 10;
 			countTxt.text = num + "";
 			showDescTxt(num);

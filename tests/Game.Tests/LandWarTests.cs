@@ -125,4 +125,26 @@ public class LandWarTests
             Assert.True(run.Shows("tipTxt: [FF0000]你没有可用的正面卡[-]"));
         }
     }
+    [Fact]
+    public void BuyDoubleMiningInStepsOfTenUpToWhatTheDiamondsPay()
+    {
+        using (GameRun run = EnterLand())
+        {
+            Assert.True(run.Shows("digCount: 双倍采矿 [00ff00](0)[-]"));
+            run.Click("LandWarPanel/addBtn");
+            Assert.True(run.Shows("descTxt: 是否购买双倍采矿，购买10个需要花费[00FF00]50[-]彩钻(优先消耗钻石)"));
+            Assert.True(EngineHost.Press("LandWarBuyPanel/addBtn"));
+            EngineHost.Run(2);
+            EngineHost.Release("LandWarBuyPanel/addBtn");
+            Assert.True(run.Shows("countTxt: 150"));
+            Assert.True(EngineHost.Press("LandWarBuyPanel/reduceBtn"));
+            Assert.True(run.Until(() => run.Shows("countTxt: 130")));
+            EngineHost.Release("LandWarBuyPanel/reduceBtn");
+            Assert.True(run.Shows("购买130个需要花费[00FF00]650[-]彩钻"));
+            run.Click("LandWarBuyPanel/okBtn");
+            Assert.True(run.UntilShows("digCount: 双倍采矿 [00ff00](130)[-]"));
+            Assert.True(run.Sent("socket UnionWar.buyspeed {\"num\":\"130\"}"));
+            Assert.False(run.Shows("LandWarBuyPanel"));
+        }
+    }
 }
