@@ -147,4 +147,25 @@ public class LandWarTests
             Assert.False(run.Shows("LandWarBuyPanel"));
         }
     }
+    [Fact]
+    public void PickARivalSendsTheToggledOrderOnly()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("LandWarChoicePanel");
+            Assert.True(run.UntilShows("shortNameTxt: ☆KT☆"));
+            Assert.True(run.Shows("titleTxt: 选择宿敌"));
+            Assert.True(run.Shows("countTxt: 3次"));
+            Assert.True(run.Shows("stateTxt: 友军"));
+            Assert.True(run.Sent("socket UnionWar.select {\"type\":1}"));
+            run.Click("landWarChoicePanel/okBtn");
+            EngineHost.Run(0.5f);
+            Assert.False(run.Sent("socket UnionWar.relation"));
+            run.Click("toggle1");
+            run.Click("landWarChoicePanel/okBtn");
+            Assert.True(run.Until(() => !BaseMonoBehaviour.main.landWarChoicePanel.gameObject.activeSelf));
+            Assert.True(run.Sent("socket UnionWar.relation {\"pos\":1,\"unionid\":\"u3\"}"));
+        }
+    }
 }
