@@ -168,4 +168,32 @@ public class LandWarTests
             Assert.True(run.Sent("socket UnionWar.relation {\"pos\":1,\"unionid\":\"u3\"}"));
         }
     }
+    [Fact]
+    public void LandClosedEarlyLeavesForTheMainScreen()
+    {
+        using (GameRun run = EnterLand("data-landclosed"))
+        {
+            Assert.True(run.UntilShows("LandWarTipPanel/titleTxt: [ff0808]领地已被占领[-]", 7));
+            Assert.True(run.Shows("descTxt: 由于[ffff00]狂涛[-]骑士团已经采取了此领地[ffff00]60%[-]以上的矿石，因此直接取得胜利，此领地争夺关闭"));
+            run.Click("LandWarTipPanel/okBtn");
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.leaveland") && run.Shows("Index/indexPanel/nameTxt")));
+            Assert.False(run.Shows("LandWarPanel/"));
+        }
+    }
+
+    [Fact]
+    public void WarEndReportListsTheLandsWinners()
+    {
+        using (GameRun run = EnterLand("data-landend"))
+        {
+            Assert.True(run.UntilShows("landWarEndPanel/Grid/nameTxt2: ☆LX☆烈焰", 7));
+            Assert.True(run.Shows("landWarEndPanel/Grid/nameTxt1: ☆KT☆狂涛"));
+            Assert.False(run.Shows("nameTxt3"));
+            Assert.True(run.Shows("tipTxt: 个人排名奖励通过邮件发放, 领地奖励在骑士团界面领取, 领地战争每天于[FFFF00]20:00-20:30[-]进行, 骑士团与你的荣耀同在"));
+            Assert.True(run.Shows("Index/indexPanel/nameTxt"));
+            Assert.False(run.Shows("LandWarPanel/"));
+            run.Click("landWarEndPanel/okBtn");
+            Assert.False(run.Shows("landWarEndPanel"));
+        }
+    }
 }
