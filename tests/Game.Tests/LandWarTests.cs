@@ -196,4 +196,19 @@ public class LandWarTests
             Assert.False(run.Shows("landWarEndPanel"));
         }
     }
+    [Fact]
+    public void ExpiredCardIsRefreshedOnTheLandAndTheCardScreen()
+    {
+        using (GameRun run = EnterLand())
+        {
+            run.Click("detailBtn");
+            Assert.True(run.UntilShows("LandWarCardPanel/nameTxt: 丰收卡"));
+            LandWar.landInfo.card_used = 1;
+            LandWar.landInfo.card_expire = UnitySingleton<DataManager>.Instance.role.local_time - 1;
+            Assert.True(run.UntilShows("LandWarPanel/cardNameTxt: [ffffff]诅咒卡[-]", 3));
+            Assert.True(run.UntilShows("LandWarCardPanel/nameTxt: 诅咒卡"));
+            Assert.True(run.UntilShows("LandWarPanel/flashTxt: [ff0000]20:00[-]后刷新"));
+            Assert.Equal(0, LandWar.landInfo.card_used);
+        }
+    }
 }
