@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The orders' standings of the land war (panles/LandWarGradePanel2), shown from the land; written only as far as the land opens and closes it.
+/// The orders' standings of the land war (panles/LandWarGradePanel2), shown from the land;
+/// written only as far as the land opens and closes it.
 /// </summary>
 public class LandWarGradePanel2 : BaseMonoBehaviour
 {

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The fights list of the land war (panles/LandWarListPanel2), shown from the land; written only as far as the land opens and closes it.
+/// The fights list of the land war (panles/LandWarListPanel2), shown from the land; written
+/// only as far as the land opens and closes it.
 /// </summary>
 public class LandWarListPanel2 : BaseMonoBehaviour
 {

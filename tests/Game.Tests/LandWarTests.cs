@@ -34,6 +34,8 @@ public class LandWarTests
             Assert.True(run.UntilShows("(战斗胜利)"));
             Assert.True(run.Sent("socket UnionWar.fire {\"pos\":1}"));
             Assert.True(run.UntilShows("mineralList7/hurtTxt: [ff0000]勇者攻击-80[-]"));
+            Assert.True(run.UntilShows("mineralList7/cdTxt: [ff0000]5[-]"));
+            Assert.True(run.Shows("mineralList7/ownerTxt: ☆LX☆勇者"));
             Assert.True(run.Shows("warCdTxt: 冷却时间：01:00"));
             run.Click("black");
             run.Click("warCdBtn");
@@ -47,6 +49,7 @@ public class LandWarTests
             Assert.True(run.UntilShows("您所在骑士团可占领地已达上限", 7));
             Assert.True(run.Shows("☆KT☆狂涛的雷霆占领了1号矿"));
             Assert.True(run.Shows("leftMineralTxt: 采矿 36%"));
+            Assert.True(run.Shows("mineralList8/gemTxt: 矿石 550/1000"));
             run.Click("LandWarPanel/closeBtn");
             Assert.True(run.Until(() => run.Sent("socket UnionWar.leaveland") && run.Shows("Index/indexPanel/nameTxt")));
             run.Click("LandWarPanel");
