@@ -25,7 +25,9 @@ public class IndexPanel : BaseMonoBehaviour
         DailyPanel,
         SignInPanel,
         ChatPanel,
-        CityPanel
+        CityPanel,
+        LandWarPanel,
+        LandWarChoicePanel
     }
 
     public UILabel nameTxt;
@@ -131,6 +133,12 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.CityPanel:
                 main.showCityPanel();
+                break;
+            case Menu.LandWarPanel:
+                main.enterLand(1);
+                break;
+            case Menu.LandWarChoicePanel:
+                main.landWarChoicePanel.show(1, 0);
                 break;
         }
     }

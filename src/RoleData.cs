@@ -44,6 +44,8 @@ public class RoleData : BaseData
     public int act_active;
     //今日已打卡
     public int signin;
+    //双倍采矿次数
+    public int union_war_double;
 
     public void init()
     {

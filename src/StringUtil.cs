@@ -20,11 +20,11 @@ public class StringUtil
     /// Seconds left (none below 0) as "HH:mm:ss", as "mm:ss" without hour (the minutes count on),
     /// and with the whole days first ("2天03:04:05") with day.
     /// </summary>
-    public static string timeFormat(int seconds, bool hour, bool day)
+    public static string timeFormat(long seconds, bool hour, bool day = false)
     {
         seconds = Math.Max(seconds, 0);
         string days = day && seconds >= 86400 ? seconds / 86400 + "天" : string.Empty;
-        int hours = day ? seconds % 86400 / 3600 : seconds / 3600;
+        long hours = day ? seconds % 86400 / 3600 : seconds / 3600;
         string minutes = string.Format("{0:D2}:{1:D2}", hour ? seconds / 60 % 60 : seconds / 60, seconds % 60);
         return hour ? days + string.Format("{0:D2}:", hours) + minutes : minutes;
     }
@@ -64,5 +64,13 @@ public class StringUtil
     public static string format(int count)
     {
         return count.ToString("N0", System.Globalization.CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// An order's short name between stars, as "☆KT☆".
+    /// </summary>
+    public static string getStarName(string shortName)
+    {
+        return "☆" + shortName + "☆";
     }
 }

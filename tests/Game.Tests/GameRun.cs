@@ -71,6 +71,19 @@ public sealed class GameRun : IDisposable
         return EngineHost.Look().Contains(text);
     }
 
+    /// <summary>
+    /// Shows text with "{t}" as the countdown time given or up to ten seconds less: the game clock
+    /// runs on while replies are awaited.
+    /// </summary>
+    public bool ShowsCountdown(string text, string time)
+    {
+        int[] parts = time.Split(':').Select(int.Parse).ToArray();
+        int total = parts.Aggregate(0, (sum, part) => sum * 60 + part);
+        string look = EngineHost.Look();
+        return Enumerable.Range(0, 11).Any(ago => look.Contains(text.Replace("{t}", string.Join(":",
+            parts.Select((part, i) => ((total - ago) / (int)Math.Pow(60, parts.Length - 1 - i) % (i == 0 ? int.MaxValue : 60)).ToString("D2"))))));
+    }
+
     public bool UntilShows(string text, float seconds = 60)
     {
         return Until(() => Shows(text), seconds);
