@@ -41,4 +41,9 @@ public class CMD
     public const string Ladder_card = "Ladder.card";
     public const string Ladder_reward = "Ladder.reward";
     public const string Ladder_clearcd = "Ladder.clearcd";
+    public const string RoleExplore_getlist = "RoleExplore.getlist";
+    public const string RoleExplore_start = "RoleExplore.start";
+    public const string RoleExplore_event = "RoleExplore.event";
+    public const string Rich_event = "Rich.event";
+    public const string Maze_run = "Maze.run";
 }

@@ -16,6 +16,7 @@ public class DataManager : UnitySingleton<DataManager>
     public ArrayList serverSelfList = new ArrayList();
     public ArenaData arena = new ArenaData();
     public LadderData ladder = new LadderData();
+    public AdventureData adventure = new AdventureData();
 
     public void clearAllData()
     {
@@ -29,6 +30,7 @@ public class DataManager : UnitySingleton<DataManager>
         serverSelfList.Clear();
         arena = new ArenaData();
         ladder = new LadderData();
+        adventure = new AdventureData();
     }
 
     /// <summary>

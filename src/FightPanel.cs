@@ -71,7 +71,7 @@ public class FightPanel : BaseMonoBehaviour
     /// </summary>
     void testAttack(bool left)
     {
-        if (checkAllDead(!left))
+        if (checkAllDead(left) || checkAllDead(!left))
         {
             print("Game Over");
             return;
@@ -79,7 +79,7 @@ public class FightPanel : BaseMonoBehaviour
 
         SuperAvatar hero = getRandomHero(left);
 
-        // Targets the front-most enemy by x, dead or alive.
+        // Targets the front-most living enemy by x.
         SuperAvatar hitHero = getNearestEnemy(!left);
 
 
@@ -308,8 +308,7 @@ public class FightPanel : BaseMonoBehaviour
         SuperAvatar hero = (SuperAvatar)addedMonsters[ran];
 
 
-        // Retries until a living hero is found; if every hero on that side is dead, this recurses
-        // without end. testAttack only checks the enemy side first.
+        // Retries until a living hero is found; testAttack has checked that one lives.
         if (hero.dead)
         {
             return getRandomHero(left);
@@ -373,6 +372,8 @@ public class FightPanel : BaseMonoBehaviour
             {
                 int id = (int)obj.Key;
                 SuperAvatar hero = (SuperAvatar)addedMonsters[id];
+                if (hero.dead)
+                    continue;
 
                 if (nearestHero == null)
                 {
@@ -390,6 +391,8 @@ public class FightPanel : BaseMonoBehaviour
             {
                 int id = (int)obj.Key;
                 SuperAvatar hero = (SuperAvatar)addedMonsters[id];
+                if (hero.dead)
+                    continue;
 
                 if (nearestHero == null)
                 {

@@ -44,6 +44,8 @@ public class IndexMain : BaseMonoBehaviour
 
     public void showIndexPanel()
     {
+        if (nowPanel != null && nowPanel != indexPanel.gameObject)
+            nowPanel.SetActive(false);
         indexPanel.gameObject.SetActive(true);
         nowPanel = indexPanel.gameObject;
     }
@@ -129,6 +131,11 @@ public class IndexMain : BaseMonoBehaviour
     {
         Data.hero.initStone(msg["data"]["stone"]);
         Data.collect.initData(msg["data"]["collect"]);
+        if (msg["data"].ContainsKey("explore"))
+        {
+            Data.adventure.initData(msg["data"]["explore"]);
+            Data.adventure.Init = true;
+        }
         checkGemTip();
     }
 
@@ -224,5 +231,45 @@ public class IndexMain : BaseMonoBehaviour
     public void hideArenaPanel()
     {
         arenaPanel.gameObject.SetActive(false);
+    }
+
+    // Adventure: world map, events, test battle
+    public WorldPanel worldPanel;
+    public ChestPanel chestPanel;
+    public MonsterAttackPanel monsterAttackPanel;
+    public MazeMonsterPanel mazeMonsterPanel;
+    public FightPanel fightPanel;
+
+    public void showWorldPanel()
+    {
+        showPanel(worldPanel.gameObject);
+    }
+
+    public void showChestPanel(main_event info)
+    {
+        chestPanel.show(info);
+    }
+
+    public void hideChestPanel()
+    {
+        chestPanel.gameObject.SetActive(false);
+    }
+
+    public void showMonsterPanel(main_event info)
+    {
+        monsterAttackPanel.show(info);
+    }
+
+    public void hideMonsterPanel()
+    {
+        monsterAttackPanel.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The test battle opens over the main screen; it has no close of its own.
+    /// </summary>
+    public void showFightPanel()
+    {
+        fightPanel.gameObject.SetActive(true);
     }
 }

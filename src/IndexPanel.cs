@@ -20,7 +20,12 @@ public class IndexPanel : BaseMonoBehaviour
         CollectPanel,
         QuickPanel,
         Arena2Panel,
-        ArenaPanel
+        ArenaPanel,
+        WorldPanel,
+        ChestPanel,
+        MonsterAttackPanel,
+        MazeMonsterPanel,
+        FightPanel
     }
 
     public UILabel nameTxt;
@@ -112,6 +117,21 @@ public class IndexPanel : BaseMonoBehaviour
             case Menu.ArenaPanel:
                 main.showArenaPanel();
                 break;
+            case Menu.WorldPanel:
+                main.showWorldPanel();
+                break;
+            case Menu.ChestPanel:
+                main.showChestPanel(firstMainEvent(true));
+                break;
+            case Menu.MonsterAttackPanel:
+                main.showMonsterPanel(firstMainEvent(false));
+                break;
+            case Menu.MazeMonsterPanel:
+                main.mazeMonsterPanel.show(CacheData.json2info<fb_event>(Cache.fb_event[0]), 1, 1);
+                break;
+            case Menu.FightPanel:
+                main.showFightPanel();
+                break;
         }
     }
 
@@ -122,5 +142,19 @@ public class IndexPanel : BaseMonoBehaviour
             SoundUtils.PlaySFX(SoundUtils.effect.click);
             callback(btn);
         };
+    }
+
+    /// <summary>
+    /// The first adventure event that is a chest (type 4), or the first that is not.
+    /// </summary>
+    main_event firstMainEvent(bool chest)
+    {
+        main_event first = null;
+        foreach (main_event info in Cache.MainEventList.Values)
+        {
+            if ((info.type == 4) == chest && (first == null || info.id < first.id))
+                first = info;
+        }
+        return first;
     }
 }

@@ -111,6 +111,14 @@ public class ResourceManager : UnitySingleton<ResourceManager>
         icon.spriteName = mod;
     }
 
+    /// <summary>
+    /// An item's icon from the items atlas: the sprite is named after the item.
+    /// </summary>
+    public void showItemIcon(UISprite icon, ItemInfo info, bool full = false)
+    {
+        icon.spriteName = info.sysid;
+    }
+
     public void showGemIcon(UITexture icon, string id)
     {
         icon.mainTexture = Resources.Load<Texture>("Gem/" + id);

@@ -333,6 +333,7 @@ public class UISpriteAnimation : MonoBehaviour
     public bool isPlaying => playing && enabled;
     public void Play() { playing = true; enabled = true; }
     public void Pause() => playing = false;
+    public void ResetToBeginning() { }
 }
 
 public class UIDragDropItem : MonoBehaviour
@@ -399,5 +400,45 @@ public class UITooltip : MonoBehaviour
     public static void Hide()
     {
         if (label) label.gameObject.SetActive(false);
+    }
+}
+
+// Types its label's text out, a character at a time on the frame clock, then runs onFinished.
+public class TypewriterEffect : MonoBehaviour
+{
+    public int charsPerSecond = 20;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    UILabel label;
+    string full = "";
+    int offset;
+    float next;
+    bool reset = true, active = true;
+
+    public void ResetToBeginning()
+    {
+        reset = true;
+        active = true;
+    }
+
+    void Update()
+    {
+        if (!active) return;
+        if (reset)
+        {
+            reset = false;
+            label = GetComponent<UILabel>();
+            full = label.text;
+            offset = 0;
+            next = Time.time;
+        }
+        while (offset < full.Length && next <= Time.time)
+        {
+            offset++;
+            next += 1f / charsPerSecond;
+        }
+        label.text = full.Substring(0, offset);
+        if (offset < full.Length) return;
+        active = false;
+        EventDelegate.Execute(onFinished);
     }
 }

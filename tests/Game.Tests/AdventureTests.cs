@@ -1,0 +1,56 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The adventure: the world map and its stage select, the dungeon type, the chest, monster and
+/// maze events, and the test battle.
+/// </summary>
+public class AdventureTests
+{
+    private static DataManager Data
+    {
+        get { return UnitySingleton<DataManager>.Instance; }
+    }
+
+    private static IndexMain Main
+    {
+        get { return BaseMonoBehaviour.main; }
+    }
+
+    private static bool Lit(WorldItem item, int star)
+    {
+        GameObject go = star == 1 ? item.star1 : star == 2 ? item.star2 : item.star3;
+        return go.transform.FindChild("star").gameObject.activeSelf;
+    }
+
+    [Fact]
+    public void WorldMapShowsAreaStagesStarsAndEntersAStage()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            Assert.True(run.Until(() => Data.adventure.Init));
+            run.Click("WorldPanel");
+            Assert.True(run.Shows("bg1/m1/levelTxt: (Lv.1 ~ Lv.10)"));
+            Assert.False(run.Shows("bg1/m2"));
+            run.Click("bg1/m1");
+            Assert.True(run.Shows("worldItem0/title: 迷雾森林 Lv.1"));
+            Assert.True(run.Shows("button Index/selectPanel/grid/worldItem2 (disabled)"));
+            WorldItem first = Main.worldPanel.selectPanel.grid.transform.FindChild("worldItem0").GetComponent<WorldItem>();
+            WorldItem second = Main.worldPanel.selectPanel.grid.transform.FindChild("worldItem1").GetComponent<WorldItem>();
+            Assert.True(run.Until(() => !Lit(second, 2)));
+            Assert.True(Lit(second, 1) && Lit(first, 3));
+            Assert.True(first.aSign.activeSelf && !second.aSign.activeSelf);
+            run.Click("selectPanel/leftBtn");
+            Assert.True(run.Shows("必须通关本区域才能切换到下一区域"));
+            run.Click("selectPanel/rightBtn");
+            Assert.True(run.Shows("当前区域已经是最开始的区域了"));
+            run.Click("worldItem1");
+            Assert.True(run.UntilShows("adventrue/titleTxt: 精灵湖畔 Lv.5"));
+            Assert.True(run.Sent("socket RoleExplore.start {\"id\":2}"));
+            Assert.Equal(2, Data.adventure.id);
+            Assert.False(Main.worldPanel.gameObject.activeSelf);
+            Assert.True(run.Shows("indexPanel/nameTxt: 勇者"));
+        }
+    }
+}
