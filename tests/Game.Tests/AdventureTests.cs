@@ -53,4 +53,36 @@ public class AdventureTests
             Assert.True(run.Shows("indexPanel/nameTxt: 勇者"));
         }
     }
+
+    private static void EnterSecondStage(GameRun run)
+    {
+        run.Enter();
+        Assert.True(run.Until(() => Data.adventure.Init));
+        run.Click("WorldPanel");
+        run.Click("bg1/m1");
+        run.Click("worldItem1");
+        Assert.True(run.UntilShows("adventrue/titleTxt: 精灵湖畔 Lv.5"));
+    }
+
+    [Fact]
+    public void AdventureDifficultyDropDownPicksNightmareThenNormal()
+    {
+        using (GameRun run = new GameRun())
+        {
+            EnterSecondStage(run);
+            AdventrueGroup group = Main.adventrue.adventrueGroup;
+            run.Click("adventrueGroup/selectBtn");
+            Assert.True(group.grid.gameObject.activeSelf && group.black.activeSelf);
+            run.Click("selectListBtn1");
+            Assert.Equal("emeng", group.selected.spriteName);
+            Assert.False(group.grid.gameObject.activeSelf || group.black.activeSelf);
+            run.Click("adventrueGroup/selectBtn");
+            run.Click("selectListBtn0");
+            Assert.Equal("nomal", group.selected.spriteName);
+            run.Click("adventrueGroup/selectBtn");
+            Assert.True(run.Shows("selectListBtn0 = true"));
+            run.Click("adventrueGroup/black");
+            Assert.False(group.grid.gameObject.activeSelf);
+        }
+    }
 }
