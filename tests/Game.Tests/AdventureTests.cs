@@ -85,4 +85,25 @@ public class AdventureTests
             Assert.False(group.grid.gameObject.activeSelf);
         }
     }
+
+    [Fact]
+    public void ChestEventTellsItsTextAndTheTappedChestOpensThenCloses()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("ChestPanel");
+            Assert.True(run.Shows("chestPanel/talkTxt: 草丛里藏着一个宝箱，打开看看吧！"));
+            Assert.True(run.Shows("chestPanel/nameTxt: [FFFFFF]勇者[-]"));
+            Assert.True(run.Shows("chestPanel/descTxt: 点击宝箱打开"));
+            Assert.True(run.Until(() => Main.chestPanel.arrow.activeSelf));
+            run.Click("chestPanel/bigChest");
+            Assert.False(Main.chestPanel.arrow.activeSelf);
+            Assert.True(run.UntilShows("chestPanel/talkTxt: 宝箱打开了，里面是闪闪发光的彩钻！", 1));
+            Assert.True(run.Sent("socket RoleExplore.event {\"index\":0}"));
+            Assert.False(run.Shows("chestPanel/descTxt"));
+            Assert.True(Main.chestPanel.bigChest.isPlaying);
+            Assert.True(run.Until(() => !Main.chestPanel.gameObject.activeSelf, 1.5f));
+        }
+    }
 }
