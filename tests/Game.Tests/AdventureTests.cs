@@ -106,4 +106,31 @@ public class AdventureTests
             Assert.True(run.Until(() => !Main.chestPanel.gameObject.activeSelf, 1.5f));
         }
     }
+
+    [Fact]
+    public void MonsterEventPlaysItsLinesWithPossibleRewardsThenSendsTheEvent()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            Assert.True(run.Until(() => Data.role.cpi == 10000));
+            run.Click("MonsterAttackPanel");
+            Assert.True(run.Shows("monsterAttackPanel/okBtn (disabled)"));
+            Assert.True(run.Shows("descTxt: 风险评估：危险"));
+            Assert.True(run.Shows("itemDescTxt: 可能获得物品："));
+            Assert.True(run.Shows("bg/itemTxt1: [ff8c26]彩钻[-] x20"));
+            Assert.True(run.Shows("bg/itemTxt2: [01e402]金币[-] x500"));
+            Assert.False(Main.monsterAttackPanel.transform.FindChild("bg/smallIcon3").gameObject.activeSelf);
+            Assert.True(run.UntilShows("monsterAttackPanel/talkTxt: 站住！想过去就留下买路钱！", 1));
+            Assert.True(run.Shows("monsterAttackPanel/nameTxt: [01e402]哥布林[-]"));
+            Assert.True(run.Shows("monsterAttackPanel/btnTxt: 确定"));
+            run.Click("monsterAttackPanel/okBtn");
+            Assert.True(run.Shows("monsterAttackPanel/talkTxt: 那就手底下见真章吧！"));
+            Assert.True(run.Shows("monsterAttackPanel/btnTxt: 开战"));
+            Assert.False(run.Sent("socket RoleExplore.event"));
+            run.Click("monsterAttackPanel/okBtn");
+            Assert.False(Main.monsterAttackPanel.gameObject.activeSelf);
+            Assert.True(run.Until(() => run.Sent("socket RoleExplore.event {\"index\":0}")));
+        }
+    }
 }
