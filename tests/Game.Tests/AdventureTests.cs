@@ -133,4 +133,25 @@ public class AdventureTests
             Assert.True(run.Until(() => run.Sent("socket RoleExplore.event {\"index\":0}")));
         }
     }
+
+    [Fact]
+    public void MazeMonsterTalksThenTheMazeRunsOn()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            Assert.True(run.Until(() => Data.role.cpi == 10000));
+            run.Click("MazeMonsterPanel");
+            Assert.True(run.Shows("mazeMonsterPanel/descTxt: 风险评估：危险"));
+            Assert.True(run.UntilShows("mazeMonsterPanel/talkTxt: 迷宫深处不容外人踏足！", 1));
+            Assert.True(run.Shows("mazeMonsterPanel/nameTxt: [01e402]骷髅守卫[-]"));
+            run.Click("mazeMonsterPanel/okBtn");
+            Assert.True(run.Shows("mazeMonsterPanel/talkTxt: 我只是路过而已。"));
+            Assert.True(run.Shows("mazeMonsterPanel/nameTxt: [FFFFFF]勇者[-]"));
+            Assert.True(run.Shows("mazeMonsterPanel/btnTxt: 前进"));
+            run.Click("mazeMonsterPanel/okBtn");
+            Assert.False(Main.mazeMonsterPanel.gameObject.activeSelf);
+            Assert.True(run.Until(() => run.Sent("socket Maze.run {\"row\":1,\"col\":1}")));
+        }
+    }
 }
