@@ -154,4 +154,33 @@ public class AdventureTests
             Assert.True(run.Until(() => run.Sent("socket Maze.run {\"row\":1,\"col\":1}")));
         }
     }
+
+    private static int Alive(FightPanel panel, int firstId)
+    {
+        int alive = 0;
+        for (int id = firstId; id < firstId + 6; id++)
+            alive += ((SuperAvatar)panel.addedMonsters[id]).dead ? 0 : 1;
+        return alive;
+    }
+
+    [Fact]
+    public void TestBattleArmiesAttackInTurnUntilOneSideIsGone()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("FightPanel");
+            FightPanel panel = Main.fightPanel;
+            Assert.True(run.Shows("BattleAvatar1/hpTxt: 100/100"));
+            Assert.True(run.Shows("BattleAvatar106/hpTxt: 100/100"));
+            run.Click("fightPanel/testBtn");
+            Assert.True(run.Until(() => Alive(panel, 1) == 0 || Alive(panel, 101) == 0, 300));
+            int left = Alive(panel, 1), right = Alive(panel, 101);
+            Assert.True(left + right > 0);
+            EngineHost.Run(5);
+            Assert.Equal(left, Alive(panel, 1));
+            Assert.Equal(right, Alive(panel, 101));
+            Assert.False(run.Shows((left == 0 ? "BattleAvatar1" : "BattleAvatar10") + "/hpTxt"));
+        }
+    }
 }
