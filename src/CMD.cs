@@ -94,4 +94,9 @@ public class CMD
     public const string UnionWar_buyspeed = "UnionWar.buyspeed";
     public const string UnionWar_select = "UnionWar.select";
     public const string UnionWar_relation = "UnionWar.relation";
+    public const string RoleExplore_getlist = "RoleExplore.getlist";
+    public const string RoleExplore_start = "RoleExplore.start";
+    public const string RoleExplore_event = "RoleExplore.event";
+    public const string Rich_event = "Rich.event";
+    public const string Maze_run = "Maze.run";
 }

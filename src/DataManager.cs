@@ -25,6 +25,7 @@ public class DataManager : UnitySingleton<DataManager>
     public FirendData firend = new FirendData();
     public FirendFightData firendFight = new FirendFightData();
     public LandWarData landWar = new LandWarData();
+    public AdventureData adventure = new AdventureData();
 
     public void clearAllData()
     {
@@ -47,6 +48,7 @@ public class DataManager : UnitySingleton<DataManager>
         firend = new FirendData();
         firendFight = new FirendFightData();
         landWar = new LandWarData();
+        adventure = new AdventureData();
     }
 
     /// <summary>
