@@ -14,4 +14,9 @@ public class CMD
     public const string League_change = "League.change";
     public const string League_changeinfo = "League.changeinfo";
     public const string Notice_getinfo = "Notice.getinfo";
+    public const string Tavern_getinfo = "Tavern.getinfo";
+    public const string Tavern_start = "Tavern.start";
+    public const string Tavern_gift = "Tavern.gift";
+    public const string Tavern_exchange = "Tavern.exchange";
+    public const string Tavern_getlog = "Tavern.getlog";
 }

@@ -351,8 +351,7 @@ public class CallPanel : BaseMonoBehaviour
             }
             else //10次铜钱招募
             {
-                // The batch draw passes 9 rather than 10 to showSummonTxt.
-                showPanel.showSummonTxt(9, Convert.ToInt32(summon_normal_res.value.Substring(14)));
+                showPanel.showSummonTxt(Convert.ToInt32(summon_batch_num.value), Convert.ToInt32(summon_normal_res.value.Substring(14)));
             }
         }
         else
@@ -363,7 +362,7 @@ public class CallPanel : BaseMonoBehaviour
             }
             else //10次钻石召唤
             {
-                showPanel.showSummonTxt(9, Convert.ToInt32(summon_pro_res.value.Substring(14)));
+                showPanel.showSummonTxt(Convert.ToInt32(summon_batch_num.value), Convert.ToInt32(summon_pro_res.value.Substring(14)));
             }
         }
 
@@ -398,9 +397,7 @@ public class CallPanel : BaseMonoBehaviour
             }
         }
         Data.call.all_num = (int)msg["data"]["all_num"];
-        // The everyone gift becomes claimable (all = 1) only on an exact match with the required
-        // count; a count past it keeps showing the progress text.
-        if (Data.call.all_num == Convert.ToInt32(summon_everyone_req_num.value))
+        if (Data.call.all == 0 && Data.call.all_num >= Convert.ToInt32(summon_everyone_req_num.value))
         {
             Data.call.all = 1;
             showBtn(allBtn, allTxt.transform.Find("getTxt").gameObject, Data.call.all);

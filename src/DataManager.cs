@@ -11,6 +11,7 @@ public class DataManager : UnitySingleton<DataManager>
     public HeroData hero = new HeroData();
     public ArrayList serverAllList = new ArrayList();
     public ArrayList serverSelfList = new ArrayList();
+    public CallData call = new CallData();
 
     public void clearAllData()
     {
@@ -19,6 +20,7 @@ public class DataManager : UnitySingleton<DataManager>
         hero = new HeroData();
         serverAllList.Clear();
         serverSelfList.Clear();
+        call = new CallData();
     }
 
     /// <summary>

@@ -7,7 +7,10 @@ using UnityEngine;
 /// </summary>
 public class DiamondsDialog : UnitySingleton<DiamondsDialog>
 {
-    public static UIButton okBtn;
+    public static UIButton okBtn
+    {
+        get { return Instance.okButton; }
+    }
     public UILabel titleTxt;
     public UILabel msgTxt;
     public UIButton okButton;
@@ -17,7 +20,6 @@ public class DiamondsDialog : UnitySingleton<DiamondsDialog>
 
     void Awake()
     {
-        okBtn = okButton;
         UIEventListener.Get(okButton.gameObject).onClick = onClick;
         UIEventListener.Get(cancelBtn).onClick = onClick;
         gameObject.SetActive(false);

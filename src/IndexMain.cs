@@ -77,4 +77,35 @@ public class IndexMain : BaseMonoBehaviour
     {
         tapLight.SetActive(false);
     }
+
+    // Summon
+    public CallPanel callPanel;
+    public NewHeroPanel newHeroPanel;
+
+    public void showCallPanel()
+    {
+        showPanel(callPanel.gameObject);
+    }
+
+    public void hideCallPanel()
+    {
+        callPanel.gameObject.SetActive(false);
+    }
+
+    public NewHeroPanel getNewHeroPanel()
+    {
+        return newHeroPanel;
+    }
+
+    // The recharge and hero list screens come in with their own issues; until then these lead back
+    // to the main screen.
+    public void showRechargePanel()
+    {
+        showIndexPanel();
+    }
+
+    public void showHeroListPanel()
+    {
+        showIndexPanel();
+    }
 }

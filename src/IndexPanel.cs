@@ -12,7 +12,8 @@ public class IndexPanel : BaseMonoBehaviour
     /// </summary>
     public enum Menu
     {
-        SettingPanel
+        SettingPanel,
+        CallPanel
     }
 
     public UILabel nameTxt;
@@ -82,6 +83,9 @@ public class IndexPanel : BaseMonoBehaviour
         {
             case Menu.SettingPanel:
                 main.showSettingPanel();
+                break;
+            case Menu.CallPanel:
+                main.showCallPanel();
                 break;
         }
     }

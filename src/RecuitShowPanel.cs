@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Message;
 
 /// <summary>
 /// Shows newly recruited heroes one at a time, or all at once on a quick-forward click, and plays
@@ -91,7 +90,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 			hero.gameObject.SetActive (false);
 			showlist = new ArrayList ();
 			showCout = 0;
-			foreach (System.Collections.DictionaryEntry line in _list) {
+			foreach (System.Collections.DictionaryEntry line in (System.Collections.IDictionary)_list) {
 				int _uid = System.Convert.ToInt32 (line.Key.ToString ());
 				// A value of "1" means the hero was already owned. Any other value marks the hero
 				// as new.
@@ -120,18 +119,15 @@ public class RecuitShowPanel : BaseMonoBehaviour
 		TransformUtils.removeAllChilds (grid.gameObject, false);
 		showlist = new ArrayList ();
 		if (list.Count == 1) {
-			foreach (System.Collections.DictionaryEntry line in list) {
+			foreach (System.Collections.DictionaryEntry line in (System.Collections.IDictionary)list) {
 				int _uid = System.Convert.ToInt32 (line.Key.ToString ());
 				bool isNew = !(line.Value.ToString ()=="1");
 				hero.showInfo (_uid);
 				hero.isNew = isNew;
 				hero.gameObject.SetActive (true);
 				hero.showMovie (null,false);
-				// For a single hero, the light effect's callback calls showMovieList, which then
-				// plays the already shown hero again through showlist.
 				if(hero._info.appraise>=maxQuality)
 				{
-					showlist.Add(hero);
 					superLight.show (hero._info.uid, showMovieList);
 				}
 			}
@@ -139,7 +135,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 			hero.gameObject.SetActive (false);
 			showlist = new ArrayList ();
 			showCout = 0;
-			foreach (System.Collections.DictionaryEntry line in list) {
+			foreach (System.Collections.DictionaryEntry line in (System.Collections.IDictionary)list) {
 				int _uid = System.Convert.ToInt32 (line.Key.ToString ());
 				bool isNew = !(line.Value.ToString ()=="1");
 				GameObject _temp = hero.gameObject;
@@ -170,9 +166,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 		if (showCout <= showlist.Count) {
 			RecuitShowHeroItem _item = (RecuitShowHeroItem)showlist [showCout - 1];
 			if (_item._info.appraise >= maxQuality) {
-				// Both the item movie and the super light get showMovieList as their callback, so
-				// a top-quality hero can advance the chain twice.
-				_item.showMovie (showMovieList,true);
+				_item.showMovie (null,true);
 				superLight.show (_item._info.uid, showMovieList);
 			} 
 			else 

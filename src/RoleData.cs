@@ -32,6 +32,7 @@ public class RoleData : BaseData
     public string sign;
     public bool isGm;
     public bool isSuper;
+    public int summon_soul;
 
     /// <summary>
     /// Takes the role's fields from the login reply; the fields it lacks keep their values.

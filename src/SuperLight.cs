@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Message;
 
 /// <summary>
 /// A one-shot burst effect: lights scale in, rotate, then fade out. When the fade ends it calls the
@@ -117,14 +116,12 @@ public class SuperLight : MonoBehaviour
 			_alpha.PlayForward();
 			_alpha.onFinished.Clear ();
 			hideStar();
-			// The callback runs before clearAll, so it may start the next effect. clearAll then
-			// deactivates this object right afterwards.
 			EventDelegate.Add (_alpha.onFinished, delegate() {
+				clearAll();
 				if(_callback!=null)
 				{
 					_callback();
 				}
-				clearAll();
 			},true);
 		},true);
 		// Stars appear 0.2s in. If the fade starts earlier, hideStar sees an empty list.

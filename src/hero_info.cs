@@ -10,4 +10,5 @@ public class hero_info
     public int server_day;
     public int exchange_day;
     public string model;
+    public int discount;
 }
