@@ -99,4 +99,9 @@ public class CMD
     public const string RoleExplore_event = "RoleExplore.event";
     public const string Rich_event = "Rich.event";
     public const string Maze_run = "Maze.run";
+    public const string Tavern_getinfo = "Tavern.getinfo";
+    public const string Tavern_start = "Tavern.start";
+    public const string Tavern_gift = "Tavern.gift";
+    public const string Tavern_exchange = "Tavern.exchange";
+    public const string Tavern_getlog = "Tavern.getlog";
 }

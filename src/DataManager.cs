@@ -26,6 +26,7 @@ public class DataManager : UnitySingleton<DataManager>
     public FirendFightData firendFight = new FirendFightData();
     public LandWarData landWar = new LandWarData();
     public AdventureData adventure = new AdventureData();
+    public CallData call = new CallData();
 
     public void clearAllData()
     {
@@ -49,6 +50,7 @@ public class DataManager : UnitySingleton<DataManager>
         firendFight = new FirendFightData();
         landWar = new LandWarData();
         adventure = new AdventureData();
+        call = new CallData();
     }
 
     /// <summary>

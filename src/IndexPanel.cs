@@ -160,6 +160,9 @@ public class IndexPanel : BaseMonoBehaviour
             case Menu.FightPanel:
                 main.showFightPanel();
                 break;
+            case Menu.CallPanel:
+                main.showCallPanel();
+                break;
         }
     }
 

@@ -46,6 +46,19 @@ public class RoleData : BaseData
     public int signin;
     //双倍采矿次数
     public int union_war_double;
+    public int summon_soul;
+
+    /// <summary>
+    /// Takes the role's fields from the login reply; the fields it lacks keep their values.
+    /// </summary>
+    public void initData(JsonData data)
+    {
+        foreach (string key in data.Keys)
+        {
+            if (data[key] != null)
+                update(key, data[key]);
+        }
+    }
 
     public void init()
     {
