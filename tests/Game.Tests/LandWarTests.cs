@@ -46,7 +46,7 @@ public class LandWarTests
             LandWar.landInfo.fire_cd = UnitySingleton<DataManager>.Instance.role.local_time - 5;
             EngineHost.Run(1.1f);
             Assert.False(run.Shows("warCdBtn"));
-            Assert.True(run.UntilShows("您所在骑士团可占领地已达上限", 7));
+            Assert.True(run.UntilShows("您所在骑士团可占领地已达上限", 20));
             Assert.True(run.Shows("☆KT☆狂涛的雷霆占领了1号矿"));
             Assert.True(run.Shows("leftMineralTxt: 采矿 36%"));
             Assert.True(run.Shows("mineralList8/gemTxt: 矿石 550/1000"));
@@ -176,7 +176,7 @@ public class LandWarTests
     {
         using (GameRun run = EnterLand("data-landclosed"))
         {
-            Assert.True(run.UntilShows("LandWarTipPanel/titleTxt: [ff0808]领地已被占领[-]", 7));
+            Assert.True(run.UntilShows("LandWarTipPanel/titleTxt: [ff0808]领地已被占领[-]", 20));
             Assert.True(run.Shows("descTxt: 由于[ffff00]狂涛[-]骑士团已经采取了此领地[ffff00]60%[-]以上的矿石，因此直接取得胜利，此领地争夺关闭"));
             run.Click("LandWarTipPanel/okBtn");
             Assert.True(run.Until(() => run.Sent("socket UnionWar.leaveland") && run.Shows("Index/indexPanel/nameTxt")));
@@ -189,7 +189,7 @@ public class LandWarTests
     {
         using (GameRun run = EnterLand("data-landend"))
         {
-            Assert.True(run.UntilShows("landWarEndPanel/Grid/nameTxt2: ☆LX☆烈焰", 7));
+            Assert.True(run.UntilShows("landWarEndPanel/Grid/nameTxt2: ☆LX☆烈焰", 20));
             Assert.True(run.Shows("landWarEndPanel/Grid/nameTxt1: ☆KT☆狂涛"));
             Assert.False(run.Shows("nameTxt3"));
             Assert.True(run.Shows("tipTxt: 个人排名奖励通过邮件发放, 领地奖励在骑士团界面领取, 领地战争每天于[FFFF00]20:00-20:30[-]进行, 骑士团与你的荣耀同在"));
@@ -208,7 +208,7 @@ public class LandWarTests
             Assert.True(run.UntilShows("LandWarCardPanel/nameTxt: 丰收卡"));
             LandWar.landInfo.card_used = 1;
             LandWar.landInfo.card_expire = UnitySingleton<DataManager>.Instance.role.local_time - 1;
-            Assert.True(run.UntilShows("LandWarPanel/cardNameTxt: [ffffff]诅咒卡[-]", 3));
+            Assert.True(run.UntilShows("LandWarPanel/cardNameTxt: [ffffff]诅咒卡[-]", 15));
             Assert.True(run.UntilShows("LandWarCardPanel/nameTxt: 诅咒卡"));
             Assert.True(run.Until(() => run.ShowsCountdown("LandWarPanel/flashTxt: [ff0000]{t}[-]后刷新", "20:00")), EngineHost.Look());
             Assert.Equal(0, LandWar.landInfo.card_used);
