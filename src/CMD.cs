@@ -70,4 +70,27 @@ public class CMD
     public const string Friend_addBlack = "Friend.addBlack";
     public const string Friend_online = "Friend.online";
     public const string Role_info = "Role.info";
+    // top-up rewards, shop, cards and welfare offers
+    public const string ActForever_getinfo = "ActForever.getinfo";
+    public const string ActForever_reward = "ActForever.reward";
+    public const string ActPayMore_getinfo = "ActPayMore.getinfo";
+    public const string ActPayMore_reward = "ActPayMore.reward";
+    public const string ActPayOnce_getinfo = "ActPayOnce.getinfo";
+    public const string ActPayOnce_reward = "ActPayOnce.reward";
+    public const string ActMall_getinfo = "ActMall.getinfo";
+    public const string ActMall_exchange = "ActMall.exchange";
+    public const string ActHeroBank_getinfo = "ActHeroBank.getinfo";
+    public const string ActHeroBank_reward = "ActHeroBank.reward";
+    public const string ActGoldenHero_getinfo = "ActGoldenHero.getinfo";
+    public const string ActGoldenHero_reward = "ActGoldenHero.reward";
+    public const string ActSpecial_getinfo = "ActSpecial.getinfo";
+    public const string ActSpecial_buy = "ActSpecial.buy";
+    public const string ActManyGold_getinfo = "ActManyGold.getinfo";
+    public const string ActManyGold_reward = "ActManyGold.reward";
+    public const string ActCountdown_reward = "ActCountdown.reward";
+    public const string ActTimeLimit_getinfo = "ActTimeLimit.getinfo";
+    public const string ActTimeLimit_reward = "ActTimeLimit.reward";
+    public const string ActCatchup_info = "ActCatchup.info";
+    public const string ActCatchup_do = "ActCatchup.do";
+    public const string Vip_dailyGift = "Vip.dailyGift";
 }

@@ -71,4 +71,12 @@ public class GameManager : UnitySingleton<GameManager>
     {
         Debuger.Log("stat register " + uid + "," + gender + "," + age + "," + serverId + "," + channel + "," + roleName);
     }
+
+    // top-up: every payment goes to the channel SDK, which tells whether it was paid; the server
+    // credits a paid order itself
+    public void pay(int price, string name, string ext, string productId, pay_info info)
+    {
+        Debuger.Log("pay " + price + "," + name + "," + ext);
+        BralezaSDK.instance.pay(productId, paid => UnitySingleton<TipsManager>.Instance.show(paid ? "充值成功" : "充值未完成"));
+    }
 }

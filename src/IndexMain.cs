@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Reflection;
 using LitJson;
 using UnityEngine;
@@ -131,6 +132,12 @@ public class IndexMain : BaseMonoBehaviour
     {
         Data.hero.initStone(msg["data"]["stone"]);
         Data.collect.initData(msg["data"]["collect"]);
+        IDictionary data = msg["data"];
+        if (data.Contains("mall"))
+        {
+            Data.mall.initData(msg["data"]["mall"]);
+            Data.activity.initVipCard(msg["data"]["vipcard"]);
+        }
         checkGemTip();
     }
 
@@ -372,6 +379,148 @@ public class IndexMain : BaseMonoBehaviour
     {
         if (nowPanel != indexPanel.gameObject)
             nowPanel.SetActive(false);
+        showIndexPanel();
+    }
+
+    // Events: top-up rewards, shop, cards and welfare offers
+    public RechargePanel rechargePanel;
+    public ActivityPanel activityPanel;
+    public ActForeverPanel actForeverPanel;
+    public ActFourPanel actFourPanel;
+    public ActGoldheroPanel actGoldheroPanel;
+    public ActSpecialPanel actSpecialPanel;
+    public ColorDiamonWelfarePanel colorDiamondPanel;
+    public FirstWelfarePanel firstWelfarePanel;
+    public LimitWelfarePanel limitWelfarePanel;
+    public QuickRisePanel quickRisePanel;
+
+    public void showRechargePanel()
+    {
+        showPanel(rechargePanel.gameObject);
+    }
+
+    public void hideRechargePanel()
+    {
+        rechargePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    /// <summary>
+    /// The summon gate is not part of this client: back to the main screen.
+    /// </summary>
+    public void showCallPanel()
+    {
+        showIndexPanel();
+    }
+
+    public void showActForeverPanel()
+    {
+        showPanel(actForeverPanel.gameObject);
+    }
+
+    public void hideActForeverPanel()
+    {
+        actForeverPanel.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Opens the top-up events' screen as 1 rebate, 2 single top-up, 3 mystery merchant, 4 hero bank.
+    /// </summary>
+    public void showActFourPanel(int type)
+    {
+        // As the scene holds it: a row has four reward boxes and its merchant parts hidden, no row
+        // is chosen yet; the bank part and the bank's recharge button wait hidden.
+        Transform row = actFourPanel.scrollView.itemObject.transform;
+        if (row.Find("Grid").childCount == 0)
+        {
+            for (int i = 1; i <= 4; i++)
+                NGUITools.AddChild(row.Find("Grid").gameObject).name = "ItemBox" + i;
+            foreach (string part in new[] { "mall", "exchangeBtn", "exNumTxt" })
+                row.Find(part).gameObject.SetActive(false);
+            actFourPanel.select.gameObject.SetActive(false);
+        }
+        actFourPanel.bank.SetActive(false);
+        actFourPanel.rechargeBtn.SetActive(false);
+        actFourPanel.CancelInvoke("reduceTime");
+        actFourPanel._type = type;
+        showPanel(actFourPanel.gameObject);
+        actFourPanel.show(type);
+    }
+
+    public void hideActFourPanel()
+    {
+        actFourPanel.gameObject.SetActive(false);
+    }
+
+    public void showActGoldheroPanel()
+    {
+        showPanel(actGoldheroPanel.gameObject);
+    }
+
+    public void hideActGoldheroPanel()
+    {
+        actGoldheroPanel.gameObject.SetActive(false);
+    }
+
+    public void showActSpecialPanel()
+    {
+        showPanel(actSpecialPanel.gameObject);
+    }
+
+    public void hideActSpecialPanel()
+    {
+        actSpecialPanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showColorDiamond()
+    {
+        showPanel(colorDiamondPanel.gameObject);
+    }
+
+    public void hideColorDiamond()
+    {
+        colorDiamondPanel.gameObject.SetActive(false);
+    }
+
+    public void showFirstwelfare()
+    {
+        // The scene's countdown has six digits.
+        Transform digits = firstWelfarePanel.numTime;
+        for (int i = digits.childCount + 1; i <= 6; i++)
+            NGUITools.AddChild(digits.gameObject).AddComponent<UISprite>().name = "num" + i;
+        showPanel(firstWelfarePanel.gameObject);
+    }
+
+    public void hideFirstwelfare()
+    {
+        firstWelfarePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showLimitwelfare()
+    {
+        // The scene's old price has three digits.
+        Transform digits = limitWelfarePanel.oldPrice;
+        for (int i = digits.childCount + 1; i <= 3; i++)
+            NGUITools.AddChild(digits.gameObject).AddComponent<UISprite>().name = "num" + i;
+        showPanel(limitWelfarePanel.gameObject);
+    }
+
+    public void hideLimitwelfare()
+    {
+        limitWelfarePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showQuickRisePanel()
+    {
+        showPanel(quickRisePanel.gameObject);
+    }
+
+    public void hideQuickRisePanel()
+    {
+        quickRisePanel.gameObject.SetActive(false);
         showIndexPanel();
     }
 }

@@ -25,7 +25,19 @@ public class IndexPanel : BaseMonoBehaviour
         DailyPanel,
         SignInPanel,
         ChatPanel,
-        CityPanel
+        CityPanel,
+        RechargePanel,
+        ActForeverPanel,
+        ActPayMore,
+        ActPayOnce,
+        ActMall,
+        ActHeroBank,
+        ActGoldheroPanel,
+        ActSpecialPanel,
+        ColorDiamonWelfarePanel,
+        FirstWelfarePanel,
+        LimitWelfarePanel,
+        QuickRisePanel
     }
 
     public UILabel nameTxt;
@@ -55,6 +67,12 @@ public class IndexPanel : BaseMonoBehaviour
             RegistUIButton(btn, go => showPanelByMenu(go.name));
         }
         menuGrid.Reposition();
+        Socket.addCallBack(CMD.ActCatchup_info, onActCatchupInfo);
+    }
+
+    void OnDestroy()
+    {
+        Socket.removeCallBack(CMD.ActCatchup_info, onActCatchupInfo);
     }
 
     void OnEnable()
@@ -132,6 +150,42 @@ public class IndexPanel : BaseMonoBehaviour
             case Menu.CityPanel:
                 main.showCityPanel();
                 break;
+            case Menu.RechargePanel:
+                main.showRechargePanel();
+                break;
+            case Menu.ActForeverPanel:
+                main.showActForeverPanel();
+                break;
+            case Menu.ActPayMore:
+                main.showActFourPanel(1);
+                break;
+            case Menu.ActPayOnce:
+                main.showActFourPanel(2);
+                break;
+            case Menu.ActMall:
+                main.showActFourPanel(3);
+                break;
+            case Menu.ActHeroBank:
+                main.showActFourPanel(4);
+                break;
+            case Menu.ActGoldheroPanel:
+                main.showActGoldheroPanel();
+                break;
+            case Menu.ActSpecialPanel:
+                main.showActSpecialPanel();
+                break;
+            case Menu.ColorDiamonWelfarePanel:
+                main.showColorDiamond();
+                break;
+            case Menu.FirstWelfarePanel:
+                main.showFirstwelfare();
+                break;
+            case Menu.LimitWelfarePanel:
+                main.showLimitwelfare();
+                break;
+            case Menu.QuickRisePanel:
+                main.showQuickRisePanel();
+                break;
         }
     }
 
@@ -142,5 +196,13 @@ public class IndexPanel : BaseMonoBehaviour
             SoundUtils.PlaySFX(SoundUtils.effect.click);
             callback(btn);
         };
+    }
+
+    // Level catch-up: the server tells of the offer (its levels), whose button then shows
+    public void onActCatchupInfo(LitJson.JsonData msg)
+    {
+        Data.activity.initActCatchup(msg["data"]);
+        giftBtn10.SetActive(true);
+        giftGrid.Reposition();
     }
 }

@@ -120,4 +120,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.spriteName = item.sysid;
     }
+
+    public void showUIbgTexture(UITexture tex, string name)
+    {
+        tex.mainTexture = Resources.Load<Texture>("UIbg/" + name);
+    }
 }

@@ -44,6 +44,11 @@ public class RoleData : BaseData
     public int act_active;
     //今日已打卡
     public int signin;
+    //注册时间; 三年卡, 特价, 限时周卡活动开启
+    public int reg_time;
+    public int act_forever;
+    public int act_special;
+    public int act_timelimit;
 
     public void init()
     {

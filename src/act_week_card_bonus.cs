@@ -1,4 +1,5 @@
 public class act_week_card_bonus
 {
     public int id;
+    public string reward;
 }

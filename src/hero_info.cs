@@ -13,4 +13,5 @@ public class hero_info
     public int sp_weapon_type;
     public int sp_weapon_icon;
     public string weapon;
+    public int king_limit;
 }

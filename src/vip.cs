@@ -1,4 +1,6 @@
 public class vip
 {
     public int level;
+    public int vip_num;
+    public string special_offer;
 }
