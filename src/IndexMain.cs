@@ -406,7 +406,7 @@ public class IndexMain : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// The summon gate is not part of this client: back to the main screen.
+    /// The summon gate's screen comes with the summoning: until then back to the main screen.
     /// </summary>
     public void showCallPanel()
     {

@@ -40,7 +40,8 @@ public class EventsTests
         {
             run.Enter();
             run.Click("ActForeverPanel");
-            Assert.True(run.Until(() => Main.actForeverPanel.buyBtn.activeSelf));
+            Assert.True(run.UntilShows("tipTxt1: 小明"));
+            Assert.True(Main.actForeverPanel.buyBtn.activeSelf);
             run.Click("actForeverPanel/buyBtn");
             Assert.False(Main.actForeverPanel.gameObject.activeSelf);
             Assert.True(run.Shows("card3/desc3Txt: 终身永久有效"));
@@ -212,6 +213,28 @@ public class EventsTests
             Main.showLimitwelfare();
             run.Click("item2/getBtn");
             Assert.True(Main.rechargePanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void OffersNotBoughtKeepTheirClaimsShutAndTheWeekCardEndsWithItsCountdown()
+    {
+        using (GameRun run = new GameRun("offers-unbought"))
+        {
+            run.Enter();
+            run.Click("LimitWelfarePanel");
+            Assert.True(run.UntilShows("returnPercentTxt"));
+            Assert.False(run.Shows("getBtn"));
+            run.Click("limitWelfarePanel/buyBtn");
+            Assert.True(run.UntilShows("充值未完成"));
+            Data.role.local_time = Data.role.reg_time + 72 * 3600;
+            EngineHost.Run(2.1f);
+            Assert.True(run.Shows("limitWelfarePanel/buyBtn (disabled)"));
+            run.Click("limitWelfarePanel/closeBtn");
+            run.Click("ColorDiamonWelfarePanel");
+            Assert.True(run.UntilShows("1003/monthSignBtn (disabled)"));
+            Assert.True(run.Shows("button Index/colorDiamondPanel/list/grid/1003/freeSignBtn\n"));
+            Assert.False(Main.colorDiamondPanel.cardSp.gameObject.activeSelf);
         }
     }
 
