@@ -27,6 +27,7 @@ public class DataManager : UnitySingleton<DataManager>
     public LandWarData landWar = new LandWarData();
     public AdventureData adventure = new AdventureData();
     public CallData call = new CallData();
+    public MallData mall = new MallData();
 
     public void clearAllData()
     {
@@ -51,6 +52,7 @@ public class DataManager : UnitySingleton<DataManager>
         landWar = new LandWarData();
         adventure = new AdventureData();
         call = new CallData();
+        mall = new MallData();
     }
 
     /// <summary>

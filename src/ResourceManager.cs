@@ -123,4 +123,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.mainTexture = Resources.Load<Texture>("Gem/" + id);
     }
+
+    public void showUIbgTexture(UITexture tex, string name)
+    {
+        tex.mainTexture = Resources.Load<Texture>("UIbg/" + name);
+    }
 }

@@ -59,6 +59,11 @@ public class RoleData : BaseData
                 update(key, data[key]);
         }
     }
+    //注册时间; 三年卡, 特价, 限时周卡活动开启
+    public int reg_time;
+    public int act_forever;
+    public int act_special;
+    public int act_timelimit;
 
     public void init()
     {

@@ -14,4 +14,5 @@ public class hero_info
     public int sp_weapon_icon;
     public string weapon;
     public int discount;
+    public int king_limit;
 }

@@ -55,7 +55,7 @@ public class SummonTests
             Assert.True(run.Shows("您的彩钻不足了呢(┬＿┬)充值彩钻就可以继续开心地召唤勇者啦~"));
             run.Click("okBtn");
             Assert.False(BaseMonoBehaviour.main.callPanel.gameObject.activeSelf);
-            Assert.True(run.Shows("label Index/indexPanel/nameTxt: 勇者"));
+            Assert.True(BaseMonoBehaviour.main.rechargePanel.gameObject.activeSelf);
             Assert.False(run.Sent("socket Tavern.start"));
         }
     }
