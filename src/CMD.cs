@@ -70,4 +70,17 @@ public class CMD
     public const string Friend_addBlack = "Friend.addBlack";
     public const string Friend_online = "Friend.online";
     public const string Role_info = "Role.info";
+    // nation
+    public const string League_join = "League.join";
+    public const string League_getinfo = "League.getinfo";
+    public const string League_modify = "League.modify";
+    public const string League_getPosList = "League.getPosList";
+    public const string League_gift = "League.gift";
+    public const string League_setManager = "League.setManager";
+    public const string League_getGoddess = "League.getGoddess";
+    public const string League_donate = "League.donate";
+    public const string League_boss = "League.boss";
+    public const string League_pray = "League.pray";
+    public const string League_getMembers = "League.getMembers";
+    public const string League_getLogs = "League.getLogs";
 }

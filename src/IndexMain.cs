@@ -46,6 +46,8 @@ public class IndexMain : BaseMonoBehaviour
 
     public void showIndexPanel()
     {
+        if (nowPanel != indexPanel.gameObject)
+            nowPanel.SetActive(false);
         indexPanel.gameObject.SetActive(true);
         nowPanel = indexPanel.gameObject;
     }
@@ -373,5 +375,67 @@ public class IndexMain : BaseMonoBehaviour
         if (nowPanel != indexPanel.gameObject)
             nowPanel.SetActive(false);
         showIndexPanel();
+    }
+
+    // Nation
+    public LeagueSelectPanel leagueSelectPanel;
+    public LeaguePanel leaguePanel;
+    public LeagueMemberPanel leagueMemberPanel;
+    public LeagueMessagePanel leagueMessagePanel;
+
+    private bool leaguePanelSet;
+
+    public void showLeagueSelectPanel()
+    {
+        showPanel(leagueSelectPanel.gameObject);
+    }
+
+    public void showLeaguePanel()
+    {
+        if (!leaguePanelSet)
+        {
+            // As the scene holds them: the overview and its screens inside the nation screen.
+            leaguePanelSet = true;
+            LeagueInfoPanel info = leaguePanel.info;
+            Component[] inside = { info, info.editPanel, info.honorPanel, info.welfarePanel, info.hunterPanel, info.godnessPanel };
+            foreach (Component c in inside)
+                c.transform.parent = leaguePanel.transform;
+            // The goddess toggles are named with an eight-character prefix before the id.
+            UIToggle[] girls = { info.godnessPanel.girlBtn1, info.godnessPanel.girlBtn2, info.godnessPanel.girlBtn3, info.godnessPanel.girlBtn4, info.godnessPanel.girlBtn5, info.godnessPanel.girlBtn6 };
+            for (int i = 0; i < girls.Length; i++)
+                girls[i].name = "goddess_" + (i + 1);
+            // The contact type's drop-down in the edit screen, closed until its button is clicked.
+            GameObject qq = new GameObject("qqGroup");
+            qq.transform.parent = info.editPanel.transform;
+            LeagueQQGroup group = qq.AddComponent<LeagueQQGroup>();
+            group.selected = info.editPanel.typeTxt;
+            group.grid.gameObject.SetActive(false);
+            group.black.SetActive(false);
+        }
+        if (nowPanel != indexPanel.gameObject)
+            nowPanel.SetActive(false);
+        showPanel(leaguePanel.gameObject);
+        leaguePanel.info.gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// The nation war screen is not in this build: the nation screen stays.
+    /// </summary>
+    public void showLeagueWar()
+    {
+        showLeaguePanel();
+    }
+
+    /// <summary>
+    /// The member list and the log open over the main screen.
+    /// </summary>
+    public void showLeagueMemberPanel()
+    {
+        leagueMemberPanel.gameObject.SetActive(true);
+    }
+
+    public void showLeagueMessagePanel()
+    {
+        leagueMessagePanel.gameObject.SetActive(true);
     }
 }

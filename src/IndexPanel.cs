@@ -25,7 +25,11 @@ public class IndexPanel : BaseMonoBehaviour
         DailyPanel,
         SignInPanel,
         ChatPanel,
-        CityPanel
+        CityPanel,
+        LeagueSelectPanel,
+        LeaguePanel,
+        LeagueMemberPanel,
+        LeagueMessagePanel
     }
 
     public UILabel nameTxt;
@@ -131,6 +135,18 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.CityPanel:
                 main.showCityPanel();
+                break;
+            case Menu.LeagueSelectPanel:
+                main.showLeagueSelectPanel();
+                break;
+            case Menu.LeaguePanel:
+                main.showLeaguePanel();
+                break;
+            case Menu.LeagueMemberPanel:
+                main.showLeagueMemberPanel();
+                break;
+            case Menu.LeagueMessagePanel:
+                main.showLeagueMessagePanel();
                 break;
         }
     }

@@ -168,7 +168,7 @@ public class LeagueData : BaseData {
 	{
 		JsonData lists = jsonData["list"];
 		godnessList = new Hashtable();
-		foreach (System.Collections.DictionaryEntry de in lists)
+		foreach (System.Collections.DictionaryEntry de in (IDictionary)lists)
 		{
 			Godness godness = json2info<Godness>((JsonData)de.Value) ;
 			godnessList.Add(godness.id, godness);

@@ -33,8 +33,8 @@ public class LeagueHonorAwardItem : BaseMonoBehaviour {
 
 		// All five slots are hidden first so a rank with fewer rewards leaves no stale items from
 		// a previous show.
-		for (int i = 0; i < itemList.Count; i++) {
-			ItemBox item = (ItemBox)itemList[i];
+		for (int i = 0; i < this.itemList.Count; i++) {
+			ItemBox item = (ItemBox)this.itemList[i];
 			item.gameObject.SetActive(false);
 		}
 

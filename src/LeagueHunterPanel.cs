@@ -38,7 +38,7 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 	private int _nowId;
 	private bool initCMD;
 	private bool inAuto = false;
-	private Cfg.setting_info league_boss_auto_level; //自动显示的等级
+	private setting_info league_boss_auto_level; //自动显示的等级
 
 	private void Awake() {
 		UIEventListener.Get(returnBtn).onClick = onClick;
@@ -122,12 +122,12 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 		}
 		_nowId = bossId;
 		// LeagueBossList is keyed from 1 to Count; an unknown id falls back to the last boss.
-		Cfg.league_boss info = Cache.LeagueBossList[bossId] as Cfg.league_boss;
+		league_boss info = Cache.LeagueBossList[bossId] as league_boss;
 		if (info == null) {
-			info = Cache.LeagueBossList[Cache.LeagueBossList.Count] as Cfg.league_boss;
+			info = Cache.LeagueBossList[Cache.LeagueBossList.Count] as league_boss;
 		}
 		rankTxt.text = info.id  + "";
-		Cfg.monster_team cfg = Cache.MonsterTeamList[info.monster_id] as Cfg.monster_team;
+		monster_team cfg = Cache.MonsterTeamList[info.monster_id] as monster_team;
 		nameTxt.text = cfg.name;
 		cpiTxt.text = "战力 " + cfg.cpi;
 		avatar.show(cfg.model);
@@ -143,7 +143,7 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 			black.SetActive(true);
 		}
 		loseSign.SetActive(false);
-		league_boss_auto_level = Cache.SettingInfo["league_boss_auto_level"] as Cfg.setting_info;
+		league_boss_auto_level = Cache.SettingInfo["league_boss_auto_level"] as setting_info;
 		// The auto button appears once the role level reaches the configured
 		// league_boss_auto_level.
 		if (Data.role.level >= Convert.ToInt32(league_boss_auto_level.value)) {
@@ -171,7 +171,7 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 	/// <summary>
 	/// add_effect is "prop:percent;prop:percent", e.g. two pairs give "...A 5%与B 10%加成".
 	/// </summary>
-	private string getEffectStr(Cfg.league_boss info) {
+	private string getEffectStr(league_boss info) {
 		string[] values = StringUtil.Split(info.add_effect, ";");
 		string desc = "我国所有成员本关获得";
 		for (int i = 0; i < values.Length; i++) {
@@ -229,9 +229,9 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 			ts.PlayForward();
 			ts.onFinished.Clear();
 			EventDelegate.Add(ts.onFinished, delegate() {
-				Cfg.league_boss info = Cache.LeagueBossList[_nowId] as Cfg.league_boss;
+				league_boss info = Cache.LeagueBossList[_nowId] as league_boss;
 				if (info == null) {
-					info = Cache.LeagueBossList[Cache.LeagueBossList.Count] as Cfg.league_boss;
+					info = Cache.LeagueBossList[Cache.LeagueBossList.Count] as league_boss;
 				}
 				main.awardGivePanel.show(info.give_res, true);
 				main.awardGivePanel.tipTxt.gameObject.SetActive(false);

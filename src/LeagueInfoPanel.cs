@@ -82,7 +82,7 @@ public class LeagueInfoPanel : BaseMonoBehaviour
 			shortTxt.text = Data.league.short_name;
 			descTxt.text = Data.league.info;
 		} else {
-			Cfg.league_info info = Cache.LeagueInfoList[Data.league.id] as Cfg.league_info;
+			league_info info = Cache.LeagueInfoList[Data.league.id] as league_info;
 			nameTxt.text = info.name;
 			shortTxt.text = info.short_name;
 			descTxt.text = info.desc;
@@ -97,9 +97,9 @@ public class LeagueInfoPanel : BaseMonoBehaviour
 		// Only the nation owner can edit.
 		editBtn.SetActive(Data.league.owner == Data.role.uid);
 
-		Cfg.setting_info item = Cache.SettingInfo["act_league_war_time"] as Cfg.setting_info;
+		setting_info item = Cache.SettingInfo["act_league_war_time"] as setting_info;
 		leagueWarTimeTxt.text = "每天" + item.value + "进行";
-		leagueWarLevel = (Cache.MenusList["LeagueWarPanel"] as Cfg.menus).level;
+		leagueWarLevel = (Cache.MenusList["LeagueWarPanel"] as menus).level;
 		tip1.show(Data.role.league_gift, true);
 		tip2.show(Data.role.league_pray, true);
 		tip3.show(Data.role.league_boss, true);
@@ -162,7 +162,7 @@ public class LeagueInfoPanel : BaseMonoBehaviour
 			godnessPanel.show();
 			tip4.hide();
 		} else if (btn5 == go) {
-			leagueWarLevel = (Cache.MenusList["LeagueWarPanel"] as Cfg.menus).level;
+			leagueWarLevel = (Cache.MenusList["LeagueWarPanel"] as menus).level;
 			if (Data.role.level < leagueWarLevel) {
 				Tip.show("[FF0000]" + leagueWarLevel + "级开启国战", 20);
 			} else {

@@ -31,7 +31,7 @@ public class LeagueMemberScrollItem : BaseMonoBehaviour
 		minfo = info;
 		gameObject.SetActive(true);
 		nameTxt.text = HeroConstants.getHeroName(info.role_name, info.quality);
-		Cfg.league_position data = Cache.LeaguePositionList[info.pos + ""] as Cfg.league_position;
+		league_position data = Cache.LeaguePositionList[info.pos + ""] as league_position;
 		posTxt.text = data.name;
 		posSign.spriteName = info.pos + "icon";
 		levelTxt.text = info.level + "";

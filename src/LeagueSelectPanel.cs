@@ -57,7 +57,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 		int id = (int)msg["data"]["id"];
 		Data.role.league_id = id;
 		if (isRan) {
-			Cfg.league_info info = Cache.LeagueInfoList[id] as Cfg.league_info;
+			league_info info = Cache.LeagueInfoList[id] as league_info;
 			this.success.show(info);
 		} else {
 			main.showLeaguePanel();
@@ -66,7 +66,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 
 	public void show() {
 		gameObject.SetActive(true);
-		Cfg.setting_info setting = Cache.SettingInfo["league_select_res"] as Cfg.setting_info;
+		setting_info setting = Cache.SettingInfo["league_select_res"] as setting_info;
 		for (int i = 0; i < itemList.Count; i++) {
 			ItemBox item = (ItemBox)itemList[i];
 			item.gameObject.SetActive(false);
@@ -96,7 +96,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 			// Nation buttons are named with a three-character prefix before the nation id; any
 			// other button reaching here must follow that pattern or the parse throws.
 			int id = Convert.ToInt32(go.name.Substring(3));
-			Cfg.league_info info = Cache.LeagueInfoList[id] as Cfg.league_info;
+			league_info info = Cache.LeagueInfoList[id] as league_info;
 			// A direct join asks for confirmation because it gives up the random-join reward.
 			Dialog.show(string.Empty, "是否放弃占卜，直接加入" + info.name +"？\n[ff0000](直接加入将无法或者占卜奖励哦)[-]", delegate(bool yes) {
 				if (yes) {

@@ -44,6 +44,16 @@ public class RoleData : BaseData
     public int act_active;
     //今日已打卡
     public int signin;
+    // nation: tip counts of the honours box, prayer, boss, donation; war tips; contribution, medals
+    public int league_gift;
+    public int league_pray;
+    public int league_boss;
+    public int league_donate;
+    public int glory_get;
+    public int city_get;
+    public int league_auto;
+    public int league_point;
+    public int league_medal;
 
     public void init()
     {

@@ -20,11 +20,11 @@ public class StringUtil
     /// Seconds left (none below 0) as "HH:mm:ss", as "mm:ss" without hour (the minutes count on),
     /// and with the whole days first ("2天03:04:05") with day.
     /// </summary>
-    public static string timeFormat(int seconds, bool hour, bool day)
+    public static string timeFormat(long seconds, bool hour, bool day)
     {
         seconds = Math.Max(seconds, 0);
         string days = day && seconds >= 86400 ? seconds / 86400 + "天" : string.Empty;
-        int hours = day ? seconds % 86400 / 3600 : seconds / 3600;
+        long hours = day ? seconds % 86400 / 3600 : seconds / 3600;
         string minutes = string.Format("{0:D2}:{1:D2}", hour ? seconds / 60 % 60 : seconds / 60, seconds % 60);
         return hour ? days + string.Format("{0:D2}:", hours) + minutes : minutes;
     }
@@ -45,7 +45,7 @@ public class StringUtil
     /// <summary>
     /// Counts of a hundred thousand and more in units of ten thousand, as "12万".
     /// </summary>
-    public static string formatCount(int count)
+    public static string formatCount(long count)
     {
         return count >= 100000 ? count / 10000 + "万" : count.ToString();
     }

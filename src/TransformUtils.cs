@@ -5,7 +5,7 @@ public class TransformUtils
     /// <summary>
     /// Destroys the children of an object, at once when immediate, else at the end of the frame.
     /// </summary>
-    public static void removeAllChilds(GameObject go, bool immediate)
+    public static void removeAllChilds(GameObject go, bool immediate = false)
     {
         for (int i = go.transform.childCount - 1; i >= 0; i--)
         {

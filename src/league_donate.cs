@@ -1,4 +1,6 @@
 public class league_donate
 {
     public int id;
+    public string res;
+    public string req;
 }

@@ -1,4 +1,5 @@
 public class league_gift
 {
     public int level;
+    public string res;
 }

@@ -1,4 +1,5 @@
 public class league_gift_pay
 {
     public int num;
+    public string req;
 }

@@ -1,4 +1,5 @@
 public class league_godness_level
 {
     public int level;
+    public int exp;
 }

@@ -1,4 +1,5 @@
 public class menus
 {
     public string id;
+    public int level;
 }

@@ -1,4 +1,6 @@
 public class monster_team
 {
     public int cpi;
+    public string name;
+    public string model;
 }

@@ -93,6 +93,11 @@ namespace UnityEngine
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
         public Component AddComponent(Type t) => EngineHost.Add(this, t);
         public void SendMessage(string methodName, object value = null) => EngineHost.Send(this, methodName, value);
+        public Component GetComponentInChildren(Type t)
+        {
+            Component found = GetComponentsInChildren<Component>().FirstOrDefault(t.IsInstanceOfType);
+            return found ?? GetComponent(t);
+        }
     }
 
     public class Component : Object
@@ -107,6 +112,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
+        public Component GetComponentInChildren(Type t) => go.GetComponentInChildren(t);
     }
 
     public class Transform : Component, IEnumerable

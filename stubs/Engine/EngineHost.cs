@@ -265,7 +265,7 @@ namespace UnityEngine
                                 found = found ?? beside.children.Select(ch => ch.go.Existing(ft)).FirstOrDefault(x => x != null);
                             // A movie waits hidden too, so that it plays when it is shown.
                             bool movie = ft.GetCustomAttributes<RequireComponent>(true).Any(r => r.types.Contains(typeof(MMT.MobileMovieTexture)));
-                            v = found ?? ChildFor(beside != null ? beside.go : c.go, f.Name, !panel && !movie).GetComponent(ft);
+                            v = found ?? ChildFor(beside != null ? beside.go : c.go, f.Name, !panel && !movie, panel ? ft : null).GetComponent(ft);
                         }
                         if (v != null) f.SetValue(c, v);
                     }
@@ -275,8 +275,10 @@ namespace UnityEngine
 
         static bool IsPanel(Type t) => t.Assembly != engine && t.Name.EndsWith("Panel") && t != sceneScript;
 
-        static GameObject ChildFor(GameObject g, string name, bool active) =>
-            g.transform.children.FirstOrDefault(ch => ch.go.name == name && !ch.go.destroyed)?.go ?? MakeChild(g, name, active);
+        // Two screens' panels of different kinds under one name get an object each.
+        static GameObject ChildFor(GameObject g, string name, bool active, Type panel = null) =>
+            g.transform.children.FirstOrDefault(ch => ch.go.name == name && !ch.go.destroyed
+                && (panel == null || !ch.go.components.Any(o => IsPanel(o.GetType()) && !panel.IsInstanceOfType(o))))?.go ?? MakeChild(g, name, active);
 
         internal static void Sync(GameObject g)
         {

@@ -284,6 +284,12 @@ public class UIGrid : MonoBehaviour
         }
         onReposition?.Invoke();
     }
+
+    public void AddChild(Transform t)
+    {
+        t.parent = transform;
+        Reposition();
+    }
 }
 
 public class UITable : MonoBehaviour
