@@ -89,8 +89,6 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 			// Id 0 asks the server to pick the nation.
 			valueContainer["id"] = 0;
 			Socket.Send(CMD.League_join, valueContainer);
-			// isRan is never cleared here, so after one random request a later direct join also
-			// goes to the success panel.
 			isRan = true;
 		} else {
 			// Nation buttons are named with a three-character prefix before the nation id; any
@@ -100,6 +98,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 			// A direct join asks for confirmation because it gives up the random-join reward.
 			Dialog.show(string.Empty, "是否放弃占卜，直接加入" + info.name +"？\n[ff0000](直接加入将无法或者占卜奖励哦)[-]", delegate(bool yes) {
 				if (yes) {
+					isRan = false;
 					JsonData valueContainer = new JsonData();
 					valueContainer["id"] = id;
 					Socket.Send(CMD.League_join, valueContainer);

@@ -48,6 +48,26 @@ public class LeagueTests
     }
 
     [Fact]
+    public void ADirectJoinAfterARandomOneGoesToTheNation()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("LeagueSelectPanel");
+            run.Click("leagueSelectPanel/autoBtn");
+            Assert.True(run.UntilShows("success/descTxt: 欢迎加入蜀国"));
+            run.Click("success/backBtn");
+            run.Click("leaguePanel/backBtn");
+            run.Click("LeagueSelectPanel");
+            run.Click("leagueSelectPanel/btn1");
+            run.Click("okBtn");
+            Assert.True(run.UntilShows("info/nameTxt: 魏国"));
+            Assert.True(run.Sent("socket League.join {\"id\":1}"));
+            Assert.False(Main.leagueSelectPanel.success.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
     public void OverviewShowsTheNationItsBadgesAndTheWarLevel()
     {
         using (GameRun run = new GameRun())
