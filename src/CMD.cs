@@ -127,4 +127,17 @@ public class CMD
     public const string ActCatchup_info = "ActCatchup.info";
     public const string ActCatchup_do = "ActCatchup.do";
     public const string Vip_dailyGift = "Vip.dailyGift";
+    // nation
+    public const string League_join = "League.join";
+    public const string League_getinfo = "League.getinfo";
+    public const string League_modify = "League.modify";
+    public const string League_getPosList = "League.getPosList";
+    public const string League_gift = "League.gift";
+    public const string League_setManager = "League.setManager";
+    public const string League_getGoddess = "League.getGoddess";
+    public const string League_donate = "League.donate";
+    public const string League_boss = "League.boss";
+    public const string League_pray = "League.pray";
+    public const string League_getMembers = "League.getMembers";
+    public const string League_getLogs = "League.getLogs";
 }

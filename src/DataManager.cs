@@ -28,6 +28,7 @@ public class DataManager : UnitySingleton<DataManager>
     public AdventureData adventure = new AdventureData();
     public CallData call = new CallData();
     public MallData mall = new MallData();
+    public LeagueData league = new LeagueData();
 
     public void clearAllData()
     {
@@ -53,6 +54,7 @@ public class DataManager : UnitySingleton<DataManager>
         adventure = new AdventureData();
         call = new CallData();
         mall = new MallData();
+        league = new LeagueData();
     }
 
     /// <summary>

@@ -44,7 +44,11 @@ public class IndexPanel : BaseMonoBehaviour
         ColorDiamonWelfarePanel,
         FirstWelfarePanel,
         LimitWelfarePanel,
-        QuickRisePanel
+        QuickRisePanel,
+        LeagueSelectPanel,
+        LeaguePanel,
+        LeagueMemberPanel,
+        LeagueMessagePanel
     }
 
     public UILabel nameTxt;
@@ -216,6 +220,18 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.QuickRisePanel:
                 main.showQuickRisePanel();
+                break;
+            case Menu.LeagueSelectPanel:
+                main.showLeagueSelectPanel();
+                break;
+            case Menu.LeaguePanel:
+                main.showLeaguePanel();
+                break;
+            case Menu.LeagueMemberPanel:
+                main.showLeagueMemberPanel();
+                break;
+            case Menu.LeagueMessagePanel:
+                main.showLeagueMessagePanel();
                 break;
         }
     }

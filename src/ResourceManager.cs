@@ -128,4 +128,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         tex.mainTexture = Resources.Load<Texture>("UIbg/" + name);
     }
+
+    public Texture getLeagueBg(string name)
+    {
+        return Resources.Load<Texture>("LeagueBg/" + name);
+    }
 }

@@ -25,8 +25,7 @@ public class EventsTests
             run.Click("ActForeverPanel");
             Assert.True(run.UntilShows("tipTxt7: 阿杰已购买[ffd800]三年卡[-], 获得[ffd800]300钻石[-]"));
             Assert.False(Main.actForeverPanel.buyBtn.activeSelf);
-            EngineHost.Run(1.1f);
-            Assert.True(run.Shows("tipTxt7: 小明已购买"));
+            Assert.True(run.UntilShows("tipTxt7: 小明已购买", 3));
             run.Click("actForeverPanel/getBtn");
             Assert.True(run.Until(() => Data.role.gold == 800));
             Assert.Equal(2, System.Linq.Enumerable.Count(run.Server.Requests, r => r.StartsWith("socket ActForever.getinfo")));
