@@ -1,4 +1,5 @@
 using System.Collections;
+using System.Collections.Generic;
 using LitJson;
 
 /// <summary>
@@ -59,5 +60,45 @@ public class ActivityData : BaseData
                 info.num = info.max;
             }
         }
+    }
+
+    // Lucky-draw event
+
+    /// <summary>
+    /// A wish on the wish wall: its theme (1 health, 2 study, 3 love), text and who wrote it.
+    /// </summary>
+    public class LuckCardWishInfo
+    {
+        public int type;
+        public string text;
+        public string role_name;
+        public int quality;
+    }
+
+    /// <summary>
+    /// The draw of today: the pay item of the next draw (0 when the day's draws are used up), its
+    /// least reward, the participants, the wish wall and the log lines.
+    /// </summary>
+    public class LuckCardInfo
+    {
+        public int pay_id;
+        public string res;
+        public string res_extra;
+        public int count;
+        public List<LuckCardWishInfo> wishList;
+        public List<string> logsList;
+    }
+
+    public LuckCardInfo luckCard;
+
+    /// <summary>
+    /// Takes the LuckCard_getinfo reply: {pay_id, res, res_extra, count, wish: [{type, text,
+    /// role_name, quality}], logs: [text]}.
+    /// </summary>
+    public void initLuckCard(JsonData data)
+    {
+        luckCard = json2info<LuckCardInfo>(data);
+        luckCard.wishList = json2info<List<LuckCardWishInfo>>(data["wish"]);
+        luckCard.logsList = json2info<List<string>>(data["logs"]);
     }
 }

@@ -70,4 +70,9 @@ public class CMD
     public const string Friend_addBlack = "Friend.addBlack";
     public const string Friend_online = "Friend.online";
     public const string Role_info = "Role.info";
+    public const string LuckCard_getinfo = "LuckCard.getinfo";
+    public const string LuckCard_wish = "LuckCard.wish";
+    public const string LuckCard_shop = "LuckCard.shop";
+    public const string LuckCard_search = "LuckCard.search";
+    public const string LuckCard_notify = "LuckCard.notify";
 }

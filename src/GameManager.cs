@@ -71,4 +71,18 @@ public class GameManager : UnitySingleton<GameManager>
     {
         Debuger.Log("stat register " + uid + "," + gender + "," + age + "," + serverId + "," + channel + "," + roleName);
     }
+
+    /// <summary>
+    /// Pays for a pay_info item through the channel SDK: the price in fen, the item's name and the
+    /// order's extra "id|channel|server_id". The server pushes what was bought once it is paid.
+    /// </summary>
+    public void pay(int price, string name, string extra, string productId, pay_info info)
+    {
+        Debuger.Log("pay " + price + "," + name + "," + extra);
+        BralezaSDK.instance.pay(productId, paid =>
+        {
+            if (!paid)
+                Tip.show("支付未完成");
+        });
+    }
 }

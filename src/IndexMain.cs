@@ -374,4 +374,37 @@ public class IndexMain : BaseMonoBehaviour
             nowPanel.SetActive(false);
         showIndexPanel();
     }
+
+    // Events: luck cards, witch challenge, meal, ranking, card collection
+    public LuckCardExpAwardPanel luckCardExpAwardPanel;
+    public LuckCardCardPanel luckCardCardPanel;
+    public LuckCardPanel luckPanel;
+
+    public void showLuckCardPanel()
+    {
+        if (luckPanel.itemGrid.childCount == 0)
+        {
+            // What the scene holds: six wishes on the wall, four log lines, the explore's ten
+            // reward boxes and the particles that bounce when a card is drawn.
+            for (int i = 1; i <= 6; i++)
+                NGUITools.AddChild(luckPanel.itemGrid.gameObject).AddComponent<LuckCardItem>().name = "wishItem" + i;
+            for (int i = 1; i <= 4; i++)
+                NGUITools.AddChild(luckPanel.logsGrid.gameObject).AddComponent<UILabel>().name = "tipTxt" + i;
+            for (int i = 1; i <= 10; i++)
+                NGUITools.AddChild(luckCardExpAwardPanel.Grid.gameObject).AddComponent<ItemBox>().name = "ItemBox" + i;
+            LuckCardStars star = NGUITools.AddChild(luckPanel.stars).AddComponent<LuckCardStars>();
+            star.stars = luckPanel.stars;
+            star.time = 1f;
+            star.direX = star.direY = 100f;
+            star.gravity = -10f;
+            star.bound = -0.5f;
+            luckPanel.stars.SetActive(false);
+        }
+        showPanel(luckPanel.gameObject);
+    }
+
+    public void hideLuckCardPanel()
+    {
+        luckPanel.gameObject.SetActive(false);
+    }
 }

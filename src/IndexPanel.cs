@@ -25,7 +25,8 @@ public class IndexPanel : BaseMonoBehaviour
         DailyPanel,
         SignInPanel,
         ChatPanel,
-        CityPanel
+        CityPanel,
+        LuckCardPanel
     }
 
     public UILabel nameTxt;
@@ -131,6 +132,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.CityPanel:
                 main.showCityPanel();
+                break;
+            case Menu.LuckCardPanel:
+                main.showLuckCardPanel();
                 break;
         }
     }

@@ -44,6 +44,8 @@ public class RoleData : BaseData
     public int act_active;
     //今日已打卡
     public int signin;
+    //名字颜色的品质
+    public int quality;
 
     public void init()
     {

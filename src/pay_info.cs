@@ -1,4 +1,6 @@
 public class pay_info
 {
     public int id;
+    public string name;
+    public int price;
 }

@@ -1,0 +1,96 @@
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Events: the lucky draw and its exploration, the witch challenge, the meal, the ranking
+/// activity and the card collection.
+/// </summary>
+public class EventTests
+{
+    private static DataManager Data
+    {
+        get { return UnitySingleton<DataManager>.Instance; }
+    }
+
+    private static IndexMain Main
+    {
+        get { return BaseMonoBehaviour.main; }
+    }
+
+    [Fact]
+    public void LuckyDrawShowsWishesTiersAndLogAndItsPaymentStaysUnpaid()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("LuckCardPanel");
+            Assert.True(run.UntilShows("wishItem3/contentTxt: 早日脱单"));
+            Assert.True(run.Shows("package4Txt: 500人"));
+            Assert.True(run.Shows("priceTxt: ¥ 6   抽签"));
+            Assert.True(run.Shows("lastResTxt: 至少获得60"));
+            Assert.True(run.Shows("tipTxt2: 阿花今日第二签抽到了大吉"));
+            Assert.True(run.Shows("ticketNumTxt: 幸运券:3"));
+            Assert.Equal(180 / 500f, Main.luckPanel.progress.fillAmount);
+            Assert.Equal(new Color(1, 1, 1), Main.luckPanel.package1.GetComponent<UISprite>().color);
+            Assert.Equal(new Color(0.6f, 0.6f, 0.6f), Main.luckPanel.package2.GetComponent<UISprite>().color);
+            Assert.True(EngineHost.Press("package3"));
+            Assert.True(run.Shows("抽签人数到达300人,所有参与抽奖的玩家可以在每天24:00获得50彩钻奖励"));
+            EngineHost.Release("package3");
+            run.Click("choseBtn");
+            Assert.True(run.UntilShows("支付未完成"));
+            EngineHost.Run(1f);
+            Assert.False(Main.luckCardCardPanel.gameObject.activeSelf);
+            run.Click("luckPanel/closeBtn");
+            Assert.False(Main.luckPanel.gameObject.activeSelf);
+            Assert.True(Main.indexPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void DrawnCardShowsItsThemeAndRewardsAndPostsAWish()
+    {
+        using (GameRun run = new GameRun("data-luckdraw"))
+        {
+            run.Enter();
+            run.Click("LuckCardPanel");
+            Assert.True(run.UntilShows("titileTxt: 爱情"));
+            Assert.True(run.Shows("contentTxt: 有情人终成眷属"));
+            Assert.Equal("ji", Main.luckCardCardPanel.jiSp.spriteName);
+            Assert.True(Main.luckCardCardPanel.itemBox2.gameObject.activeSelf);
+            Assert.True(run.Shows("priceTxt: ¥ 30   抽签"));
+            Assert.True(run.Shows("tipTxt3: [FFFFFF]勇者[-]今日第一签抽到了吉, 获得了60个钻石"));
+            run.Click("checkBox3");
+            run.Type("wishTxt", "愿天下有情人终成眷属");
+            run.Click("writeBtn");
+            Assert.True(run.UntilShows("wishItem1/contentTxt: 愿天下有情人终成眷属"));
+            Assert.True(run.Sent("socket LuckCard.wish {\"type\":3,\"text\":\"愿天下有情人终成眷属\"}"));
+            Assert.True(run.Shows("wishItem6/contentTxt: 学业进步"));
+            Assert.True(run.Until(() => !Main.luckCardCardPanel.gameObject.activeSelf));
+        }
+    }
+
+    [Fact]
+    public void ExploreSpendsATicketOnceAndAsksDiamondsForTen()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("LuckCardPanel");
+            Assert.True(run.UntilShows("priceTxt"));
+            run.Click("exploreBtn");
+            Assert.True(run.UntilShows("descTxt3: 今日探索次数:1/3"));
+            Assert.True(run.Shows("descTxt1: 再抽8次必得"));
+            Assert.True(run.Shows("priceTxt2: 450"));
+            Assert.True(run.Shows("descTxt2: 拥有幸运券[00FF00]3张"));
+            EngineHost.Run(0.5f);
+            run.Click("onceBtn");
+            Assert.True(run.Until(() => Main.luckCardExpAwardPanel.gameObject.activeSelf));
+            Assert.True(run.Sent("socket LuckCard.search {\"type\":1}"));
+            Assert.True(run.UntilShows("ItemBox2"));
+            Assert.True(run.Shows("ticketNumTxt: 幸运券:1"));
+            run.Click("tenBtn");
+            Assert.True(run.Shows("本次探险需要450彩钻(只消耗彩钻)"));
+            Assert.False(run.Sent("socket LuckCard.search {\"type\":2}"));
+        }
+    }
+}
