@@ -101,4 +101,48 @@ public class ActivityData : BaseData
         luckCard.wishList = json2info<List<LuckCardWishInfo>>(data["wish"]);
         luckCard.logsList = json2info<List<string>>(data["logs"]);
     }
+
+    // Witch challenge
+
+    /// <summary>
+    /// The witch event: its kind (1 gold … 5 festival), today's tries, the buys of each level
+    /// ("1" tries, "2"/"3" books), the characters held and their texts by slot "1".."4", the
+    /// exchange's need and reward, the rewards and witches of the three levels, the levels that
+    /// can be swept, and its times.
+    /// </summary>
+    public class ActMagicGirlInfo
+    {
+        public int type;
+        public int num;
+        public string exchange_req;
+        public string exchange_res;
+        public string res_1;
+        public string res_2;
+        public string res_3;
+        public string npc_1;
+        public string npc_2;
+        public string npc_3;
+        public int start_time;
+        public int end_time;
+        public int close_time;
+        public Hashtable buyList;
+        public Hashtable itemsList;
+        public Hashtable charsList;
+        public List<int> girlsList;
+    }
+
+    public ActMagicGirlInfo actMagicGirl;
+
+    /// <summary>
+    /// Takes the ActMagicalGirl_getinfo reply: the fields above, with buy, items and chars as
+    /// objects by slot and girls as the list of sweepable levels.
+    /// </summary>
+    public void initActMagicGirl(JsonData data)
+    {
+        actMagicGirl = json2info<ActMagicGirlInfo>(data);
+        actMagicGirl.buyList = new Hashtable(json2info<Dictionary<string, int>>(data["buy"]));
+        actMagicGirl.itemsList = new Hashtable(json2info<Dictionary<string, int>>(data["items"]));
+        actMagicGirl.charsList = new Hashtable(json2info<Dictionary<string, string>>(data["chars"]));
+        actMagicGirl.girlsList = json2info<List<int>>(data["girls"]);
+    }
 }

@@ -75,4 +75,9 @@ public class CMD
     public const string LuckCard_shop = "LuckCard.shop";
     public const string LuckCard_search = "LuckCard.search";
     public const string LuckCard_notify = "LuckCard.notify";
+    public const string ActMagicalGirl_getinfo = "ActMagicalGirl.getinfo";
+    public const string ActMagicalGirl_fire = "ActMagicalGirl.fire";
+    public const string ActMagicalGirl_pillage = "ActMagicalGirl.pillage";
+    public const string ActMagicalGirl_buy = "ActMagicalGirl.buy";
+    public const string ActMagicalGirl_exchange = "ActMagicalGirl.exchange";
 }

@@ -407,4 +407,18 @@ public class IndexMain : BaseMonoBehaviour
     {
         luckPanel.gameObject.SetActive(false);
     }
+
+    public MagicGirlAwardPanel magicGirlAwardPanel;
+    public MagicGirlBuyPanel magicGirlBuyPanel;
+    public MagicGirlPanel magicGirlPanel;
+
+    public void showMagicGirlPanel()
+    {
+        showPanel(magicGirlPanel.gameObject);
+    }
+
+    public void hideMagicGirlPanel()
+    {
+        magicGirlPanel.gameObject.SetActive(false);
+    }
 }

@@ -26,7 +26,8 @@ public class IndexPanel : BaseMonoBehaviour
         SignInPanel,
         ChatPanel,
         CityPanel,
-        LuckCardPanel
+        LuckCardPanel,
+        MagicGirlPanel
     }
 
     public UILabel nameTxt;
@@ -135,6 +136,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.LuckCardPanel:
                 main.showLuckCardPanel();
+                break;
+            case Menu.MagicGirlPanel:
+                main.showMagicGirlPanel();
                 break;
         }
     }

@@ -120,4 +120,12 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.spriteName = item.sysid;
     }
+
+    /// <summary>
+    /// A background picture of the UIbg folder.
+    /// </summary>
+    public void showUIbgTexture(UITexture texture, string name)
+    {
+        texture.mainTexture = Resources.Load<Texture>("UIbg/" + name);
+    }
 }

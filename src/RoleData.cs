@@ -46,6 +46,8 @@ public class RoleData : BaseData
     public int signin;
     //名字颜色的品质
     public int quality;
+    //魔女活动类型, 0 为没有
+    public int mgirl_type;
 
     public void init()
     {

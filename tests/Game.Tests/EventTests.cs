@@ -93,4 +93,40 @@ public class EventTests
             Assert.False(run.Sent("socket LuckCard.search {\"type\":2}"));
         }
     }
+
+    [Fact]
+    public void WitchChallengeSweepsBuysWhatIsShortAndExchanges()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("MagicGirlPanel");
+            Assert.True(run.UntilShows("titleTxt: 金币魔女"));
+            Assert.True(run.Shows("endTimeTxt: 活动结束倒计时："));
+            Assert.True(run.Shows("haveTxt2: [00FF00]4"));
+            Assert.True(run.Shows("girlTxt1: 概率掉落【魔/法】字"));
+            Assert.True(run.Shows("addNumBtn3 (disabled)"));
+            Assert.True(Main.magicGirlPanel.magicGirlItem1.pillageBtn2.activeSelf);
+            Assert.True(Main.magicGirlPanel.magicGirlItem2.challengeBtn1.activeSelf);
+            run.Click("magicGirlItem1/pillageBtn1");
+            Assert.True(run.UntilShows("magicGirlAwardPanel/wordTxt: 获得字: 【法】x1"));
+            Assert.True(run.Sent("socket ActMagicalGirl.pillage {\"level\":1,\"batch\":0}"));
+            Assert.Equal(3, Main.magicGirlAwardPanel.grid.transform.childCount);
+            run.Click("magicGirlAwardPanel/okBtn");
+            run.Click("magicGirlItem1/pillageBtn2");
+            Assert.True(run.Shows("需要[FF3BFF]200[-]彩钻(只消耗彩钻)购买[00FF00]8[-]魔女次数才能继续, 是否补足?"));
+            run.Click("okButton");
+            Assert.True(run.UntilShows("扫荡10次奖励"));
+            Assert.True(run.Sent("socket ActMagicalGirl.buy {\"level\":1,\"num\":8,\"from\":\"3:1\"}"));
+            Assert.True(run.Sent("socket ActMagicalGirl.pillage {\"level\":1,\"batch\":1}"));
+            run.Click("magicGirlAwardPanel/okBtn");
+            run.Click("addNumBtn2");
+            Assert.True(run.Shows("magicGirlBuyPanel/priceTxt: 20"));
+            run.Click("magicGirlBuyPanel/okBtn");
+            Assert.True(run.Until(() => run.Sent("socket ActMagicalGirl.buy {\"level\":2,\"num\":1,\"from\":\"\"}")));
+            run.Click("exchangeBtn");
+            Assert.True(run.UntilShows("haveTxt1: [FF0000]0"));
+            Assert.True(run.Shows("exchangeBtn (disabled)"));
+        }
+    }
 }
