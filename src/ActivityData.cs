@@ -145,4 +145,32 @@ public class ActivityData : BaseData
         actMagicGirl.charsList = new Hashtable(json2info<Dictionary<string, string>>(data["chars"]));
         actMagicGirl.girlsList = json2info<List<int>>(data["girls"]);
     }
+
+    // Meal event
+
+    /// <summary>
+    /// Today's minutes online and the rows already claimed.
+    /// </summary>
+    public class MealInfo
+    {
+        public int online;
+        public List<int> getList;
+    }
+
+    public MealInfo mealInfo;
+
+    /// <summary>
+    /// Takes the ActMeal_getinfo reply: {online, get: [id]}.
+    /// </summary>
+    public void initMeal(JsonData data)
+    {
+        mealInfo = new MealInfo();
+        mealInfo.online = (int)data["online"];
+        mealInfo.getList = json2info<List<int>>(data["get"]);
+    }
+
+    public bool checkMealGet(int id)
+    {
+        return mealInfo.getList.Contains(id);
+    }
 }

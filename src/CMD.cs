@@ -80,4 +80,6 @@ public class CMD
     public const string ActMagicalGirl_pillage = "ActMagicalGirl.pillage";
     public const string ActMagicalGirl_buy = "ActMagicalGirl.buy";
     public const string ActMagicalGirl_exchange = "ActMagicalGirl.exchange";
+    public const string ActMeal_getinfo = "ActMeal.getinfo";
+    public const string ActMeal_reward = "ActMeal.reward";
 }

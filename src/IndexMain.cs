@@ -421,4 +421,14 @@ public class IndexMain : BaseMonoBehaviour
     {
         magicGirlPanel.gameObject.SetActive(false);
     }
+
+    public MealPanel mealPanel;
+
+    /// <summary>
+    /// The meal event opens over the main screen; it has no close of its own.
+    /// </summary>
+    public void showMealPanel()
+    {
+        mealPanel.gameObject.SetActive(true);
+    }
 }

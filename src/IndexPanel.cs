@@ -27,7 +27,8 @@ public class IndexPanel : BaseMonoBehaviour
         ChatPanel,
         CityPanel,
         LuckCardPanel,
-        MagicGirlPanel
+        MagicGirlPanel,
+        MealPanel
     }
 
     public UILabel nameTxt;
@@ -139,6 +140,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.MagicGirlPanel:
                 main.showMagicGirlPanel();
+                break;
+            case Menu.MealPanel:
+                main.showMealPanel();
                 break;
         }
     }

@@ -48,6 +48,8 @@ public class RoleData : BaseData
     public int quality;
     //魔女活动类型, 0 为没有
     public int mgirl_type;
+    //用餐活动提示
+    public int act_meal;
 
     public void init()
     {

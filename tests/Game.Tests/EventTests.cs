@@ -129,4 +129,25 @@ public class EventTests
             Assert.True(run.Shows("exchangeBtn (disabled)"));
         }
     }
+
+    [Fact]
+    public void MealShowsTodaysRowsAndAClaimBringsTheNextOnlineReward()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("MealPanel");
+            Assert.True(run.UntilShows("meal5/timeTxt: 在线30/30分钟"));
+            Assert.True(run.Shows("meal2/timeTxt: 11:00-14:00"));
+            Assert.True(run.Shows("meal1/icons/icon2/countTxt: x1"));
+            Assert.False(run.Shows("meal4") || run.Shows("meal6") || run.Shows("meal7"));
+            Assert.True(EngineHost.Press("meal5/icons/icon1/box"));
+            Assert.True(run.Shows("金币[-]\\n通用货币。"));
+            run.Click("meal5/getBtn");
+            Assert.True(run.UntilShows("meal6/timeTxt: 在线30/60分钟"));
+            Assert.True(run.Sent("socket ActMeal.reward {\"id\":5}"));
+            Assert.True(run.Shows("meal6/getBtn (disabled)"));
+            Assert.False(run.Shows("meal5/"));
+        }
+    }
 }
