@@ -173,4 +173,64 @@ public class ActivityData : BaseData
     {
         return mealInfo.getList.Contains(id);
     }
+
+    // Ranking activity
+
+    /// <summary>
+    /// One board of the ranking activity: its title, text and the player's rank (0 not ranked).
+    /// </summary>
+    public class RankInfo
+    {
+        public int id;
+        public string title;
+        public string desc;
+        public int rank;
+    }
+
+    /// <summary>
+    /// The chest of a rank range on a board.
+    /// </summary>
+    public class ActBoxInfo
+    {
+        public int id;
+        public int min;
+        public int max;
+        public string res;
+    }
+
+    /// <summary>
+    /// The activity's times and chests by board id.
+    /// </summary>
+    public class ActRankAct
+    {
+        public int start_time;
+        public int end_time;
+        public Dictionary<int, List<ActBoxInfo>> box;
+    }
+
+    public class ActRankInfo
+    {
+        public ActRankAct act;
+        public List<RankInfo> rankList;
+    }
+
+    public ActRankInfo actRank;
+
+    /// <summary>
+    /// Takes the ranking activity of the role's info: {act: {start_time, end_time, box: {board id:
+    /// [{id, min, max, res}]}}, list: [{id, title, desc, rank}]}.
+    /// </summary>
+    public void initActRank(JsonData data)
+    {
+        actRank = new ActRankInfo();
+        actRank.act = new ActRankAct();
+        actRank.act.start_time = (int)data["act"]["start_time"];
+        actRank.act.end_time = (int)data["act"]["end_time"];
+        actRank.act.box = new Dictionary<int, List<ActBoxInfo>>();
+        foreach (string key in data["act"]["box"].Keys)
+        {
+            actRank.act.box[System.Convert.ToInt32(key)] = json2info<List<ActBoxInfo>>(data["act"]["box"][key]);
+        }
+        actRank.rankList = json2info<List<RankInfo>>(data["list"]);
+    }
 }

@@ -82,4 +82,5 @@ public class CMD
     public const string ActMagicalGirl_exchange = "ActMagicalGirl.exchange";
     public const string ActMeal_getinfo = "ActMeal.getinfo";
     public const string ActMeal_reward = "ActMeal.reward";
+    public const string ActRank_reward = "ActRank.reward";
 }

@@ -132,6 +132,8 @@ public class IndexMain : BaseMonoBehaviour
         Data.hero.initStone(msg["data"]["stone"]);
         Data.collect.initData(msg["data"]["collect"]);
         checkGemTip();
+        if (msg["data"].ContainsKey("act_rank"))
+            Data.activity.initActRank(msg["data"]["act_rank"]);
     }
 
     /// <summary>
@@ -430,5 +432,17 @@ public class IndexMain : BaseMonoBehaviour
     public void showMealPanel()
     {
         mealPanel.gameObject.SetActive(true);
+    }
+
+    public WonderfulRankPanel wonderfulRankPanel;
+
+    /// <summary>
+    /// The ranking activity's first board (the role's info brings the activity); it opens over the
+    /// main screen and has no close of its own.
+    /// </summary>
+    public void showWonderfulRankPanel()
+    {
+        wonderfulRankPanel.gameObject.SetActive(true);
+        wonderfulRankPanel.show(Data.activity.actRank.rankList[0]);
     }
 }

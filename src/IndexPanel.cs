@@ -28,7 +28,8 @@ public class IndexPanel : BaseMonoBehaviour
         CityPanel,
         LuckCardPanel,
         MagicGirlPanel,
-        MealPanel
+        MealPanel,
+        WonderfulRankPanel
     }
 
     public UILabel nameTxt;
@@ -143,6 +144,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.MealPanel:
                 main.showMealPanel();
+                break;
+            case Menu.WonderfulRankPanel:
+                main.showWonderfulRankPanel();
                 break;
         }
     }

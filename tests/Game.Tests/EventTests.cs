@@ -150,4 +150,27 @@ public class EventTests
             Assert.False(run.Shows("meal5/"));
         }
     }
+
+    [Fact]
+    public void RankingActivityShowsMyRankDatesCountdownAndChests()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            Assert.True(run.Until(() => Data.activity.actRank != null));
+            run.Click("WonderfulRankPanel");
+            Assert.True(run.Shows("rankTxt: 我的当前排名：5"));
+            Assert.True(run.Shows("titleTxt: 战力排行"));
+            string end = System.DateTimeOffset.FromUnixTimeSeconds(1736208000).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss");
+            Assert.True(run.Shows(" - " + end));
+            Assert.True(run.Shows("box2/rankTxt: 第2-3名"));
+            Assert.True(run.Shows("box3/icons/icon2/numTxt: x10000"));
+            Assert.True(EngineHost.Find("box3/mySign").activeSelf);
+            Assert.Null(EngineHost.Find("box1/mySign"));
+            string countdown = Main.wonderfulRankPanel.cdTxt.text;
+            Assert.StartsWith("倒计时：14", countdown);
+            EngineHost.Run(2.1f);
+            Assert.NotEqual(countdown, Main.wonderfulRankPanel.cdTxt.text);
+        }
+    }
 }
