@@ -233,4 +233,56 @@ public class ActivityData : BaseData
         }
         actRank.rankList = json2info<List<RankInfo>>(data["list"]);
     }
+
+    // Card collection
+
+    /// <summary>
+    /// A card event in the list: its end (0 once it has ended), whether it ends soon, and its badge.
+    /// </summary>
+    public class CardCollectListInfo
+    {
+        public int id;
+        public int end_time;
+        public int urgent;
+        public int tips;
+    }
+
+    /// <summary>
+    /// The chosen card event: today's daily gift taken (1), the check-in day (1-7), the days
+    /// claimed, and whether the card is done (1).
+    /// </summary>
+    public class CardCollectCardInfo
+    {
+        public int id;
+        public int daily;
+        public int day;
+        public List<int> dayList;
+        public int done;
+    }
+
+    public class CardCollectInfo
+    {
+        public List<CardCollectListInfo> mainList;
+        public CardCollectCardInfo cardInfo;
+    }
+
+    public CardCollectInfo cardCollect;
+
+    /// <summary>
+    /// Takes the ActCollectCard_getinfo reply: {list: [event], card: the first event's card}.
+    /// </summary>
+    public void initCardCollect(JsonData data)
+    {
+        cardCollect = new CardCollectInfo();
+        cardCollect.mainList = json2info<List<CardCollectListInfo>>(data["list"]);
+        initCardCollectCard(data["card"]);
+    }
+
+    /// <summary>
+    /// Takes a card of the _card, _gift and _dailyGift replies: {id, daily, day, dayList, done}.
+    /// </summary>
+    public void initCardCollectCard(JsonData data)
+    {
+        cardCollect.cardInfo = json2info<CardCollectCardInfo>(data);
+    }
 }

@@ -83,4 +83,9 @@ public class CMD
     public const string ActMeal_getinfo = "ActMeal.getinfo";
     public const string ActMeal_reward = "ActMeal.reward";
     public const string ActRank_reward = "ActRank.reward";
+    public const string ActCollectCard_getinfo = "ActCollectCard.getinfo";
+    public const string ActCollectCard_card = "ActCollectCard.card";
+    public const string ActCollectCard_gift = "ActCollectCard.gift";
+    public const string ActCollectCard_avatar = "ActCollectCard.avatar";
+    public const string ActCollectCard_dailyGift = "ActCollectCard.dailyGift";
 }

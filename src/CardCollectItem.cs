@@ -54,7 +54,7 @@ public class CardCollectItem : BaseMonoBehaviour
         {
             dateTxt.text = "历史活动";
         }
-        tipNum.show(listInfo.tips, small: true);
+        tipNum.show(listInfo.tips, true);
     }
 
     public void showSelect()

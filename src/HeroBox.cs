@@ -5,6 +5,8 @@ public class HeroBox : BaseMonoBehaviour
 {
     public UITexture head;
     public UISprite frame;
+    //勇者形象
+    public BaseAvatar avatar;
 
     public void show(string model, int appraise, bool showFrame = true)
     {

@@ -445,4 +445,20 @@ public class IndexMain : BaseMonoBehaviour
         wonderfulRankPanel.gameObject.SetActive(true);
         wonderfulRankPanel.show(Data.activity.actRank.rankList[0]);
     }
+
+    public CardCollectPanel cardCollectPanel;
+
+    public void showCardCollectPanel()
+    {
+        // The card's five stars, as the scene holds them (star1..star5).
+        Transform stars = cardCollectPanel.cardSelect.stars;
+        for (int i = stars.childCount + 1; i <= 5; i++)
+            NGUITools.AddChild(stars.gameObject).AddComponent<UISprite>().name = "star" + i;
+        showPanel(cardCollectPanel.gameObject);
+    }
+
+    public void hideCardCollectPanel()
+    {
+        cardCollectPanel.gameObject.SetActive(false);
+    }
 }

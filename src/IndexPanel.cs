@@ -29,7 +29,8 @@ public class IndexPanel : BaseMonoBehaviour
         LuckCardPanel,
         MagicGirlPanel,
         MealPanel,
-        WonderfulRankPanel
+        WonderfulRankPanel,
+        CardCollectPanel
     }
 
     public UILabel nameTxt;
@@ -147,6 +148,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.WonderfulRankPanel:
                 main.showWonderfulRankPanel();
+                break;
+            case Menu.CardCollectPanel:
+                main.showCardCollectPanel();
                 break;
         }
     }

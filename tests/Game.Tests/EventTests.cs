@@ -173,4 +173,61 @@ public class EventTests
             Assert.NotEqual(countdown, Main.wonderfulRankPanel.cdTxt.text);
         }
     }
+
+    [Fact]
+    public void CardCollectBrowsesPreviewsAndSetsTheAvatar()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("CardCollectPanel");
+            Assert.True(run.UntilShows("cardCollectPanel/titleTxt: 星之少女"));
+            Assert.True(run.Shows("charaDescTxt: 来自星空的少女(本渠道特别版)"));
+            Assert.True(run.Shows("dateTxt: 历史活动"));
+            Assert.True(run.Shows("setAvatarBtn (disabled)"));
+            run.Click("heroBox");
+            Assert.True(run.Shows("tipTxt: (5秒后结束查看)"));
+            Assert.False(Main.cardCollectPanel.unGetSign.activeSelf);
+            EngineHost.Run(6.1f);
+            Assert.True(run.Shows("tipTxt: (点击查看头像)"));
+            Assert.True(Main.cardCollectPanel.unGetSign.activeSelf);
+            run.Click("itemObject(Clone)");
+            Assert.True(run.UntilShows("cardCollectPanel/titleTxt: 剑之公主"));
+            Assert.True(run.Until(() => run.Sent("socket ActCollectCard.card {\"id\":51002}")));
+            Assert.True(run.Shows("cardCollectPanel/endTimeTxt: [FFFF00]永久"));
+            Assert.True(run.UntilShows("cardCollectPanel/setAvatarBtn\n"));
+            run.Click("setAvatarBtn");
+            Assert.True(run.UntilShows("cancelAvatarBtn"));
+            Assert.Equal("51002", Data.role.mod);
+            Assert.False(Main.cardCollectPanel.setAvatarBtn.activeSelf);
+            run.Click("cancelAvatarBtn");
+            Assert.True(run.UntilShows("setAvatarBtn"));
+            Assert.True(run.Sent("socket ActCollectCard.avatar {\"cardid\":\"\"}"));
+            run.Click("returnBtn");
+            Assert.False(Main.cardCollectPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void CardCollectCheckInClaimsTodayAndTheDailyGiftAndCatchesUpAMissedDay()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            run.Click("CardCollectPanel");
+            Assert.True(run.UntilShows("104/titleTxt: 第3天奖励"));
+            Assert.True(run.Shows("105/getBtn (disabled)"));
+            Assert.True(EngineHost.Find("202/getTxt").activeSelf);
+            run.Click("103/signBtn");
+            Assert.True(run.Shows("本次补签需要消耗20彩钻(优先消耗钻石)"));
+            run.Click("okButton");
+            Assert.True(run.Until(() => run.Sent("socket ActCollectCard.gift {\"id\":51001,\"day\":2}")));
+            Assert.True(run.UntilShows("204/titleTxt: 第3天奖励"));
+            run.Click("101/getBtn");
+            Assert.True(run.UntilShows("201/titleTxt: 每日登录奖励"));
+            Assert.True(run.Sent("socket ActCollectCard.dailyGift {\"id\":51001}"));
+            run.Click("104/getBtn");
+            Assert.True(run.Until(() => run.Sent("socket ActCollectCard.gift {\"id\":51001,\"day\":0}")));
+        }
+    }
 }
