@@ -401,6 +401,7 @@ public class IndexMain : BaseMonoBehaviour
             star.gravity = -10f;
             star.bound = -0.5f;
             luckPanel.stars.SetActive(false);
+            luckPanel.endSign.SetActive(false);
         }
         showPanel(luckPanel.gameObject);
     }
@@ -416,6 +417,8 @@ public class IndexMain : BaseMonoBehaviour
 
     public void showMagicGirlPanel()
     {
+        // The scene shows the event's end sign only once it has ended.
+        magicGirlPanel.endSign.SetActive(false);
         showPanel(magicGirlPanel.gameObject);
     }
 

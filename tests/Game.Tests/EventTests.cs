@@ -30,6 +30,7 @@ public class EventTests
             Assert.True(run.Shows("lastResTxt: 至少获得60"));
             Assert.True(run.Shows("tipTxt2: 阿花今日第二签抽到了大吉"));
             Assert.True(run.Shows("ticketNumTxt: 幸运券:3"));
+            Assert.False(Main.luckPanel.endSign.activeSelf);
             Assert.Equal(180 / 500f, Main.luckPanel.progress.fillAmount);
             Assert.Equal(new Color(1, 1, 1), Main.luckPanel.package1.GetComponent<UISprite>().color);
             Assert.Equal(new Color(0.6f, 0.6f, 0.6f), Main.luckPanel.package2.GetComponent<UISprite>().color);
@@ -106,6 +107,7 @@ public class EventTests
             Assert.True(run.Shows("haveTxt2: [00FF00]4"));
             Assert.True(run.Shows("girlTxt1: 概率掉落【魔/法】字"));
             Assert.True(run.Shows("addNumBtn3 (disabled)"));
+            Assert.False(Main.magicGirlPanel.endSign.activeSelf);
             Assert.True(Main.magicGirlPanel.magicGirlItem1.pillageBtn2.activeSelf);
             Assert.True(Main.magicGirlPanel.magicGirlItem2.challengeBtn1.activeSelf);
             run.Click("magicGirlItem1/pillageBtn1");
@@ -228,6 +230,27 @@ public class EventTests
             Assert.True(run.Sent("socket ActCollectCard.dailyGift {\"id\":51001}"));
             run.Click("104/getBtn");
             Assert.True(run.Until(() => run.Sent("socket ActCollectCard.gift {\"id\":51001,\"day\":0}")));
+        }
+    }
+
+    [Fact]
+    public void EndedEventsCloseTheDrawAndTheWitchButton()
+    {
+        using (GameRun run = new GameRun("events-ended"))
+        {
+            run.Enter();
+            run.Click("LuckCardPanel");
+            Assert.True(run.UntilShows("wishItem1/contentTxt"));
+            Assert.False(Main.luckPanel.choseBtn.activeSelf);
+            Assert.True(Main.luckPanel.endSign.activeSelf);
+            run.Click("luckPanel/closeBtn");
+            Data.role.mgirl_type = 1;
+            Assert.True(Main.indexPanel.giftBtn11.activeSelf);
+            run.Click("MagicGirlPanel");
+            Assert.True(run.UntilShows("endTimeTxt: 活动已结束：00:00:00"));
+            Assert.True(Main.magicGirlPanel.endSign.activeSelf);
+            Assert.False(Main.indexPanel.giftBtn11.activeSelf);
+            Assert.Equal(0, Data.role.mgirl_type);
         }
     }
 }
