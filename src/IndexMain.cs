@@ -402,6 +402,10 @@ public class IndexMain : BaseMonoBehaviour
             star.bound = -0.5f;
             luckPanel.stars.SetActive(false);
             luckPanel.endSign.SetActive(false);
+            // The card, the explore and its reward strip are parts of the draw's screen.
+            luckCardCardPanel.transform.parent = luckPanel.transform;
+            luckPanel.explorePanel.transform.parent = luckPanel.transform;
+            luckCardExpAwardPanel.transform.parent = luckPanel.transform;
         }
         showPanel(luckPanel.gameObject);
     }
@@ -419,6 +423,9 @@ public class IndexMain : BaseMonoBehaviour
     {
         // The scene shows the event's end sign only once it has ended.
         magicGirlPanel.endSign.SetActive(false);
+        // The buy and the award panels are parts of the event's screen.
+        magicGirlBuyPanel.transform.parent = magicGirlPanel.transform;
+        magicGirlAwardPanel.transform.parent = magicGirlPanel.transform;
         showPanel(magicGirlPanel.gameObject);
     }
 
