@@ -140,4 +140,22 @@ public class CMD
     public const string League_pray = "League.pray";
     public const string League_getMembers = "League.getMembers";
     public const string League_getLogs = "League.getLogs";
+    public const string LuckCard_getinfo = "LuckCard.getinfo";
+    public const string LuckCard_wish = "LuckCard.wish";
+    public const string LuckCard_shop = "LuckCard.shop";
+    public const string LuckCard_search = "LuckCard.search";
+    public const string LuckCard_notify = "LuckCard.notify";
+    public const string ActMagicalGirl_getinfo = "ActMagicalGirl.getinfo";
+    public const string ActMagicalGirl_fire = "ActMagicalGirl.fire";
+    public const string ActMagicalGirl_pillage = "ActMagicalGirl.pillage";
+    public const string ActMagicalGirl_buy = "ActMagicalGirl.buy";
+    public const string ActMagicalGirl_exchange = "ActMagicalGirl.exchange";
+    public const string ActMeal_getinfo = "ActMeal.getinfo";
+    public const string ActMeal_reward = "ActMeal.reward";
+    public const string ActRank_reward = "ActRank.reward";
+    public const string ActCollectCard_getinfo = "ActCollectCard.getinfo";
+    public const string ActCollectCard_card = "ActCollectCard.card";
+    public const string ActCollectCard_gift = "ActCollectCard.gift";
+    public const string ActCollectCard_avatar = "ActCollectCard.avatar";
+    public const string ActCollectCard_dailyGift = "ActCollectCard.dailyGift";
 }

@@ -147,6 +147,8 @@ public class IndexMain : BaseMonoBehaviour
             Data.adventure.Init = true;
         }
         checkGemTip();
+        if (msg["data"].ContainsKey("act_rank"))
+            Data.activity.initActRank(msg["data"]["act_rank"]);
     }
 
     /// <summary>
@@ -720,5 +722,100 @@ public class IndexMain : BaseMonoBehaviour
     public void showLeagueMessagePanel()
     {
         leagueMessagePanel.gameObject.SetActive(true);
+    }
+
+    // Events: luck cards, witch challenge, meal, ranking, card collection
+    public LuckCardExpAwardPanel luckCardExpAwardPanel;
+    public LuckCardCardPanel luckCardCardPanel;
+    public LuckCardPanel luckPanel;
+
+    public void showLuckCardPanel()
+    {
+        if (luckPanel.itemGrid.childCount == 0)
+        {
+            // What the scene holds: six wishes on the wall, four log lines, the explore's ten
+            // reward boxes and the particles that bounce when a card is drawn.
+            for (int i = 1; i <= 6; i++)
+                NGUITools.AddChild(luckPanel.itemGrid.gameObject).AddComponent<LuckCardItem>().name = "wishItem" + i;
+            for (int i = 1; i <= 4; i++)
+                NGUITools.AddChild(luckPanel.logsGrid.gameObject).AddComponent<UILabel>().name = "tipTxt" + i;
+            for (int i = 1; i <= 10; i++)
+                NGUITools.AddChild(luckCardExpAwardPanel.Grid.gameObject).AddComponent<ItemBox>().name = "ItemBox" + i;
+            LuckCardStars star = NGUITools.AddChild(luckPanel.stars).AddComponent<LuckCardStars>();
+            star.stars = luckPanel.stars;
+            star.time = 1f;
+            star.direX = star.direY = 100f;
+            star.gravity = -10f;
+            star.bound = -0.5f;
+            luckPanel.stars.SetActive(false);
+            luckPanel.endSign.SetActive(false);
+            // The card, the explore and its reward strip are parts of the draw's screen.
+            luckCardCardPanel.transform.parent = luckPanel.transform;
+            luckPanel.explorePanel.transform.parent = luckPanel.transform;
+            luckCardExpAwardPanel.transform.parent = luckPanel.transform;
+        }
+        showPanel(luckPanel.gameObject);
+    }
+
+    public void hideLuckCardPanel()
+    {
+        luckPanel.gameObject.SetActive(false);
+    }
+
+    public MagicGirlAwardPanel magicGirlAwardPanel;
+    public MagicGirlBuyPanel magicGirlBuyPanel;
+    public MagicGirlPanel magicGirlPanel;
+
+    public void showMagicGirlPanel()
+    {
+        // The scene shows the event's end sign only once it has ended.
+        magicGirlPanel.endSign.SetActive(false);
+        // The buy and the award panels are parts of the event's screen.
+        magicGirlBuyPanel.transform.parent = magicGirlPanel.transform;
+        magicGirlAwardPanel.transform.parent = magicGirlPanel.transform;
+        showPanel(magicGirlPanel.gameObject);
+    }
+
+    public void hideMagicGirlPanel()
+    {
+        magicGirlPanel.gameObject.SetActive(false);
+    }
+
+    public MealPanel mealPanel;
+
+    /// <summary>
+    /// The meal event opens over the main screen; it has no close of its own.
+    /// </summary>
+    public void showMealPanel()
+    {
+        mealPanel.gameObject.SetActive(true);
+    }
+
+    public WonderfulRankPanel wonderfulRankPanel;
+
+    /// <summary>
+    /// The ranking activity's first board (the role's info brings the activity); it opens over the
+    /// main screen and has no close of its own.
+    /// </summary>
+    public void showWonderfulRankPanel()
+    {
+        wonderfulRankPanel.gameObject.SetActive(true);
+        wonderfulRankPanel.show(Data.activity.actRank.rankList[0]);
+    }
+
+    public CardCollectPanel cardCollectPanel;
+
+    public void showCardCollectPanel()
+    {
+        // The card's five stars, as the scene holds them (star1..star5).
+        Transform stars = cardCollectPanel.cardSelect.stars;
+        for (int i = stars.childCount + 1; i <= 5; i++)
+            NGUITools.AddChild(stars.gameObject).AddComponent<UISprite>().name = "star" + i;
+        showPanel(cardCollectPanel.gameObject);
+    }
+
+    public void hideCardCollectPanel()
+    {
+        cardCollectPanel.gameObject.SetActive(false);
     }
 }

@@ -48,7 +48,12 @@ public class IndexPanel : BaseMonoBehaviour
         LeagueSelectPanel,
         LeaguePanel,
         LeagueMemberPanel,
-        LeagueMessagePanel
+        LeagueMessagePanel,
+        LuckCardPanel,
+        MagicGirlPanel,
+        MealPanel,
+        WonderfulRankPanel,
+        CardCollectPanel
     }
 
     public UILabel nameTxt;
@@ -232,6 +237,21 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.LeagueMessagePanel:
                 main.showLeagueMessagePanel();
+                break;
+            case Menu.LuckCardPanel:
+                main.showLuckCardPanel();
+                break;
+            case Menu.MagicGirlPanel:
+                main.showMagicGirlPanel();
+                break;
+            case Menu.MealPanel:
+                main.showMealPanel();
+                break;
+            case Menu.WonderfulRankPanel:
+                main.showWonderfulRankPanel();
+                break;
+            case Menu.CardCollectPanel:
+                main.showCardCollectPanel();
                 break;
         }
     }
