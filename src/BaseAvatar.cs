@@ -102,7 +102,7 @@ public class BaseAvatar : BaseMonoBehaviour
         Invoke("hideEmotion", 1.5f);
     }
 
-    void hideEmotion()
+    public void hideEmotion()
     {
         emotion.gameObject.SetActive(false);
     }

@@ -70,4 +70,11 @@ public class CMD
     public const string Friend_addBlack = "Friend.addBlack";
     public const string Friend_online = "Friend.online";
     public const string Role_info = "Role.info";
+    public const string Rich_getinfo = "Rich.getinfo";
+    public const string Rich_enter = "Rich.enter";
+    public const string Rich_back = "Rich.back";
+    public const string Rich_play = "Rich.play";
+    public const string Rich_autoplay = "Rich.autoplay";
+    public const string Rich_event = "Rich.event";
+    public const string Rich_reset = "Rich.reset";
 }

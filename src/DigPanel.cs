@@ -29,7 +29,7 @@ public class DigPanel : BaseMonoBehaviour {
     public void OnEnable() {
         if (Socket != null) {
             Socket.addCallBack(CMD.Rich_event, onInfoBack);
-            GuideManager guide = base.main.gameGuide;
+            GuideManager guide = main.gameGuide;
             GameObject go = okBtn.gameObject;
             ArrayList events = new ArrayList {
                 17003,
@@ -39,7 +39,7 @@ public class DigPanel : BaseMonoBehaviour {
     
 
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = base.main.gameGuide;
+                GuideManager guideManager = main.gameGuide;
                 MysteryData mystery = Data.mystery;
                 guideManager.showGuide (++mystery.nowGuide);
             }
@@ -51,10 +51,10 @@ public class DigPanel : BaseMonoBehaviour {
         if (Socket != null) {
             Socket.removeCallBack(CMD.Rich_event, onInfoBack);
 
-            base.main.gameGuide.unbind(okBtn.gameObject);
+            main.gameGuide.unbind(okBtn.gameObject);
 
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = base.main.gameGuide;
+                GuideManager guideManager = main.gameGuide;
                 MysteryData mystery = Data.mystery;
                 guideManager.showGuide (++mystery.nowGuide);
             }

@@ -93,10 +93,9 @@ public class FloorSelectPanel : BaseMonoBehaviour {
         Hashtable list = Cache.DungeonList;
 
         ArrayList result = new ArrayList();
-        foreach (DictionaryEntry temp in list) {
-            dungeon info = (dungeon)temp.Value;
-            if (info.id <= n && info.id > n - 10) {
-                result.Add(info);
+        for (int id = n - 9; id <= n; id ++) {
+            if (list.ContainsKey(id)) {
+                result.Add(list[id]);
             }
         }
         int len = result.Count;
@@ -109,8 +108,6 @@ public class FloorSelectPanel : BaseMonoBehaviour {
         nowCount = count;
         
         if (len > 0) {
-            // Result follows Hashtable order, which is not sorted, so the slots may not list
-            // floors in id order.
             for (int i = 0; i < 10; i ++) {
                 GameObject item = grid.transform.FindChild("floorItem" + i).gameObject;
                 FloorItem floorItem = item.GetComponent<FloorItem>();

@@ -35,7 +35,7 @@ public class GuideManager : BaseMonoBehaviour
         get { return nowGuide != null; }
     }
 
-    public void bind(GameObject go, ArrayList ids, Vector2 offset, Dir dir = Dir.UP, bool autoNext = false)
+    public void bind(GameObject go, ArrayList ids, Vector2 offset = default(Vector2), Dir dir = Dir.UP, bool autoNext = false)
     {
         foreach (object id in ids)
         {

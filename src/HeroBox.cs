@@ -22,4 +22,9 @@ public class HeroBox : BaseMonoBehaviour
         hero_info info = HeroConstants.getHeroInfo(System.Convert.ToInt32(StringUtil.Split(card.baseInfo.loot_id, ":")[1]));
         show(info.model, info.appraise, showFrame);
     }
+
+    public void hide()
+    {
+        gameObject.SetActive(false);
+    }
 }

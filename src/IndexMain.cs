@@ -165,11 +165,14 @@ public class IndexMain : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// The mystery realm opens at the floor (its screen comes with the mystery realm).
+    /// The mystery realm opens at the floor (0: the last one the player entered).
     /// </summary>
-    public void showMysteryPanel(int id)
+    public void showMysteryPanel(int id = 0)
     {
         Data.mystery.id = id;
+        setUpMysteryScene();
+        showPanel(mysteryPanel.gameObject);
+        mysteryPanel.enter(id);
     }
 
     /// <summary>
@@ -373,5 +376,74 @@ public class IndexMain : BaseMonoBehaviour
         if (nowPanel != indexPanel.gameObject)
             nowPanel.SetActive(false);
         showIndexPanel();
+    }
+
+    // Mystery realm
+    public MysteryPanel mysteryPanel;
+    public VipWarningPanel vipWarningPanel;
+    public TalkPanel talkPanel;
+    public DiamondEffect diamond;
+
+    private bool mysterySceneSet;
+
+    /// <summary>
+    /// As the scene holds it: the auto-run rules, the floor intro and the dice shade wait hidden,
+    /// the rules' buttons inside the rules; the small map's cell (a prefab), marker and figures
+    /// beside its strip, which holds only the cells.
+    /// </summary>
+    private void setUpMysteryScene()
+    {
+        if (mysterySceneSet)
+            return;
+        mysterySceneSet = true;
+        MysteryPanel panel = mysteryPanel;
+        MiniMap map = panel.events;
+        foreach (Component part in new Component[] { map.Event.transform, map.mapEvent.transform, map.eventSign, map.eventAvatar, map.showAvatar })
+            part.transform.parent = panel.transform;
+        panel.ruleOkBtn.transform.parent = panel.autoRulePanel.transform;
+        panel.ruleCloseBtn.transform.parent = panel.autoRulePanel.transform;
+        foreach (GameObject go in new[] { panel.autoRulePanel, panel.shading, panel.leftImage, panel.black, panel.events.mapEvent })
+            go.SetActive(false);
+    }
+
+    public void hideMystery()
+    {
+        mysteryPanel.gameObject.SetActive(false);
+    }
+
+    public void showVipWarningPanel(int vip)
+    {
+        vipWarningPanel.gameObject.SetActive(true);
+        vipWarningPanel.show(vip);
+    }
+
+    public void hideVipWarningPanel()
+    {
+        vipWarningPanel.gameObject.SetActive(false);
+    }
+
+    public void showTalkPanel(string des, string modelLeft, string model, System.Action callback)
+    {
+        talkPanel.show(des, modelLeft, model, callback);
+    }
+
+    public void hideTalkPanel()
+    {
+        talkPanel.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// No recharge screen is in src: back to the main screen.
+    /// </summary>
+    public void showRechargePanel()
+    {
+        showIndexPanel();
+    }
+
+    /// <summary>
+    /// No nation war screen is in src: nothing to hide.
+    /// </summary>
+    public void hideLeagueWar()
+    {
     }
 }

@@ -25,7 +25,8 @@ public class IndexPanel : BaseMonoBehaviour
         DailyPanel,
         SignInPanel,
         ChatPanel,
-        CityPanel
+        CityPanel,
+        MysteryPanel
     }
 
     public UILabel nameTxt;
@@ -131,6 +132,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.CityPanel:
                 main.showCityPanel();
+                break;
+            case Menu.MysteryPanel:
+                main.showMysteryPanel();
                 break;
         }
     }

@@ -22,6 +22,7 @@ public class ItemInfo
     public string id;
     public string sysid;
     public int num;
+    public string prams;
     public int is_lock;
     public int cpi;
 

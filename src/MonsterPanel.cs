@@ -25,7 +25,7 @@ public class MonsterPanel : BaseMonoBehaviour {
     public void OnEnable() {
         if (Socket != null) {
             Socket.addCallBack(CMD.Rich_event, onInfoBack);
-            GuideManager guide = base.main.gameGuide;
+            GuideManager guide = main.gameGuide;
             GameObject go = okBtn.gameObject;
             ArrayList events = new ArrayList {
                 17013,
@@ -33,7 +33,7 @@ public class MonsterPanel : BaseMonoBehaviour {
             guide.bind(go, events);
 
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = base.main.gameGuide;
+                GuideManager guideManager = main.gameGuide;
                 MysteryData mystery = Data.mystery;
                 guideManager.showGuide (++mystery.nowGuide);
             }
@@ -43,9 +43,9 @@ public class MonsterPanel : BaseMonoBehaviour {
     public void OnDisable() {
         if (Socket != null) {
             Socket.removeCallBack(CMD.Rich_event, onInfoBack);
-            base.main.gameGuide.unbind(okBtn.gameObject);
+            main.gameGuide.unbind(okBtn.gameObject);
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = base.main.gameGuide;
+                GuideManager guideManager = main.gameGuide;
                 MysteryData mystery = Data.mystery;
                 guideManager.showGuide (++mystery.nowGuide);
             }

@@ -8,6 +8,7 @@ public class ResInfo
 {
     public string sysid;
     public int num;
+    public string prams;
 
     public static ResInfo str2info(string str)
     {
@@ -15,6 +16,7 @@ public class ResInfo
         ResInfo info = new ResInfo();
         info.sysid = parts[0];
         info.num = parts.Length > 1 ? Convert.ToInt32(parts[1]) : 1;
+        info.prams = parts.Length > 2 ? parts[2] : null;
         return info;
     }
 
@@ -24,6 +26,7 @@ public class ResInfo
         ItemInfo item = new ItemInfo();
         item.sysid = res.sysid;
         item.num = res.num;
+        item.prams = res.prams;
         return item;
     }
 

@@ -12,7 +12,7 @@ public class RoleData : BaseData
     public int vip;
     public int gold;
     public int ticket;
-    public int coin;
+    public long coin;
     public string mod;
     public string channel;
     public int league_id;

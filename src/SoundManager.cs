@@ -21,7 +21,7 @@ public class SoundManager
         sfxMuted = mute;
     }
 
-    public static void PlayConnection(string name)
+    public static void PlayConnection(string name, bool loop = true, int delay = 0)
     {
         connection = name;
     }

@@ -45,7 +45,7 @@ public class StringUtil
     /// <summary>
     /// Counts of a hundred thousand and more in units of ten thousand, as "12万".
     /// </summary>
-    public static string formatCount(int count)
+    public static string formatCount(long count)
     {
         return count >= 100000 ? count / 10000 + "万" : count.ToString();
     }

@@ -1,4 +1,5 @@
 public class dungeon_play
 {
     public int id;
+    public string cost;
 }

@@ -33,6 +33,7 @@ public class UILabel : UIWidget
     string mText = "";
     public int fontSize = 20;
     public int maxWidth;
+    public bool supportEncoding = true;
     public string text { get => mText; set => mText = value ?? ""; }
 }
 
@@ -425,5 +426,25 @@ public static class NGUITools
     {
         if (obj is GameObject g && g) g.transform.parent = null;
         Object.Destroy(obj);
+    }
+}
+
+// The typewriter on a label: the label's text "types" at charsPerSecond, then onFinished runs.
+// The stand-in keeps the whole text in the label while it types.
+public class TypewriterEffect : MonoBehaviour
+{
+    public int charsPerSecond = 20;
+    public List<EventDelegate> onFinished = new List<EventDelegate>();
+    float elapsed;
+    bool typing;
+    public void ResetToBeginning() { elapsed = 0f; typing = true; enabled = true; }
+    void Update()
+    {
+        if (!typing) return;
+        elapsed += Time.deltaTime;
+        UILabel label = gameObject.GetComponent<UILabel>();
+        if (elapsed * charsPerSecond < (label == null ? 0 : label.text.Length)) return;
+        typing = false;
+        EventDelegate.Execute(onFinished);
     }
 }
