@@ -173,18 +173,18 @@ public class MysteryPanel : BaseMonoBehaviour {
 		}
         else if (go == autoBtn) //自动协助（判断vip等级）
         {
-            // Finds the lowest VIP level entry with dungeon_auto enabled, taking the first match
-            // in table order. If none has it, the requirement stays 0.
-            int needVip = 0;
+            // Finds the lowest VIP level entry with dungeon_auto enabled. If none has it, the
+            // requirement stays 0.
+            int needVip = int.MaxValue;
             foreach (System.Collections.DictionaryEntry kv in Cache.VipList)
             {
                 vip vipInfo = (vip)kv.Value;
                 if (vipInfo.dungeon_auto == 1)
                 {
-                    needVip = vipInfo.level;
-                    break;
+                    needVip = Math.Min(needVip, vipInfo.level);
                 }
             }
+            needVip = needVip == int.MaxValue ? 0 : needVip;
             
             if (Data.role.vip >= needVip)
             {

@@ -86,4 +86,76 @@ public class MysteryTests
             Assert.True(run.Sent("socket Rich.enter {\"id\":2}"));
         }
     }
+
+    [Fact]
+    public void AutoRunWalksStepByStepThenContinuesResetsOrStops()
+    {
+        using (GameRun run = Open("data-vip"))
+        {
+            run.Click("autoBtn");
+            run.Click("autoRulePanel/ruleOkBtn");
+            Assert.True(run.Sent("socket Rich.autoplay"));
+            Assert.True(run.UntilShows("awardGivePanel", 5));
+            Assert.True(run.UntilShows("descTxt: 勇者您已经到了下一层了", 10));
+            Assert.True(run.Shows("positionNumTxt: 1"));
+            Assert.True(run.Shows("ItemBox1/nameTxt: [01e402]力量之石[-]"));
+            run.Click("continueBtn");
+            Assert.True(run.Until(() => run.Sent("socket Rich.enter {\"id\":2}") && !Panel.autoReportPanel.gameObject.activeSelf));
+            Assert.True(run.Until(() => Panel.autoReportPanel.gameObject.activeSelf, 10));
+            run.Click("resetBtn");
+            Assert.True(run.UntilShows("没有骰子了", 2));
+            Assert.False(Panel.autoPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void AutoRunWithoutTheVipCardWarnsAndLeadsToRecharge()
+    {
+        using (GameRun run = Open())
+        {
+            run.Click("autoBtn");
+            Assert.True(run.Shows("desc1Txt: 需要成为[D9B300]萌神周卡会员[FFFFFF]才可以使用此功能哦"));
+            Assert.False(run.Sent("socket Rich.autoplay"));
+            run.Click("vipWarningPanel/lookBtn");
+            Assert.False(Panel.gameObject.activeSelf);
+            Assert.True(BaseMonoBehaviour.main.indexPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void FightDialogueRatesTheRiskThenStartsTheFight()
+    {
+        using (GameRun run = Open())
+        {
+            run.Click("RightBtn");
+            Assert.True(run.UntilShows("monsterPanel/talkTxt: 站住！想过去先问问我的斧头！", 5));
+            Assert.True(run.Shows("monsterPanel/descTxt: 风险评估：[ff0000]危险"));
+            Assert.True(run.Shows("monsterPanel/nameTxt: [01e402]巨魔[-]"));
+            run.Click("monsterPanel/okBtn");
+            Assert.True(run.Shows("monsterPanel/talkTxt: 那就来吧！"));
+            Assert.True(run.Shows("monsterPanel/btnTxt: 开  战"));
+            Assert.False(run.Sent("socket Rich.event"));
+            run.Click("monsterPanel/okBtn");
+            Assert.True(run.Until(() => run.Sent("socket Rich.event {\"params\":0}")));
+            Assert.False(Panel.monsterPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
+    public void StoryDialogueStepsThroughItsLinesThenGoesOn()
+    {
+        using (GameRun run = Open())
+        {
+            run.Click("leftBtn");
+            Assert.True(run.UntilShows("talkPanel/talkTxt: 勇者，前面的森林里住着一只巨魔。", 5));
+            run.Click("talkPanel/okBtn");
+            Assert.True(run.Shows("talkPanel/nameTxt: [FFFFFF]勇者[-]"));
+            run.Click("talkPanel/okBtn");
+            Assert.True(run.Shows("talkPanel/btnTxt: 出  发"));
+            Assert.False(run.Sent("socket Rich.event"));
+            run.Click("talkPanel/okBtn");
+            Assert.True(run.Until(() => run.Sent("socket Rich.event {\"params\":0}")));
+            Assert.False(BaseMonoBehaviour.main.talkPanel.gameObject.activeSelf);
+        }
+    }
 }
