@@ -94,7 +94,7 @@ public class MysteryTests
         {
             run.Click("autoBtn");
             run.Click("autoRulePanel/ruleOkBtn");
-            Assert.True(run.Sent("socket Rich.autoplay"));
+            Assert.True(run.Until(() => run.Sent("socket Rich.autoplay"), 2));
             Assert.True(run.UntilShows("awardGivePanel", 5));
             Assert.True(run.UntilShows("descTxt: 勇者您已经到了下一层了", 10));
             Assert.True(run.Shows("positionNumTxt: 1"));
