@@ -31,7 +31,7 @@ public class MysteryTests
             run.Click("diceBtn");
             Assert.True(run.UntilShows("diceBtn (disabled)"));
             Assert.True(run.Sent("socket Rich.play {\"id\":0}"));
-            Assert.True(run.Until(() => Panel.digPanel.gameObject.activeSelf, 10));
+            Assert.True(run.Until(() => Panel.digPanel.gameObject.activeSelf));
             Assert.True(run.Shows("mysteryPanel/percentTxt: 进度：18%"));
             Assert.False(run.Shows("diceBtn (disabled)"));
             run.Click("goldBtn");
@@ -57,11 +57,13 @@ public class MysteryTests
         using (GameRun run = Open())
         {
             run.Click("diceBtn");
-            Assert.True(run.Until(() => Panel.digPanel.gameObject.activeSelf && Panel.digPanel.okBtn.isEnabled, 10));
+            Assert.True(run.Until(() => Panel.digPanel.gameObject.activeSelf && Panel.digPanel.okBtn.isEnabled));
             run.Click("digPanel/okBtn");
             Assert.False(run.Sent("socket Rich.event"));
-            Assert.True(run.UntilShows("digPanel/talkTxt: 挖到了3块力量之石！", 5));
-            Assert.True(run.Sent("socket Rich.event {\"params\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket Rich.event {\"params\":0}")));
+            // The panel goes 0.8 s after the request: the reply is let in before more frames run.
+            System.Threading.Thread.Sleep(500);
+            Assert.True(run.UntilShows("digPanel/talkTxt: 挖到了3块力量之石！", 0.5f));
             Assert.True(run.Shows("coinTxt: 20500"));
             Assert.True(run.Until(() => !Panel.digPanel.gameObject.activeSelf, 2));
         }
@@ -94,16 +96,16 @@ public class MysteryTests
         {
             run.Click("autoBtn");
             run.Click("autoRulePanel/ruleOkBtn");
-            Assert.True(run.Until(() => run.Sent("socket Rich.autoplay"), 2));
-            Assert.True(run.UntilShows("awardGivePanel", 5));
-            Assert.True(run.UntilShows("descTxt: 勇者您已经到了下一层了", 10));
+            Assert.True(run.Until(() => run.Sent("socket Rich.autoplay")));
+            Assert.True(run.UntilShows("awardGivePanel"));
+            Assert.True(run.UntilShows("descTxt: 勇者您已经到了下一层了"));
             Assert.True(run.Shows("positionNumTxt: 1"));
             Assert.True(run.Shows("ItemBox1/nameTxt: [01e402]力量之石[-]"));
             run.Click("continueBtn");
             Assert.True(run.Until(() => run.Sent("socket Rich.enter {\"id\":2}") && !Panel.autoReportPanel.gameObject.activeSelf));
-            Assert.True(run.Until(() => Panel.autoReportPanel.gameObject.activeSelf, 10));
+            Assert.True(run.Until(() => Panel.autoReportPanel.gameObject.activeSelf));
             run.Click("resetBtn");
-            Assert.True(run.UntilShows("没有骰子了", 2));
+            Assert.True(run.UntilShows("没有骰子了"));
             Assert.False(Panel.autoPanel.gameObject.activeSelf);
         }
     }
@@ -128,7 +130,7 @@ public class MysteryTests
         using (GameRun run = Open())
         {
             run.Click("RightBtn");
-            Assert.True(run.UntilShows("monsterPanel/talkTxt: 站住！想过去先问问我的斧头！", 5));
+            Assert.True(run.UntilShows("monsterPanel/talkTxt: 站住！想过去先问问我的斧头！"));
             Assert.True(run.Shows("monsterPanel/descTxt: 风险评估：[ff0000]危险"));
             Assert.True(run.Shows("monsterPanel/nameTxt: [01e402]巨魔[-]"));
             run.Click("monsterPanel/okBtn");
@@ -147,7 +149,7 @@ public class MysteryTests
         using (GameRun run = Open())
         {
             run.Click("leftBtn");
-            Assert.True(run.UntilShows("talkPanel/talkTxt: 勇者，前面的森林里住着一只巨魔。", 5));
+            Assert.True(run.UntilShows("talkPanel/talkTxt: 勇者，前面的森林里住着一只巨魔。"));
             run.Click("talkPanel/okBtn");
             Assert.True(run.Shows("talkPanel/nameTxt: [FFFFFF]勇者[-]"));
             run.Click("talkPanel/okBtn");
