@@ -158,4 +158,10 @@ public class CMD
     public const string ActCollectCard_gift = "ActCollectCard.gift";
     public const string ActCollectCard_avatar = "ActCollectCard.avatar";
     public const string ActCollectCard_dailyGift = "ActCollectCard.dailyGift";
+    public const string Rich_getinfo = "Rich.getinfo";
+    public const string Rich_enter = "Rich.enter";
+    public const string Rich_back = "Rich.back";
+    public const string Rich_play = "Rich.play";
+    public const string Rich_autoplay = "Rich.autoplay";
+    public const string Rich_reset = "Rich.reset";
 }

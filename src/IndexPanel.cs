@@ -53,7 +53,8 @@ public class IndexPanel : BaseMonoBehaviour
         MagicGirlPanel,
         MealPanel,
         WonderfulRankPanel,
-        CardCollectPanel
+        CardCollectPanel,
+        MysteryPanel
     }
 
     public UILabel nameTxt;
@@ -252,6 +253,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.CardCollectPanel:
                 main.showCardCollectPanel();
+                break;
+            case Menu.MysteryPanel:
+                main.showMysteryPanel();
                 break;
         }
     }

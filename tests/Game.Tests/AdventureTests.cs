@@ -116,7 +116,7 @@ public class AdventureTests
             Assert.True(run.Until(() => Data.role.cpi == 10000));
             run.Click("MonsterAttackPanel");
             Assert.True(run.Shows("monsterAttackPanel/okBtn (disabled)"));
-            Assert.True(run.Shows("descTxt: 风险评估：危险"));
+            Assert.True(run.Shows("descTxt: 风险评估：[ff0000]危险"));
             Assert.True(run.Shows("itemDescTxt: 可能获得物品："));
             Assert.True(run.Shows("bg/itemTxt1: [ff8c26]彩钻[-] x20"));
             Assert.True(run.Shows("bg/itemTxt2: [01e402]金币[-] x500"));
@@ -142,7 +142,7 @@ public class AdventureTests
             run.Enter();
             Assert.True(run.Until(() => Data.role.cpi == 10000));
             run.Click("MazeMonsterPanel");
-            Assert.True(run.Shows("mazeMonsterPanel/descTxt: 风险评估：危险"));
+            Assert.True(run.Shows("mazeMonsterPanel/descTxt: 风险评估：[ff0000]危险"));
             Assert.True(run.UntilShows("mazeMonsterPanel/talkTxt: 迷宫深处不容外人踏足！", 1));
             Assert.True(run.Shows("mazeMonsterPanel/nameTxt: [01e402]骷髅守卫[-]"));
             run.Click("mazeMonsterPanel/okBtn");
