@@ -70,4 +70,14 @@ public class CMD
     public const string Friend_addBlack = "Friend.addBlack";
     public const string Friend_online = "Friend.online";
     public const string Role_info = "Role.info";
+    public const string League_getWarInfo = "League.getWarInfo";
+    public const string League_enterWar = "League.enterWar";
+    public const string League_combatWar = "League.combatWar";
+    public const string League_superWar = "League.superWar";
+    public const string League_inspire = "League.inspire";
+    public const string League_kill = "League.kill";
+    public const string League_joinwar = "League.joinwar";
+    public const string League_leavewar = "League.leavewar";
+    public const string League_updateTop = "League.updateTop";
+    public const string League_buylife = "League.buylife";
 }

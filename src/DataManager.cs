@@ -24,6 +24,7 @@ public class DataManager : UnitySingleton<DataManager>
     public ChatData chat = new ChatData();
     public FirendData firend = new FirendData();
     public FirendFightData firendFight = new FirendFightData();
+    public LeagueWarData leagueWar = new LeagueWarData();
 
     public void clearAllData()
     {
@@ -45,6 +46,7 @@ public class DataManager : UnitySingleton<DataManager>
         chat = new ChatData();
         firend = new FirendData();
         firendFight = new FirendFightData();
+        leagueWar = new LeagueWarData();
     }
 
     /// <summary>

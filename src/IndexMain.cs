@@ -374,4 +374,25 @@ public class IndexMain : BaseMonoBehaviour
             nowPanel.SetActive(false);
         showIndexPanel();
     }
+
+    // Nation war
+    public LeagueWarPanel leagueWarPanel;
+    //聊天按钮(国战战场中移到下方)
+    public GameObject chatBtnPanel;
+
+    public GameObject leagueWar
+    {
+        get { return leagueWarPanel.gameObject; }
+    }
+
+    public void showLeagueWar()
+    {
+        showPanel(leagueWar);
+    }
+
+    public void hideLeagueWar()
+    {
+        leagueWar.SetActive(false);
+        showIndexPanel();
+    }
 }

@@ -25,7 +25,8 @@ public class IndexPanel : BaseMonoBehaviour
         DailyPanel,
         SignInPanel,
         ChatPanel,
-        CityPanel
+        CityPanel,
+        LeagueWarPanel
     }
 
     public UILabel nameTxt;
@@ -131,6 +132,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.CityPanel:
                 main.showCityPanel();
+                break;
+            case Menu.LeagueWarPanel:
+                main.showLeagueWar();
                 break;
         }
     }

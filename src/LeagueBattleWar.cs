@@ -354,10 +354,8 @@ public class LeagueBattleWar : BaseMonoBehaviour
 				return;
 			}
 			league_war_life dataInfo = (league_war_life)Cache.LeagueWarLifeList[Data.leagueWar.life_num + 1];
-			// The item count and the diamond price are cut from fixed prefixes of the config
-			// strings: 18 characters and 7 characters.
-			int num = Convert.ToInt32(dataInfo.buy_num.Substring(18));
-			int diamond = Convert.ToInt32(dataInfo.req.Substring(7));
+			int num = ResInfo.str2info(dataInfo.buy_num).num;
+			int diamond = ResInfo.str2info(dataInfo.req).num;
 			int restcount = vipInfo.league_war_life - Data.leagueWar.life_num;
 			DiamondsDialog.show("提示", "购买" + num + "个[D800FF]战斗旗帜[FFFFFF]需要花费" + diamond + "彩钻(优先消耗钻石)今日还可购买[FFFF00]" + restcount + " [FFFFFF]次\n\n国战次数用完的情况下，每次攻击消耗一个国战旗帜", Data.checkDiamondsTip(DiamondsTip.LeagueWarLife),
 									(boo,check) =>
@@ -581,9 +579,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		WarPlayerItem item=null;
 		if (list != null && list.Count > 0)
 		{
-			// Random.Range with int bounds excludes the upper bound, so the last entry in the list
-			// is never picked unless the list has exactly one entry.
-			item = (WarPlayerItem)(list[UnityEngine.Random.Range(0, list.Count - 1)]);
+			item = (WarPlayerItem)(list[UnityEngine.Random.Range(0, list.Count)]);
 		}
 		return item;
 	}
@@ -700,9 +696,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		{
 			return null;
 		}
-		// The int upper bound is exclusive here as well, so the last free slot is chosen only when
-		// it is the only free slot.
-		return alllist[UnityEngine.Random.Range(0, alllist.Count - 1)].gameObject;
+		return alllist[UnityEngine.Random.Range(0, alllist.Count)].gameObject;
 	}
     
 	public void checkRecover()

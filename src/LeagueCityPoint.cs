@@ -31,16 +31,12 @@ public class LeagueCityPoint : BaseMonoBehaviour
 		fightSign.SetActive(mInfo.status == 1);
 		string tmpSpr = mInfo.city.area == 4 ? "capital" : "citymark";
 		tmpSpr += mInfo.defend;
-		// Area 4 cities use the capital sprite; their sprite is never replaced here, and they get
-		// no fight variant.
+		// Area 4 cities use the capital sprite, with no fight variant.
 		if (mInfo.status == 1 && mInfo.city.area != 4)
 		{
 			tmpSpr += "fight";
 		}
 		clickSign.SetActive(mInfo.status == 1);
-		if (mInfo.city.area != 4)
-		{
-			pointSign.spriteName = tmpSpr;
-		}
+		pointSign.spriteName = tmpSpr;
 	}
 }

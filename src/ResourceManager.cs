@@ -120,4 +120,9 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.spriteName = item.sysid;
     }
+
+    public Texture getLeagueBg(string name)
+    {
+        return Resources.Load<Texture>("LeagueBg/" + name);
+    }
 }

@@ -44,6 +44,10 @@ public class RoleData : BaseData
     public int act_active;
     //今日已打卡
     public int signin;
+    //国战功勋,军阶,名字的品质色
+    public int glory;
+    public int glory_level;
+    public int quality;
 
     public void init()
     {

@@ -1,4 +1,6 @@
 public class league_war_life
 {
     public int num;
+    public string buy_num;
+    public string req;
 }

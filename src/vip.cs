@@ -1,4 +1,5 @@
 public class vip
 {
     public int level;
+    public int league_war_life;
 }
