@@ -128,4 +128,23 @@ public class LeagueWarTests
             Assert.True(run.Until(() => SentCount(run, "socket League.combatWar") == 2));
         }
     }
+
+    [Fact]
+    public void BattlefieldPlacesAPlayerInAnyFreePlace()
+    {
+        using (GameRun run = new GameRun())
+        {
+            EnterCity(run);
+            WarPlayerItem last = Main.leagueWarPanel.battle.leftShow[3];
+            // Each entry places the one attacker again at random; the last place is one of four.
+            for (int i = 1; i < 40 && !last.gameObject.activeSelf; i++)
+            {
+                LeagueWarData.CityInfo before = Data.leagueWar.cityInfo;
+                run.Click("city2/clickSign");
+                run.Click("warOkPanel/okBtn");
+                Assert.True(run.Until(() => Data.leagueWar.cityInfo != before));
+            }
+            Assert.True(last.gameObject.activeSelf);
+        }
+    }
 }
