@@ -29,6 +29,7 @@ public class DataManager : UnitySingleton<DataManager>
     public CallData call = new CallData();
     public MallData mall = new MallData();
     public LeagueData league = new LeagueData();
+    public LeagueWarData leagueWar = new LeagueWarData();
 
     public void clearAllData()
     {
@@ -55,6 +56,7 @@ public class DataManager : UnitySingleton<DataManager>
         call = new CallData();
         mall = new MallData();
         league = new LeagueData();
+        leagueWar = new LeagueWarData();
     }
 
     /// <summary>

@@ -707,14 +707,6 @@ public class IndexMain : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// The nation war screen is not in this build: the nation screen stays.
-    /// </summary>
-    public void showLeagueWar()
-    {
-        showLeaguePanel();
-    }
-
-    /// <summary>
     /// The member list and the log open over the main screen.
     /// </summary>
     public void showLeagueMemberPanel()
@@ -876,10 +868,24 @@ public class IndexMain : BaseMonoBehaviour
         talkPanel.gameObject.SetActive(false);
     }
 
-    /// <summary>
-    /// No nation war screen is in src: nothing to hide.
-    /// </summary>
+    // Nation war
+    public LeagueWarPanel leagueWarPanel;
+    //聊天按钮(国战战场中移到下方)
+    public GameObject chatBtnPanel;
+
+    public GameObject leagueWar
+    {
+        get { return leagueWarPanel.gameObject; }
+    }
+
+    public void showLeagueWar()
+    {
+        showPanel(leagueWar);
+    }
+
     public void hideLeagueWar()
     {
+        leagueWar.SetActive(false);
+        showIndexPanel();
     }
 }

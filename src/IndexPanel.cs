@@ -54,7 +54,8 @@ public class IndexPanel : BaseMonoBehaviour
         MealPanel,
         WonderfulRankPanel,
         CardCollectPanel,
-        MysteryPanel
+        MysteryPanel,
+        LeagueWarPanel
     }
 
     public UILabel nameTxt;
@@ -256,6 +257,9 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.MysteryPanel:
                 main.showMysteryPanel();
+                break;
+            case Menu.LeagueWarPanel:
+                main.showLeagueWar();
                 break;
         }
     }

@@ -47,18 +47,6 @@ public class RoleData : BaseData
     //双倍采矿次数
     public int union_war_double;
     public int summon_soul;
-
-    /// <summary>
-    /// Takes the role's fields from the login reply; the fields it lacks keep their values.
-    /// </summary>
-    public void initData(JsonData data)
-    {
-        foreach (string key in data.Keys)
-        {
-            if (data[key] != null)
-                update(key, data[key]);
-        }
-    }
     //注册时间; 三年卡, 特价, 限时周卡活动开启
     public int reg_time;
     public int act_forever;
@@ -80,6 +68,9 @@ public class RoleData : BaseData
     public int mgirl_type;
     //用餐活动提示
     public int act_meal;
+    //国战功勋,军阶
+    public int glory;
+    public int glory_level;
 
     public void init()
     {

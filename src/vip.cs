@@ -4,4 +4,5 @@ public class vip
     public int vip_num;
     public string special_offer;
     public int dungeon_auto;
+    public int league_war_life;
 }

@@ -59,7 +59,7 @@ public class EventTests
             Assert.Equal("ji", Main.luckCardCardPanel.jiSp.spriteName);
             Assert.True(Main.luckCardCardPanel.itemBox2.gameObject.activeSelf);
             Assert.True(run.Shows("priceTxt: ¥ 30   抽签"));
-            Assert.True(run.Shows("tipTxt3: [FFFFFF]勇者[-]今日第一签抽到了吉, 获得了60个钻石"));
+            Assert.True(run.Shows("tipTxt3: [00e4ff]勇者[-]今日第一签抽到了吉, 获得了60个钻石"), EngineHost.Look());
             run.Click("checkBox3");
             run.Type("wishTxt", "愿天下有情人终成眷属");
             run.Click("writeBtn");

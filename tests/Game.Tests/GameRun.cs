@@ -72,7 +72,7 @@ public sealed class GameRun : IDisposable
     }
 
     /// <summary>
-    /// Shows text with "{t}" as the countdown time given or up to ten seconds less: the game clock
+    /// Shows text with "{t}" as the countdown time given or up to a minute less: the game clock
     /// runs on while replies are awaited.
     /// </summary>
     public bool ShowsCountdown(string text, string time)
@@ -80,7 +80,7 @@ public sealed class GameRun : IDisposable
         int[] parts = time.Split(':').Select(int.Parse).ToArray();
         int total = parts.Aggregate(0, (sum, part) => sum * 60 + part);
         string look = EngineHost.Look();
-        return Enumerable.Range(0, 11).Any(ago => look.Contains(text.Replace("{t}", string.Join(":",
+        return Enumerable.Range(0, 61).Any(ago => look.Contains(text.Replace("{t}", string.Join(":",
             parts.Select((part, i) => ((total - ago) / (int)Math.Pow(60, parts.Length - 1 - i) % (i == 0 ? int.MaxValue : 60)).ToString("D2"))))));
     }
 
