@@ -94,4 +94,8 @@ public class CMD
     public const string UnionWar_buyspeed = "UnionWar.buyspeed";
     public const string UnionWar_select = "UnionWar.select";
     public const string UnionWar_relation = "UnionWar.relation";
+    public const string RoleTeam_sethero = "RoleTeam.sethero";
+    public const string RoleHero_getSellRes = "RoleHero.getSellRes";
+    public const string RoleHero_sell = "RoleHero.sell";
+    public const string RoleHero_addexp = "RoleHero.addexp";
 }

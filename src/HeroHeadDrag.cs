@@ -13,7 +13,7 @@ public class HeroHeadDrag : UIDragDropItem
         // falls through to the base behaviour.
         if ((surface != null) && (surface.transform.parent != null))
         {
-            HeroUpItem toItem = surface.transform.parent.GetComponentInParent<HeroUpItem>();
+            HeroInfoItem toItem = surface.transform.parent.GetComponentInParent<HeroInfoItem>();
             HeroHeadItem fromItem = base.gameObject.GetComponent<HeroHeadItem>();
             if ((toItem != null) && !toItem.isLock)
             {
@@ -31,7 +31,7 @@ public class HeroHeadDrag : UIDragDropItem
                 JsonData send = new JsonData();
                 send["pos"] = toItem.index;
                 send["pid"] = fromItem.info.pid;
-                fromItem.Socket.Send(fromItem.CMD.RoleTeam_sethero, send);
+                fromItem.Socket.Send(CMD.RoleTeam_sethero, send);
 
                 DestroyImmediate(base.gameObject);
                 return;

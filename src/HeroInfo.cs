@@ -26,6 +26,8 @@ public class HeroInfo
     public int gem_wake;
     public int gem_level;
     public int gem_cpi;
+    public int level_bonus_cpi;
+    public int atk;
 
     /// <summary>
     /// The stars lit on the hero's current ring: five to a ring, star_step rings full.

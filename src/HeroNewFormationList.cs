@@ -18,7 +18,7 @@ public class HeroNewFormationList : DynamicScrollView
     {
         GameObject item = NGUITools.AddChild(grid.gameObject, heroItem);
         item.SetActive(true);
-        HeroUpItem it = item.GetComponent<HeroUpItem>();
+        HeroInfoItem it = item.GetComponent<HeroInfoItem>();
         it.formation = formation;
 
         FormationDragItem f = item.GetComponentInChildren<FormationDragItem>();
@@ -35,7 +35,7 @@ public class HeroNewFormationList : DynamicScrollView
         for (int i = 0; i < childs; i++)
         {
             GameObject item = getChild(i);
-            HeroUpItem it = item.GetComponent<HeroUpItem>();
+            HeroInfoItem it = item.GetComponent<HeroInfoItem>();
 
             it.hideSelect();
         }
@@ -51,7 +51,7 @@ public class HeroNewFormationList : DynamicScrollView
         for (int i = 0; i < childs; i++)
         {
             GameObject item = getChild(i);
-            HeroUpItem it = item.GetComponent<HeroUpItem>();
+            HeroInfoItem it = item.GetComponent<HeroInfoItem>();
             if (info.pid == it.info.pid)
             {
                 it.showCpi(info);

@@ -24,6 +24,7 @@ public class IndexMain : BaseMonoBehaviour
         tapLight.SetActive(false);
         levelUpPanel.SetActive(false);
         gameGuide.gameObject.SetActive(false);
+        heroAwakeList.gameObject.SetActive(false);
         Socket.addCallBack("Change", Data.onChange);
         Socket.addCallBack(CMD.Chat_msg, chatPanel.onMsg);
     }
@@ -443,5 +444,73 @@ public class IndexMain : BaseMonoBehaviour
     public void hideLandWarEndPanel()
     {
         landWarEndPanel.gameObject.SetActive(false);
+    }
+
+    // heroes: lineup, dismissal, food, catalogue, skills, level bonus
+    public HerosPanel herosPanel;
+    public HeroShowListPanel heroShowListPanel;
+    public HeroSkillSuccessPanel heroSkillSuccessPanel;
+    public HeroExpWelfarePanel heroExpWelfarePanel;
+    public HeroAwakeList heroAwakeList;
+
+    public void showHerosPanel()
+    {
+        showPanel(herosPanel.gameObject);
+    }
+
+    public void hideHerosPanel()
+    {
+        herosPanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showHeroShowListPanel()
+    {
+        showPanel(heroShowListPanel.gameObject);
+    }
+
+    public void showCardPanel(HeroInfo info)
+    {
+        cardPanel.show(info);
+    }
+
+    /// <summary>
+    /// The skills of the first fielded hero reached their level.
+    /// </summary>
+    public void showHeroSkillSuccessPanel()
+    {
+        heroSkillSuccessPanel.show(((HeroInfo)Data.hero.fightList[1]).skill_level);
+    }
+
+    /// <summary>
+    /// The squad's level bonus: the highest tier whose num_req fielded heroes are at level_req or
+    /// above, none if no tier is reached.
+    /// </summary>
+    public void showHeroExpWelfarePanel()
+    {
+        hero_level_bonus reached = null;
+        foreach (hero_level_bonus bonus in Cache.HeroLevelBonusList.Values)
+        {
+            int num = 0;
+            foreach (HeroInfo info in Data.hero.fightList.Values)
+            {
+                if (info.level >= bonus.level_req)
+                    num++;
+            }
+            if (num >= bonus.num_req && (reached == null || bonus.id > reached.id))
+                reached = bonus;
+        }
+        heroExpWelfarePanel.show(reached);
+    }
+
+    public void showHeroAwakeList()
+    {
+        showPanel(heroAwakeList.gameObject);
+    }
+
+    public void hideHeroAwakeList()
+    {
+        heroAwakeList.gameObject.SetActive(false);
+        showIndexPanel();
     }
 }

@@ -27,7 +27,12 @@ public class IndexPanel : BaseMonoBehaviour
         ChatPanel,
         CityPanel,
         LandWarPanel,
-        LandWarChoicePanel
+        LandWarChoicePanel,
+        HerosPanel,
+        HeroShowListPanel,
+        HeroSkillSuccessPanel,
+        HeroExpWelfarePanel,
+        HeroAwakeList
     }
 
     public UILabel nameTxt;
@@ -139,6 +144,21 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.LandWarChoicePanel:
                 main.landWarChoicePanel.show(1, 0);
+                break;
+            case Menu.HerosPanel:
+                main.showHerosPanel();
+                break;
+            case Menu.HeroShowListPanel:
+                main.showHeroShowListPanel();
+                break;
+            case Menu.HeroSkillSuccessPanel:
+                main.showHeroSkillSuccessPanel();
+                break;
+            case Menu.HeroExpWelfarePanel:
+                main.showHeroExpWelfarePanel();
+                break;
+            case Menu.HeroAwakeList:
+                main.showHeroAwakeList();
                 break;
         }
     }

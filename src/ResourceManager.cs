@@ -120,4 +120,12 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         icon.spriteName = item.sysid;
     }
+
+    /// <summary>
+    /// A skill's icon from the skills atlas: the sprite is named after the icon.
+    /// </summary>
+    public void showSkillIcon(UISprite icon, string id, bool full)
+    {
+        icon.spriteName = id;
+    }
 }

@@ -1,4 +1,5 @@
 public class hero_exp
 {
     public int level;
+    public int getExp;
 }

@@ -13,4 +13,8 @@ public class hero_info
     public int sp_weapon_type;
     public int sp_weapon_icon;
     public string weapon;
+    public int kind;
+    public int king_limit;
+    public int comprehensive;
+    public string skill;
 }

@@ -12,4 +12,5 @@ public class item_info
     public string equip_effect_base;
     public int effect_base;
     public string desc;
+    public int kind;
 }

@@ -106,6 +106,12 @@ namespace UnityEngine
         public Component GetComponent(Type t) => go.GetComponent(t);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
+        public T GetComponentInParent<T>()
+        {
+            for (Transform t = transform; t != null; t = t._parent)
+                if (t.go.Existing(typeof(T)) is Component c) return (T)(object)c;
+            return default;
+        }
         public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
     }
 

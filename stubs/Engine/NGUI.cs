@@ -420,6 +420,7 @@ public static class NGUITools
     }
 
     public static void SetActive(GameObject go, bool state) { if (go) go.SetActive(state); }
+    public static BoxCollider AddWidgetCollider(GameObject go) => go.GetComponent<BoxCollider>();
 
     public static void Destroy(Object obj)
     {
