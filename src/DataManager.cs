@@ -25,6 +25,10 @@ public class DataManager : UnitySingleton<DataManager>
     public FirendData firend = new FirendData();
     public FirendFightData firendFight = new FirendFightData();
     public LandWarData landWar = new LandWarData();
+    public AdventureData adventure = new AdventureData();
+    public CallData call = new CallData();
+    public MallData mall = new MallData();
+    public LeagueData league = new LeagueData();
 
     public void clearAllData()
     {
@@ -47,6 +51,10 @@ public class DataManager : UnitySingleton<DataManager>
         firend = new FirendData();
         firendFight = new FirendFightData();
         landWar = new LandWarData();
+        adventure = new AdventureData();
+        call = new CallData();
+        mall = new MallData();
+        league = new LeagueData();
     }
 
     /// <summary>

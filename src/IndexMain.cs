@@ -1,3 +1,5 @@
+using System.Collections;
+using System.Collections;
 using System.Reflection;
 using LitJson;
 using UnityEngine;
@@ -47,6 +49,8 @@ public class IndexMain : BaseMonoBehaviour
 
     public void showIndexPanel()
     {
+        if (nowPanel != null && nowPanel != indexPanel.gameObject)
+            nowPanel.SetActive(false);
         indexPanel.gameObject.SetActive(true);
         nowPanel = indexPanel.gameObject;
     }
@@ -132,6 +136,17 @@ public class IndexMain : BaseMonoBehaviour
     {
         Data.hero.initStone(msg["data"]["stone"]);
         Data.collect.initData(msg["data"]["collect"]);
+        IDictionary data = msg["data"];
+        if (data.Contains("mall"))
+        {
+            Data.mall.initData(msg["data"]["mall"]);
+            Data.activity.initVipCard(msg["data"]["vipcard"]);
+        }
+        if (msg["data"].ContainsKey("explore"))
+        {
+            Data.adventure.initData(msg["data"]["explore"]);
+            Data.adventure.Init = true;
+        }
         checkGemTip();
     }
 
@@ -444,6 +459,268 @@ public class IndexMain : BaseMonoBehaviour
     public void hideLandWarEndPanel()
     {
         landWarEndPanel.gameObject.SetActive(false);
+    }
+
+    // Adventure: world map, events, test battle
+    public WorldPanel worldPanel;
+    public ChestPanel chestPanel;
+    public MonsterAttackPanel monsterAttackPanel;
+    public MazeMonsterPanel mazeMonsterPanel;
+    public FightPanel fightPanel;
+
+    public void showWorldPanel()
+    {
+        showPanel(worldPanel.gameObject);
+    }
+
+    public void showChestPanel(main_event info)
+    {
+        chestPanel.show(info);
+    }
+
+    public void hideChestPanel()
+    {
+        chestPanel.gameObject.SetActive(false);
+    }
+
+    public void showMonsterPanel(main_event info)
+    {
+        monsterAttackPanel.show(info);
+    }
+
+    public void hideMonsterPanel()
+    {
+        monsterAttackPanel.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// The test battle opens over the main screen; it has no close of its own.
+    /// </summary>
+    public void showFightPanel()
+    {
+        fightPanel.gameObject.SetActive(true);
+    }
+
+    // Summon
+    public CallPanel callPanel;
+    public NewHeroPanel newHeroPanel;
+
+    public void showCallPanel()
+    {
+        showPanel(callPanel.gameObject);
+    }
+
+    public void hideCallPanel()
+    {
+        callPanel.gameObject.SetActive(false);
+    }
+
+    public NewHeroPanel getNewHeroPanel()
+    {
+        return newHeroPanel;
+    }
+
+    // The hero list screen comes in with its own issue; until then this leads back to the main
+    // screen.
+    public void showHeroListPanel()
+    {
+        showIndexPanel();
+    }
+
+    // Events: top-up rewards, shop, cards and welfare offers
+    public RechargePanel rechargePanel;
+    public ActivityPanel activityPanel;
+    public ActForeverPanel actForeverPanel;
+    public ActFourPanel actFourPanel;
+    public ActGoldheroPanel actGoldheroPanel;
+    public ActSpecialPanel actSpecialPanel;
+    public ColorDiamonWelfarePanel colorDiamondPanel;
+    public FirstWelfarePanel firstWelfarePanel;
+    public LimitWelfarePanel limitWelfarePanel;
+    public QuickRisePanel quickRisePanel;
+
+    public void showRechargePanel()
+    {
+        showPanel(rechargePanel.gameObject);
+    }
+
+    public void hideRechargePanel()
+    {
+        rechargePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showActForeverPanel()
+    {
+        showPanel(actForeverPanel.gameObject);
+    }
+
+    public void hideActForeverPanel()
+    {
+        actForeverPanel.gameObject.SetActive(false);
+    }
+
+    /// <summary>
+    /// Opens the top-up events' screen as 1 rebate, 2 single top-up, 3 mystery merchant, 4 hero bank.
+    /// </summary>
+    public void showActFourPanel(int type)
+    {
+        // As the scene holds it: a row has four reward boxes and its merchant parts hidden, no row
+        // is chosen yet; the bank part and the bank's recharge button wait hidden.
+        Transform row = actFourPanel.scrollView.itemObject.transform;
+        if (row.Find("Grid").childCount == 0)
+        {
+            for (int i = 1; i <= 4; i++)
+                NGUITools.AddChild(row.Find("Grid").gameObject).name = "ItemBox" + i;
+            foreach (string part in new[] { "mall", "exchangeBtn", "exNumTxt" })
+                row.Find(part).gameObject.SetActive(false);
+            actFourPanel.select.gameObject.SetActive(false);
+        }
+        actFourPanel.bank.SetActive(false);
+        actFourPanel.rechargeBtn.SetActive(false);
+        actFourPanel.CancelInvoke("reduceTime");
+        actFourPanel._type = type;
+        showPanel(actFourPanel.gameObject);
+        actFourPanel.show(type);
+    }
+
+    public void hideActFourPanel()
+    {
+        actFourPanel.gameObject.SetActive(false);
+    }
+
+    public void showActGoldheroPanel()
+    {
+        showPanel(actGoldheroPanel.gameObject);
+    }
+
+    public void hideActGoldheroPanel()
+    {
+        actGoldheroPanel.gameObject.SetActive(false);
+    }
+
+    public void showActSpecialPanel()
+    {
+        showPanel(actSpecialPanel.gameObject);
+    }
+
+    public void hideActSpecialPanel()
+    {
+        actSpecialPanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showColorDiamond()
+    {
+        showPanel(colorDiamondPanel.gameObject);
+    }
+
+    public void hideColorDiamond()
+    {
+        colorDiamondPanel.gameObject.SetActive(false);
+    }
+
+    public void showFirstwelfare()
+    {
+        // The scene's countdown has six digits.
+        Transform digits = firstWelfarePanel.numTime;
+        for (int i = digits.childCount + 1; i <= 6; i++)
+            NGUITools.AddChild(digits.gameObject).AddComponent<UISprite>().name = "num" + i;
+        showPanel(firstWelfarePanel.gameObject);
+    }
+
+    public void hideFirstwelfare()
+    {
+        firstWelfarePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showLimitwelfare()
+    {
+        // The scene's old price has three digits.
+        Transform digits = limitWelfarePanel.oldPrice;
+        for (int i = digits.childCount + 1; i <= 3; i++)
+            NGUITools.AddChild(digits.gameObject).AddComponent<UISprite>().name = "num" + i;
+        showPanel(limitWelfarePanel.gameObject);
+    }
+
+    public void hideLimitwelfare()
+    {
+        limitWelfarePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    public void showQuickRisePanel()
+    {
+        showPanel(quickRisePanel.gameObject);
+    }
+
+    public void hideQuickRisePanel()
+    {
+        quickRisePanel.gameObject.SetActive(false);
+        showIndexPanel();
+    }
+
+    // Nation
+    public LeagueSelectPanel leagueSelectPanel;
+    public LeaguePanel leaguePanel;
+    public LeagueMemberPanel leagueMemberPanel;
+    public LeagueMessagePanel leagueMessagePanel;
+
+    private bool leaguePanelSet;
+
+    public void showLeagueSelectPanel()
+    {
+        showPanel(leagueSelectPanel.gameObject);
+    }
+
+    public void showLeaguePanel()
+    {
+        if (!leaguePanelSet)
+        {
+            // As the scene holds them: the overview and its screens inside the nation screen.
+            leaguePanelSet = true;
+            LeagueInfoPanel info = leaguePanel.info;
+            Component[] inside = { info, info.editPanel, info.honorPanel, info.welfarePanel, info.hunterPanel, info.godnessPanel };
+            foreach (Component c in inside)
+                c.transform.parent = leaguePanel.transform;
+            // The goddess toggles are named with an eight-character prefix before the id.
+            UIToggle[] girls = { info.godnessPanel.girlBtn1, info.godnessPanel.girlBtn2, info.godnessPanel.girlBtn3, info.godnessPanel.girlBtn4, info.godnessPanel.girlBtn5, info.godnessPanel.girlBtn6 };
+            for (int i = 0; i < girls.Length; i++)
+                girls[i].name = "goddess_" + (i + 1);
+            // The contact type's drop-down in the edit screen, closed until its button is clicked.
+            GameObject qq = new GameObject("qqGroup");
+            qq.transform.parent = info.editPanel.transform;
+            LeagueQQGroup group = qq.AddComponent<LeagueQQGroup>();
+            group.selected = info.editPanel.typeTxt;
+            group.grid.gameObject.SetActive(false);
+            group.black.SetActive(false);
+        }
+        if (nowPanel != indexPanel.gameObject)
+            nowPanel.SetActive(false);
+        showPanel(leaguePanel.gameObject);
+        leaguePanel.info.gameObject.SetActive(true);
+    }
+
+    /// <summary>
+    /// The nation war screen is not in this build: the nation screen stays.
+    /// </summary>
+    public void showLeagueWar()
+    {
+        showLeaguePanel();
+    }
+
+    /// <summary>
+    /// The member list and the log open over the main screen.
+    /// </summary>
+    public void showLeagueMemberPanel()
+    {
+        leagueMemberPanel.gameObject.SetActive(true);
+    }
+
+    public void showLeagueMessagePanel()
+    {
+        leagueMessagePanel.gameObject.SetActive(true);
     }
 
     // heroes: lineup, dismissal, food, catalogue, skills, level bonus

@@ -28,6 +28,27 @@ public class IndexPanel : BaseMonoBehaviour
         CityPanel,
         LandWarPanel,
         LandWarChoicePanel,
+        WorldPanel,
+        ChestPanel,
+        MonsterAttackPanel,
+        MazeMonsterPanel,
+        FightPanel,
+        RechargePanel,
+        ActForeverPanel,
+        ActPayMore,
+        ActPayOnce,
+        ActMall,
+        ActHeroBank,
+        ActGoldheroPanel,
+        ActSpecialPanel,
+        ColorDiamonWelfarePanel,
+        FirstWelfarePanel,
+        LimitWelfarePanel,
+        QuickRisePanel,
+        LeagueSelectPanel,
+        LeaguePanel,
+        LeagueMemberPanel,
+        LeagueMessagePanel,
         HerosPanel,
         HeroShowListPanel,
         HeroSkillSuccessPanel,
@@ -62,6 +83,12 @@ public class IndexPanel : BaseMonoBehaviour
             RegistUIButton(btn, go => showPanelByMenu(go.name));
         }
         menuGrid.Reposition();
+        Socket.addCallBack(CMD.ActCatchup_info, onActCatchupInfo);
+    }
+
+    void OnDestroy()
+    {
+        Socket.removeCallBack(CMD.ActCatchup_info, onActCatchupInfo);
     }
 
     void OnEnable()
@@ -145,6 +172,72 @@ public class IndexPanel : BaseMonoBehaviour
             case Menu.LandWarChoicePanel:
                 main.landWarChoicePanel.show(1, 0);
                 break;
+            case Menu.WorldPanel:
+                main.showWorldPanel();
+                break;
+            case Menu.ChestPanel:
+                main.showChestPanel(firstMainEvent(true));
+                break;
+            case Menu.MonsterAttackPanel:
+                main.showMonsterPanel(firstMainEvent(false));
+                break;
+            case Menu.MazeMonsterPanel:
+                main.mazeMonsterPanel.show(CacheData.json2info<fb_event>(Cache.fb_event[0]), 1, 1);
+                break;
+            case Menu.FightPanel:
+                main.showFightPanel();
+                break;
+            case Menu.CallPanel:
+                main.showCallPanel();
+                break;
+            case Menu.RechargePanel:
+                main.showRechargePanel();
+                break;
+            case Menu.ActForeverPanel:
+                main.showActForeverPanel();
+                break;
+            case Menu.ActPayMore:
+                main.showActFourPanel(1);
+                break;
+            case Menu.ActPayOnce:
+                main.showActFourPanel(2);
+                break;
+            case Menu.ActMall:
+                main.showActFourPanel(3);
+                break;
+            case Menu.ActHeroBank:
+                main.showActFourPanel(4);
+                break;
+            case Menu.ActGoldheroPanel:
+                main.showActGoldheroPanel();
+                break;
+            case Menu.ActSpecialPanel:
+                main.showActSpecialPanel();
+                break;
+            case Menu.ColorDiamonWelfarePanel:
+                main.showColorDiamond();
+                break;
+            case Menu.FirstWelfarePanel:
+                main.showFirstwelfare();
+                break;
+            case Menu.LimitWelfarePanel:
+                main.showLimitwelfare();
+                break;
+            case Menu.QuickRisePanel:
+                main.showQuickRisePanel();
+                break;
+            case Menu.LeagueSelectPanel:
+                main.showLeagueSelectPanel();
+                break;
+            case Menu.LeaguePanel:
+                main.showLeaguePanel();
+                break;
+            case Menu.LeagueMemberPanel:
+                main.showLeagueMemberPanel();
+                break;
+            case Menu.LeagueMessagePanel:
+                main.showLeagueMessagePanel();
+                break;
             case Menu.HerosPanel:
                 main.showHerosPanel();
                 break;
@@ -170,5 +263,27 @@ public class IndexPanel : BaseMonoBehaviour
             SoundUtils.PlaySFX(SoundUtils.effect.click);
             callback(btn);
         };
+    }
+
+    /// <summary>
+    /// The first adventure event that is a chest (type 4), or the first that is not.
+    /// </summary>
+    main_event firstMainEvent(bool chest)
+    {
+        main_event first = null;
+        foreach (main_event info in Cache.MainEventList.Values)
+        {
+            if ((info.type == 4) == chest && (first == null || info.id < first.id))
+                first = info;
+        }
+        return first;
+    }
+
+    // Level catch-up: the server tells of the offer (its levels), whose button then shows
+    public void onActCatchupInfo(LitJson.JsonData msg)
+    {
+        Data.activity.initActCatchup(msg["data"]);
+        giftBtn10.SetActive(true);
+        giftGrid.Reposition();
     }
 }

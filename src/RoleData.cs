@@ -46,6 +46,34 @@ public class RoleData : BaseData
     public int signin;
     //双倍采矿次数
     public int union_war_double;
+    public int summon_soul;
+
+    /// <summary>
+    /// Takes the role's fields from the login reply; the fields it lacks keep their values.
+    /// </summary>
+    public void initData(JsonData data)
+    {
+        foreach (string key in data.Keys)
+        {
+            if (data[key] != null)
+                update(key, data[key]);
+        }
+    }
+    //注册时间; 三年卡, 特价, 限时周卡活动开启
+    public int reg_time;
+    public int act_forever;
+    public int act_special;
+    public int act_timelimit;
+    // nation: tip counts of the honours box, prayer, boss, donation; war tips; contribution, medals
+    public int league_gift;
+    public int league_pray;
+    public int league_boss;
+    public int league_donate;
+    public int glory_get;
+    public int city_get;
+    public int league_auto;
+    public int league_point;
+    public int league_medal;
 
     public void init()
     {

@@ -13,8 +13,9 @@ public class hero_info
     public int sp_weapon_type;
     public int sp_weapon_icon;
     public string weapon;
-    public int kind;
+    public int discount;
     public int king_limit;
+    public int kind;
     public int comprehensive;
     public string skill;
 }

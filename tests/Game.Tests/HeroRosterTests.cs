@@ -88,25 +88,27 @@ public class HeroRosterTests
         {
             run.Click("HeroShowListPanel");
             HeroShowList list = GameRun.Get<HeroShowListPanel>().heroList;
-            Assert.Equal(5, list.Length());
+            Assert.Equal(6, list.Length());
             Assert.Equal(1003, list.getChild(0).GetComponent<HeroListHeadItem>().info.uid);
             Assert.False(run.Shows("风暴领主"));
             run.Click("newType/selectBtn2");
             run.Click("newType/Grid/selectListBtn1000");
-            Assert.Equal(1005, list.getChild(0).GetComponent<HeroListHeadItem>().info.uid);
+            Assert.Equal(1004, list.getChild(0).GetComponent<HeroListHeadItem>().info.uid);
             run.Click("qualityType/selectBtn2");
             run.Click("qualityType/Grid/selectListBtn102");
-            Assert.Equal(2, list.Length());
+            Assert.Equal(3, list.Length());
             run.Click("majorType/selectBtn2");
             run.Click("majorType/Grid/selectListBtn11");
-            Assert.Equal(1, list.Length());
+            Assert.Equal(2, list.Length());
             run.Click("kindType/selectBtn2");
             run.Click("kindType/Grid/selectListBtn10002");
             Assert.Equal(0, list.Length());
             run.Click("kindType/selectBtn2");
             run.Click("kindType/Grid/selectListBtn10001");
+            run.Click("newType/selectBtn2");
+            run.Click("newType/Grid/selectListBtn1001");
             run.Click("heroItem(Clone)");
-            Assert.True(run.Shows("cardPanel/nameTxt: [ff8c26]光明骑士[-]"));
+            Assert.True(run.Shows("cardPanel/nameTxt: [ff8c26]雷霆战神[-]"));
             Assert.True(run.Shows("skill101/skillTxt: [f5d174]圣光斩 Lv.1[-]"));
         }
     }
