@@ -109,17 +109,15 @@ public class HeroFoodItem : BaseMonoBehaviour
             max = itemCount;
             isGuide=true;
         }
-        if (this.now + add <= this.max)
-        {
-            this.expPanel.showHeroExp(System.Convert.ToInt64(this._item.baseInfo.effect_base) * add);
-        }
-        else
+        // The running amount is clamped to max, so the last step may be partial; the experience
+        // preview counts that step too.
+        if (this.now + add > this.max)
         {
             this.CancelInvoke();
+            add = this.max - this.now;
         }
-        // The running amount is clamped to max, so the last step may be partial; the experience
-        // preview above is skipped for that step.
-        this.now = (this.now + add) > this.max ? this.max : (this.now + add);
+        this.expPanel.showHeroExp(System.Convert.ToInt64(this._item.baseInfo.effect_base) * add);
+        this.now += add;
         this.hasTxt.text = "拥有：" + (this.max - this.now) + "个";
     }
 

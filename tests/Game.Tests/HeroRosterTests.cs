@@ -82,6 +82,19 @@ public class HeroRosterTests
     }
 
     [Fact]
+    public void FoodPreviewCountsTheLastPartialStep()
+    {
+        using (GameRun run = Enter())
+        {
+            run.Click("HerosPanel");
+            Assert.True(EngineHost.Press("food2"));
+            EngineHost.Run(1);
+            Assert.True(run.Shows("food2/hasTxt: 拥有：0个"));
+            Assert.True(run.Shows("expPanel/expTxt: 经验：7700/5000"));
+        }
+    }
+
+    [Fact]
     public void CatalogueFiltersAndSortsAndOpensTheCard()
     {
         using (GameRun run = Enter())
