@@ -17,4 +17,9 @@ public class HerosPanel : BaseMonoBehaviour
     {
         panel1.gameObject.SetActive(true);
     }
+
+    void OnDisable()
+    {
+        panel1.gameObject.SetActive(false);
+    }
 }

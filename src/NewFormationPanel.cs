@@ -34,6 +34,7 @@ public class NewFormationPanel : BaseMonoBehaviour
     void OnDisable()
     {
         Socket.removeCallBack(CMD.RoleHero_sell, onSell);
+        expPanel.gameObject.SetActive(false);
     }
 
     /// <summary>

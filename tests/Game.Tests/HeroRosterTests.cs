@@ -40,6 +40,9 @@ public class HeroRosterTests
             Assert.True(run.Shows("slot3/heroNameTxt: [00e4ff]森林射手[-]"));
             Assert.False(run.Shows("heroList/grid/heroItem(Clone)"));
             Assert.True(run.Shows("expPanel/nameTxt: [00e4ff]森林射手[-]"));
+            run.Click("herosPanel/closeBtn");
+            Assert.False(run.Shows("slot1"));
+            Assert.False(run.Shows("expPanel"));
         }
     }
 
