@@ -304,4 +304,228 @@ public class ActivityData : BaseData
             vipCardList[card.id] = card;
         }
     }
+
+    // Lucky-draw event
+
+    /// <summary>
+    /// A wish on the wish wall: its theme (1 health, 2 study, 3 love), text and who wrote it.
+    /// </summary>
+    public class LuckCardWishInfo
+    {
+        public int type;
+        public string text;
+        public string role_name;
+        public int quality;
+    }
+
+    /// <summary>
+    /// The draw of today: the pay item of the next draw (0 when the day's draws are used up), its
+    /// least reward, the participants, the wish wall and the log lines.
+    /// </summary>
+    public class LuckCardInfo
+    {
+        public int pay_id;
+        public string res;
+        public string res_extra;
+        public int count;
+        public List<LuckCardWishInfo> wishList;
+        public List<string> logsList;
+    }
+
+    public LuckCardInfo luckCard;
+
+    /// <summary>
+    /// Takes the LuckCard_getinfo reply: {pay_id, res, res_extra, count, wish: [{type, text,
+    /// role_name, quality}], logs: [text]}.
+    /// </summary>
+    public void initLuckCard(JsonData data)
+    {
+        luckCard = json2info<LuckCardInfo>(data);
+        luckCard.wishList = json2info<List<LuckCardWishInfo>>(data["wish"]);
+        luckCard.logsList = json2info<List<string>>(data["logs"]);
+    }
+
+    // Witch challenge
+
+    /// <summary>
+    /// The witch event: its kind (1 gold … 5 festival), today's tries, the buys of each level
+    /// ("1" tries, "2"/"3" books), the characters held and their texts by slot "1".."4", the
+    /// exchange's need and reward, the rewards and witches of the three levels, the levels that
+    /// can be swept, and its times.
+    /// </summary>
+    public class ActMagicGirlInfo
+    {
+        public int type;
+        public int num;
+        public string exchange_req;
+        public string exchange_res;
+        public string res_1;
+        public string res_2;
+        public string res_3;
+        public string npc_1;
+        public string npc_2;
+        public string npc_3;
+        public int start_time;
+        public int end_time;
+        public int close_time;
+        public Hashtable buyList;
+        public Hashtable itemsList;
+        public Hashtable charsList;
+        public List<int> girlsList;
+    }
+
+    public ActMagicGirlInfo actMagicGirl;
+
+    /// <summary>
+    /// Takes the ActMagicalGirl_getinfo reply: the fields above, with buy, items and chars as
+    /// objects by slot and girls as the list of sweepable levels.
+    /// </summary>
+    public void initActMagicGirl(JsonData data)
+    {
+        actMagicGirl = json2info<ActMagicGirlInfo>(data);
+        actMagicGirl.buyList = new Hashtable(json2info<Dictionary<string, int>>(data["buy"]));
+        actMagicGirl.itemsList = new Hashtable(json2info<Dictionary<string, int>>(data["items"]));
+        actMagicGirl.charsList = new Hashtable(json2info<Dictionary<string, string>>(data["chars"]));
+        actMagicGirl.girlsList = json2info<List<int>>(data["girls"]);
+    }
+
+    // Meal event
+
+    /// <summary>
+    /// Today's minutes online and the rows already claimed.
+    /// </summary>
+    public class MealInfo
+    {
+        public int online;
+        public List<int> getList;
+    }
+
+    public MealInfo mealInfo;
+
+    /// <summary>
+    /// Takes the ActMeal_getinfo reply: {online, get: [id]}.
+    /// </summary>
+    public void initMeal(JsonData data)
+    {
+        mealInfo = new MealInfo();
+        mealInfo.online = (int)data["online"];
+        mealInfo.getList = json2info<List<int>>(data["get"]);
+    }
+
+    public bool checkMealGet(int id)
+    {
+        return mealInfo.getList.Contains(id);
+    }
+
+    // Ranking activity
+
+    /// <summary>
+    /// One board of the ranking activity: its title, text and the player's rank (0 not ranked).
+    /// </summary>
+    public class RankInfo
+    {
+        public int id;
+        public string title;
+        public string desc;
+        public int rank;
+    }
+
+    /// <summary>
+    /// The chest of a rank range on a board.
+    /// </summary>
+    public class ActBoxInfo
+    {
+        public int id;
+        public int min;
+        public int max;
+        public string res;
+    }
+
+    /// <summary>
+    /// The activity's times and chests by board id.
+    /// </summary>
+    public class ActRankAct
+    {
+        public int start_time;
+        public int end_time;
+        public Dictionary<int, List<ActBoxInfo>> box;
+    }
+
+    public class ActRankInfo
+    {
+        public ActRankAct act;
+        public List<RankInfo> rankList;
+    }
+
+    public ActRankInfo actRank;
+
+    /// <summary>
+    /// Takes the ranking activity of the role's info: {act: {start_time, end_time, box: {board id:
+    /// [{id, min, max, res}]}}, list: [{id, title, desc, rank}]}.
+    /// </summary>
+    public void initActRank(JsonData data)
+    {
+        actRank = new ActRankInfo();
+        actRank.act = new ActRankAct();
+        actRank.act.start_time = (int)data["act"]["start_time"];
+        actRank.act.end_time = (int)data["act"]["end_time"];
+        actRank.act.box = new Dictionary<int, List<ActBoxInfo>>();
+        foreach (string key in data["act"]["box"].Keys)
+        {
+            actRank.act.box[System.Convert.ToInt32(key)] = json2info<List<ActBoxInfo>>(data["act"]["box"][key]);
+        }
+        actRank.rankList = json2info<List<RankInfo>>(data["list"]);
+    }
+
+    // Card collection
+
+    /// <summary>
+    /// A card event in the list: its end (0 once it has ended), whether it ends soon, and its badge.
+    /// </summary>
+    public class CardCollectListInfo
+    {
+        public int id;
+        public int end_time;
+        public int urgent;
+        public int tips;
+    }
+
+    /// <summary>
+    /// The chosen card event: today's daily gift taken (1), the check-in day (1-7), the days
+    /// claimed, and whether the card is done (1).
+    /// </summary>
+    public class CardCollectCardInfo
+    {
+        public int id;
+        public int daily;
+        public int day;
+        public List<int> dayList;
+        public int done;
+    }
+
+    public class CardCollectInfo
+    {
+        public List<CardCollectListInfo> mainList;
+        public CardCollectCardInfo cardInfo;
+    }
+
+    public CardCollectInfo cardCollect;
+
+    /// <summary>
+    /// Takes the ActCollectCard_getinfo reply: {list: [event], card: the first event's card}.
+    /// </summary>
+    public void initCardCollect(JsonData data)
+    {
+        cardCollect = new CardCollectInfo();
+        cardCollect.mainList = json2info<List<CardCollectListInfo>>(data["list"]);
+        initCardCollectCard(data["card"]);
+    }
+
+    /// <summary>
+    /// Takes a card of the _card, _gift and _dailyGift replies: {id, daily, day, dayList, done}.
+    /// </summary>
+    public void initCardCollectCard(JsonData data)
+    {
+        cardCollect.cardInfo = json2info<CardCollectCardInfo>(data);
+    }
 }

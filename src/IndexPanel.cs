@@ -49,6 +49,12 @@ public class IndexPanel : BaseMonoBehaviour
         LeaguePanel,
         LeagueMemberPanel,
         LeagueMessagePanel,
+        LuckCardPanel,
+        MagicGirlPanel,
+        MealPanel,
+        WonderfulRankPanel,
+        CardCollectPanel,
+        MysteryPanel,
         HerosPanel,
         HeroShowListPanel,
         HeroSkillSuccessPanel,
@@ -237,6 +243,24 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.LeagueMessagePanel:
                 main.showLeagueMessagePanel();
+                break;
+            case Menu.LuckCardPanel:
+                main.showLuckCardPanel();
+                break;
+            case Menu.MagicGirlPanel:
+                main.showMagicGirlPanel();
+                break;
+            case Menu.MealPanel:
+                main.showMealPanel();
+                break;
+            case Menu.WonderfulRankPanel:
+                main.showWonderfulRankPanel();
+                break;
+            case Menu.CardCollectPanel:
+                main.showCardCollectPanel();
+                break;
+            case Menu.MysteryPanel:
+                main.showMysteryPanel();
                 break;
             case Menu.HerosPanel:
                 main.showHerosPanel();

@@ -25,6 +25,9 @@ public class RechargePanel : BaseMonoBehaviour
         cardItem.transform.Find("remainTxt").gameObject.SetActive(false);
         foreach (pay_info info in sorted(Cache.PayInfo))
         {
+            // The cards are the paid items that grant a VIP level; the others are paid elsewhere.
+            if (!Cache.VipList.ContainsKey(info.id))
+                continue;
             GameObject go = NGUITools.AddChild(cardGrid.gameObject, cardItem);
             go.name = "card" + info.id;
             go.SetActive(true);

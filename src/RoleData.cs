@@ -12,7 +12,7 @@ public class RoleData : BaseData
     public int vip;
     public int gold;
     public int ticket;
-    public int coin;
+    public long coin;
     public string mod;
     public string channel;
     public int league_id;
@@ -74,6 +74,12 @@ public class RoleData : BaseData
     public int league_auto;
     public int league_point;
     public int league_medal;
+    //名字颜色的品质
+    public int quality;
+    //魔女活动类型, 0 为没有
+    public int mgirl_type;
+    //用餐活动提示
+    public int act_meal;
 
     public void init()
     {

@@ -33,6 +33,7 @@ public class UILabel : UIWidget
     string mText = "";
     public int fontSize = 20;
     public int maxWidth;
+    public bool supportEncoding = true;
     public string text { get => mText; set => mText = value ?? ""; }
 }
 

@@ -245,7 +245,7 @@ public class EventsTests
             run.Enter();
             Assert.True(run.Until(() => Data.mall.Init));
             run.Click("RechargePanel");
-            Assert.True(run.Shows("limitTxt: 今日已购满"));
+            Assert.True(run.Shows("limitTxt: 今日已购满"), EngineHost.Look());
             Assert.True(run.Shows("limitTxt: 限购4次"));
             Assert.True(run.Shows("limitTxt: 限购1次"));
             run.Click("depositList/grid/itemObject(Clone)/useBtn");
