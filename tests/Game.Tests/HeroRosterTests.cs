@@ -34,11 +34,11 @@ public class HeroRosterTests
             Assert.True(run.Shows("slot9/heroNameTxt: 尚未开启"));
             Assert.True(EngineHost.Drag("hero9", "slot6/con"));
             Assert.True(run.Shows("heroList/grid/heroItem(Clone)/nameTxt: [00e4ff]森林射手[-]"));
-            Assert.True(EngineHost.Drag("heroItem(Clone)", "slot3/con"));
-            Assert.True(run.Until(() => Data.hero.getHeroInfo(9).pos == 3));
-            Assert.True(run.Sent("socket RoleTeam.sethero {\"pos\":3,\"pid\":9}"));
-            Assert.True(run.Shows("slot3/heroNameTxt: [00e4ff]森林射手[-]"));
-            Assert.False(run.Shows("heroList/grid/heroItem(Clone)"));
+            Assert.True(EngineHost.Drag("heroItem(Clone)", "slot1/con"));
+            Assert.True(run.Until(() => Data.hero.getHeroInfo(9).pos == 1));
+            Assert.True(run.Sent("socket RoleTeam.sethero {\"pos\":1,\"pid\":9}"));
+            Assert.True(run.Shows("slot1/heroNameTxt: [00e4ff]森林射手[-]"));
+            Assert.True(run.Shows("heroList/grid/heroItem(Clone)/nameTxt: [ff8c26]光明骑士[-]"));
             Assert.True(run.Shows("expPanel/nameTxt: [00e4ff]森林射手[-]"));
             run.Click("herosPanel/closeBtn");
             Assert.False(run.Shows("slot1"));
