@@ -174,4 +174,8 @@ public class CMD
     public const string League_leavewar = "League.leavewar";
     public const string League_updateTop = "League.updateTop";
     public const string League_buylife = "League.buylife";
+    public const string RoleTeam_sethero = "RoleTeam.sethero";
+    public const string RoleHero_getSellRes = "RoleHero.getSellRes";
+    public const string RoleHero_sell = "RoleHero.sell";
+    public const string RoleHero_addexp = "RoleHero.addexp";
 }

@@ -55,7 +55,12 @@ public class IndexPanel : BaseMonoBehaviour
         WonderfulRankPanel,
         CardCollectPanel,
         MysteryPanel,
-        LeagueWarPanel
+        LeagueWarPanel,
+        HerosPanel,
+        HeroShowListPanel,
+        HeroSkillSuccessPanel,
+        HeroExpWelfarePanel,
+        HeroAwakeList
     }
 
     public UILabel nameTxt;
@@ -260,6 +265,21 @@ public class IndexPanel : BaseMonoBehaviour
                 break;
             case Menu.LeagueWarPanel:
                 main.showLeagueWar();
+                break;
+            case Menu.HerosPanel:
+                main.showHerosPanel();
+                break;
+            case Menu.HeroShowListPanel:
+                main.showHeroShowListPanel();
+                break;
+            case Menu.HeroSkillSuccessPanel:
+                main.showHeroSkillSuccessPanel();
+                break;
+            case Menu.HeroExpWelfarePanel:
+                main.showHeroExpWelfarePanel();
+                break;
+            case Menu.HeroAwakeList:
+                main.showHeroAwakeList();
                 break;
         }
     }

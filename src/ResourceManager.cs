@@ -133,4 +133,12 @@ public class ResourceManager : UnitySingleton<ResourceManager>
     {
         return Resources.Load<Texture>("LeagueBg/" + name);
     }
+
+    /// <summary>
+    /// A skill's icon from the skills atlas: the sprite is named after the icon.
+    /// </summary>
+    public void showSkillIcon(UISprite icon, string id, bool full)
+    {
+        icon.spriteName = id;
+    }
 }

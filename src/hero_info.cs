@@ -15,4 +15,7 @@ public class hero_info
     public string weapon;
     public int discount;
     public int king_limit;
+    public int kind;
+    public int comprehensive;
+    public string skill;
 }
