@@ -47,7 +47,7 @@ public class AdventureTests
             Assert.True(run.Shows("当前区域已经是最开始的区域了"));
             run.Click("worldItem1");
             Assert.True(run.UntilShows("adventrue/titleTxt: 精灵湖畔 Lv.5"));
-            Assert.True(run.Sent("socket RoleExplore.start {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleExplore.start {\"id\":2}")));
             Assert.Equal(2, Data.adventure.id);
             Assert.False(Main.worldPanel.gameObject.activeSelf);
             Assert.True(run.Shows("indexPanel/nameTxt: 勇者"));
@@ -100,7 +100,7 @@ public class AdventureTests
             run.Click("chestPanel/bigChest");
             Assert.False(Main.chestPanel.arrow.activeSelf);
             Assert.True(run.UntilShows("chestPanel/talkTxt: 宝箱打开了，里面是闪闪发光的彩钻！", 1));
-            Assert.True(run.Sent("socket RoleExplore.event {\"index\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleExplore.event {\"index\":0}")));
             Assert.False(run.Shows("chestPanel/descTxt"));
             Assert.True(Main.chestPanel.bigChest.isPlaying);
             Assert.True(run.Until(() => !Main.chestPanel.gameObject.activeSelf, 1.5f));

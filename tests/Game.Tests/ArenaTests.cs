@@ -35,7 +35,7 @@ public class ArenaTests
             Assert.True(run.Shows("scoreTxt: 积分：1200"));
             run.Click("player2/fightBtn");
             Assert.True(run.UntilShows("您挑战的目标名次已变"));
-            Assert.True(run.Sent("socket Arena.fight {\"id\":\"20002\",\"rank\":8}"));
+            Assert.True(run.Until(() => run.Sent("socket Arena.fight {\"id\":\"20002\",\"rank\":8}")));
             Assert.True(run.Shows("countTxt: 剩余挑战次数：0/5"));
             Assert.True(run.Shows("prizeTxt: 本次挑战需要：[ff8c26]彩钻[-]x10"));
             Assert.True(run.Shows("selfPlayer/rankTxt: 第13名"));
@@ -64,7 +64,7 @@ public class ArenaTests
             Assert.True(run.Shows("awardPanel/resTxt: [ff8c26]彩钻[-]x20 [01e402]金币[-]x1000"));
             run.Click("awardPanel/okBtn");
             Assert.True(run.Until(() => !Main.arena2Panel.awardPanel.okBtn.isEnabled));
-            Assert.True(run.Sent("socket Arena.reward"));
+            Assert.True(run.Until(() => run.Sent("socket Arena.reward")));
             Assert.Equal(1, Data.arena.rewardInfo.done);
             run.Click("awardPanel/closeBtn");
             run.Click("scoreBtn");
@@ -133,7 +133,7 @@ public class ArenaTests
             Assert.True(run.Shows("cardPanel/deadTxt: 1"));
             run.Click("cardPanel/okBtn");
             Assert.True(run.UntilShows("arenaPanel/cardTxt: 卡片：0"));
-            Assert.True(run.Sent("socket Ladder.card {\"id\":\"20002\",\"evid\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket Ladder.card {\"id\":\"20002\",\"evid\":0}")));
             run.Click("20001/useBtn");
             Assert.True(run.Shows("您已经没有更多卡片"));
             Assert.False(Main.arenaPanel.cardPanel.gameObject.activeSelf);
@@ -201,7 +201,7 @@ public class ArenaTests
             Assert.True(run.Shows("cardPanel/heroNameTxt: [d200ff]月影[-]"));
             run.Click("cardPanel/okBtn");
             Assert.True(run.Until(() => EngineHost.Find("event7") == null));
-            Assert.True(run.Sent("socket Ladder.card {\"id\":\"20002\",\"evid\":7}"));
+            Assert.True(run.Until(() => run.Sent("socket Ladder.card {\"id\":\"20002\",\"evid\":7}")));
             Assert.NotNull(EngineHost.Find("event8"));
         }
     }

@@ -33,7 +33,7 @@ public class ChatTests
             run.Type("inputTxt", "大家好");
             run.Click("sendBtn");
             Assert.True(run.UntilShows("list1/grid/leftObject(Clone)/msgTxt: [383838]大家好"));
-            Assert.True(run.Sent("socket Chat.send {\"type\":1,\"msg\":\"大家好\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Chat.send {\"type\":1,\"msg\":\"大家好\"}")));
             for (int i = 0; i < 20; i++)
             {
                 run.Type("inputTxt", "第" + i + "句");
@@ -79,13 +79,13 @@ public class ChatTests
             Assert.True(run.Shows("redNumTxt: 红包分享(1)"));
             run.Click("redPacket");
             Assert.True(run.Until(() => !Chat.redPacket.activeSelf));
-            Assert.True(run.Sent("socket Chat.recvredpacket {\"type\":2,\"id\":\"rp1\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Chat.recvredpacket {\"type\":2,\"id\":\"rp1\"}")));
             Assert.True(run.UntilShows("goldTxt: 588"));
             run.Click("sendRedBtn");
             Assert.True(run.Shows("本首充红包由系统赠送,只能分享到国家频道或者骑士团频道"));
             run.Click("okBtn");
             Assert.True(run.UntilShows("list2/grid/leftObject(Clone)/msgTxt: [383838]勇者分享了一个首充红包，快来抢吧！"));
-            Assert.True(run.Sent("socket Chat.sendredpacket {\"type\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket Chat.sendredpacket {\"type\":2}")));
             // A system line has no player behind it: its menu offers nothing.
             run.Click("list2/grid/leftObject(Clone)");
             Assert.True(run.Shows("btn1 (disabled)"));
@@ -114,7 +114,7 @@ public class ChatTests
             run.Click("list4/grid/leftObject(Clone)");
             run.Click("btn3");
             Assert.True(run.UntilShows("添加成功！"));
-            Assert.True(run.Sent("socket Friend.addFriend {\"uid\":\"10003\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Friend.addFriend {\"uid\":\"10003\"}")));
             run.Click("list4/grid/leftObject(Clone)");
             run.Click("btn4");
             Assert.True(run.UntilShows("他已经在你的黑名单里了！"));
@@ -128,7 +128,7 @@ public class ChatTests
             run.Type("inputTxt", "你好");
             run.Click("sendBtn");
             Assert.True(run.UntilShows("list3/grid/leftObject(Clone)/nameTxt: 你对 [ff8c26][蜀]小红[-]说："));
-            Assert.True(run.Sent("socket Chat.send {\"type\":3,\"msg\":\"你好\",\"uid\":\"10003\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Chat.send {\"type\":3,\"msg\":\"你好\",\"uid\":\"10003\"}")));
         }
     }
 

@@ -34,7 +34,7 @@ public class DailyTests
             Assert.True(run.Shows("needTxt: 60活跃奖励:"));
             run.Click("box2");
             Assert.True(run.Until(() => BaseMonoBehaviour.main.dailyPanel.box2.isOpen));
-            Assert.True(run.Sent("socket ActActive.box {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket ActActive.box {\"id\":2}")));
             Assert.False(run.Sent("socket ActActive.box {\"id\":3}"));
             run.Click("activeItem1/goBtn");
             Assert.True(BaseMonoBehaviour.main.signInPanel.gameObject.activeSelf);
@@ -57,7 +57,7 @@ public class DailyTests
             run.Click("signBtn");
             Assert.True(run.Shows("signBtn (disabled)"));
             Assert.True(run.Until(() => Day(8).gou.activeSelf));
-            Assert.True(run.Sent("socket Sign.start {\"point\":\"0\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Sign.start {\"point\":\"0\"}")));
             Assert.Equal(1, Data.role.signin);
             Assert.True(run.Shows("panel/item/numTxt: x1000"));
             run.Click("panel/okBtn");
@@ -80,7 +80,7 @@ public class DailyTests
             Assert.True(run.Shows("您确定要花费20彩钻(优先消耗钻石)补打卡吗?"));
             run.Click("okButton");
             Assert.True(run.Until(() => Day(3).gou.activeSelf));
-            Assert.True(run.Sent("socket Sign.start {\"point\":3}"));
+            Assert.True(run.Until(() => run.Sent("socket Sign.start {\"point\":3}")));
             Assert.False(Day(3).bu.activeSelf);
             Assert.Equal(0, Data.role.signin);
             Assert.True(detail.item4.gameObject.activeSelf);

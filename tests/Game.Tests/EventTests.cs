@@ -64,7 +64,7 @@ public class EventTests
             run.Type("wishTxt", "愿天下有情人终成眷属");
             run.Click("writeBtn");
             Assert.True(run.UntilShows("wishItem1/contentTxt: 愿天下有情人终成眷属"));
-            Assert.True(run.Sent("socket LuckCard.wish {\"type\":3,\"text\":\"愿天下有情人终成眷属\"}"));
+            Assert.True(run.Until(() => run.Sent("socket LuckCard.wish {\"type\":3,\"text\":\"愿天下有情人终成眷属\"}")));
             Assert.True(run.Shows("wishItem6/contentTxt: 学业进步"));
             Assert.True(run.Until(() => !Main.luckCardCardPanel.gameObject.activeSelf));
         }
@@ -86,7 +86,7 @@ public class EventTests
             EngineHost.Run(0.5f);
             run.Click("onceBtn");
             Assert.True(run.Until(() => Main.luckCardExpAwardPanel.gameObject.activeSelf));
-            Assert.True(run.Sent("socket LuckCard.search {\"type\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket LuckCard.search {\"type\":1}")));
             Assert.True(run.UntilShows("ItemBox2"));
             Assert.True(run.Shows("ticketNumTxt: 幸运券:1"));
             run.Click("tenBtn");
@@ -112,15 +112,15 @@ public class EventTests
             Assert.True(Main.magicGirlPanel.magicGirlItem2.challengeBtn1.activeSelf);
             run.Click("magicGirlItem1/pillageBtn1");
             Assert.True(run.UntilShows("magicGirlAwardPanel/wordTxt: 获得字: 【法】x1"));
-            Assert.True(run.Sent("socket ActMagicalGirl.pillage {\"level\":1,\"batch\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket ActMagicalGirl.pillage {\"level\":1,\"batch\":0}")));
             Assert.Equal(3, Main.magicGirlAwardPanel.grid.transform.childCount);
             run.Click("magicGirlAwardPanel/okBtn");
             run.Click("magicGirlItem1/pillageBtn2");
             Assert.True(run.Shows("需要[FF3BFF]200[-]彩钻(只消耗彩钻)购买[00FF00]8[-]魔女次数才能继续, 是否补足?"));
             run.Click("okButton");
             Assert.True(run.UntilShows("扫荡10次奖励"));
-            Assert.True(run.Sent("socket ActMagicalGirl.buy {\"level\":1,\"num\":8,\"from\":\"3:1\"}"));
-            Assert.True(run.Sent("socket ActMagicalGirl.pillage {\"level\":1,\"batch\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket ActMagicalGirl.buy {\"level\":1,\"num\":8,\"from\":\"3:1\"}")));
+            Assert.True(run.Until(() => run.Sent("socket ActMagicalGirl.pillage {\"level\":1,\"batch\":1}")));
             run.Click("magicGirlAwardPanel/okBtn");
             run.Click("addNumBtn2");
             Assert.True(run.Shows("magicGirlBuyPanel/priceTxt: 20"));
@@ -147,7 +147,7 @@ public class EventTests
             Assert.True(run.Shows("金币[-]\\n通用货币。"));
             run.Click("meal5/getBtn");
             Assert.True(run.UntilShows("meal6/timeTxt: 在线30/60分钟"));
-            Assert.True(run.Sent("socket ActMeal.reward {\"id\":5}"));
+            Assert.True(run.Until(() => run.Sent("socket ActMeal.reward {\"id\":5}")));
             Assert.True(run.Shows("meal6/getBtn (disabled)"));
             Assert.False(run.Shows("meal5/"));
         }
@@ -204,7 +204,7 @@ public class EventTests
             Assert.False(Main.cardCollectPanel.setAvatarBtn.activeSelf);
             run.Click("cancelAvatarBtn");
             Assert.True(run.UntilShows("setAvatarBtn"));
-            Assert.True(run.Sent("socket ActCollectCard.avatar {\"cardid\":\"\"}"));
+            Assert.True(run.Until(() => run.Sent("socket ActCollectCard.avatar {\"cardid\":\"\"}")));
             run.Click("returnBtn");
             Assert.False(Main.cardCollectPanel.gameObject.activeSelf);
         }
@@ -227,7 +227,7 @@ public class EventTests
             Assert.True(run.UntilShows("204/titleTxt: 第3天奖励"));
             run.Click("101/getBtn");
             Assert.True(run.UntilShows("201/titleTxt: 每日登录奖励"));
-            Assert.True(run.Sent("socket ActCollectCard.dailyGift {\"id\":51001}"));
+            Assert.True(run.Until(() => run.Sent("socket ActCollectCard.dailyGift {\"id\":51001}")));
             run.Click("104/getBtn");
             Assert.True(run.Until(() => run.Sent("socket ActCollectCard.gift {\"id\":51001,\"day\":0}")));
         }

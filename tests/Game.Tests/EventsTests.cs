@@ -89,7 +89,7 @@ public class EventsTests
             ActFourItem first = Main.actFourPanel.scrollView.getChild(0).GetComponent<ActFourItem>();
             run.Click("itemObject(Clone)/getBtn");
             Assert.True(run.Until(() => first.getTxt.activeSelf && !first.getBtn.activeSelf));
-            Assert.True(run.Sent("socket ActPayMore.reward {\"id\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket ActPayMore.reward {\"id\":1}")));
             run.Click("actFourPanel/closeBtn");
             run.Click("ActHeroBank");
             Assert.True(run.UntilShows("titleTxt: 01月01日 可领取(单充198元或以上可领取)"));
@@ -115,7 +115,7 @@ public class EventsTests
             Assert.True(run.Shows("本次兑换需要50[-]彩钻(只消耗彩钻)"));
             run.Click("okButton");
             Assert.True(run.UntilShows("countTxt: [00FF00]限购: 1/3"));
-            Assert.True(run.Sent("socket ActMall.exchange {\"id\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket ActMall.exchange {\"id\":1}")));
         }
     }
 
@@ -134,7 +134,7 @@ public class EventsTests
             run.Click("tabBtn1");
             run.Click("actGoldheroPanel/getBtn");
             Assert.True(run.Until(() => Main.actGoldheroPanel.getTxt.activeSelf));
-            Assert.True(run.Sent("socket ActGoldenHero.reward {\"index\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket ActGoldenHero.reward {\"index\":1}")));
             Assert.False(run.Shows("itemnameTxt3: "));
         }
     }
@@ -266,7 +266,7 @@ public class EventsTests
             Assert.False(run.Shows("card3/remainTxt"));
             run.Click("card1/buyBtn");
             Assert.True(run.Until(() => EngineHost.Find("card1/receivedTxt") != null));
-            Assert.True(run.Sent("socket Vip.dailyGift {\"id\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket Vip.dailyGift {\"id\":1}")));
             Assert.False(run.Shows("card1/buyBtn"));
         }
     }

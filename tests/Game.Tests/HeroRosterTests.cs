@@ -36,7 +36,7 @@ public class HeroRosterTests
             Assert.True(run.Shows("heroList/grid/heroItem(Clone)/nameTxt: [00e4ff]森林射手[-]"));
             Assert.True(EngineHost.Drag("heroItem(Clone)", "slot1/con"));
             Assert.True(run.Until(() => Data.hero.getHeroInfo(9).pos == 1));
-            Assert.True(run.Sent("socket RoleTeam.sethero {\"pos\":1,\"pid\":9}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleTeam.sethero {\"pos\":1,\"pid\":9}")));
             Assert.True(run.Shows("slot1/heroNameTxt: [00e4ff]森林射手[-]"));
             Assert.True(run.Shows("heroList/grid/heroItem(Clone)/nameTxt: [ff8c26]光明骑士[-]"));
             Assert.True(run.Shows("expPanel/nameTxt: [00e4ff]森林射手[-]"));
@@ -56,7 +56,7 @@ public class HeroRosterTests
             Assert.True(run.UntilShows("firePanel/getTxt: [00e4ff]森林射手卡[-] X 1      [01e402]金币[-]X5000\\n\\n[01e402]面包[-] X 3"));
             Assert.True(run.Shows("firePanel/title: 是否确定要解雇[00e4ff]森林射手[-]"));
             run.Click("firePanel/okBtn");
-            Assert.True(run.Sent("socket RoleHero.sell {\"pid\":9,\"master\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleHero.sell {\"pid\":9,\"master\":0}")));
             Assert.True(run.Shows("bagNumTxt: 8"));
             Assert.True(run.Until(() => Data.hero.getHeroInfo(9) == null));
             Assert.False(run.Shows("heroList/grid/hero"));
@@ -76,7 +76,7 @@ public class HeroRosterTests
             Assert.True(run.Shows("expPanel/expTxt: 经验：1700/5000"));
             Assert.True(EngineHost.Release("food1"));
             Assert.True(run.Until(() => Data.bag.getItemCount("food_1") == 0));
-            Assert.True(run.Sent("socket RoleHero.addexp {\"pid\":7,\"sysid\":\"food_1\",\"num\":5}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleHero.addexp {\"pid\":7,\"sysid\":\"food_1\",\"num\":5}")));
             Assert.True(run.Shows("expPanel/expTxt: 经验：1700/5000"));
             Assert.True(EngineHost.Press("food1"));
             EngineHost.Frame();

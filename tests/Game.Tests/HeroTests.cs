@@ -36,7 +36,7 @@ public class HeroTests
             Assert.True(run.Shows("宝具之魂与宝具宝石：秘境第3层掉落"));
             run.Click("awakeBtn");
             Assert.True(run.UntilShows("treasureSp/nameTxt: [ff8c26]圣光之剑[-]+2"));
-            Assert.True(run.Sent("socket Gem.wake {\"pid\":7}"));
+            Assert.True(run.Until(() => run.Sent("socket Gem.wake {\"pid\":7}")));
             Assert.True(run.Shows("aItemBox2/countTxt: [ff0000]2/5[-]"));
             run.Click("upBtn");
             Assert.True(run.UntilShows("treasureSp/levelTxt: Lv.1"));
@@ -125,7 +125,7 @@ public class HeroTests
             Assert.True(run.Shows("是否将[ff8c26]光明骑士卡[-]镶嵌到此处？"));
             run.Click("Dialog/okBtn");
             Assert.True(run.Until(() => entry.done.activeSelf));
-            Assert.True(run.Sent("socket Collect.set {\"type\":1,\"id\":1,\"pos\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket Collect.set {\"type\":1,\"id\":1,\"pos\":2}")));
             run.Click("heroGrid/card1");
             Assert.True(run.Shows("是否将[d200ff]圣骑士卡[-]卸载？"));
             run.Click("Dialog/okBtn");
@@ -146,7 +146,7 @@ public class HeroTests
             Assert.False(run.Shows("quickPanel/btn7"));
             run.Click("quickPanel/btn1");
             Assert.True(run.UntilShows("countTxt2: 需B级卡[ff0000]2/5[-]"));
-            Assert.True(run.Sent("socket RoleMerge.hero {\"data\":\"c1,c2,c3,c5,c6\"}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleMerge.hero {\"data\":\"c1,c2,c3,c5,c6\"}")));
             Assert.True(run.Shows("countTxt1: 需C级卡[ff0000]0/5[-]"));
             run.Click("quickPanel/btn1");
             Assert.True(run.Shows("此种勇者卡数量不足"));

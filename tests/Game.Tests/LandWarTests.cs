@@ -32,7 +32,7 @@ public class LandWarTests
             Assert.False(run.Shows("mineralList6/"));
             run.Click("mineralList7");
             Assert.True(run.UntilShows("(战斗胜利)"));
-            Assert.True(run.Sent("socket UnionWar.fire {\"pos\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.fire {\"pos\":1}")));
             Assert.True(run.UntilShows("mineralList7/hurtTxt: [ff0000]勇者攻击-80[-]"));
             Assert.True(run.UntilShows("mineralList7/cdTxt: [ff0000]5[-]"));
             Assert.True(run.Shows("mineralList7/ownerTxt: ☆LX☆勇者"));
@@ -83,7 +83,7 @@ public class LandWarTests
             Assert.True(run.Shows("当前状态：诅咒卡[ffffff]x3[-]"));
             run.Click("itemObject(Clone)/useBtn");
             Assert.True(run.UntilShows("丰收卡使用成功"));
-            Assert.True(run.Sent("socket UnionWar.usecard {\"id\":\"u3\"}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.usecard {\"id\":\"u3\"}")));
             Assert.Equal(1, LandWar.landInfo.card_used);
             EngineHost.Run(1.1f);
             Assert.False(run.Shows("useBtn"));
@@ -122,7 +122,7 @@ public class LandWarTests
             Assert.False(run.Shows("LandWarReplyPanel/tipTxt"));
             run.Click("replayBtn");
             Assert.True(run.UntilShows("丰收卡使用成功"));
-            Assert.True(run.Sent("socket UnionWar.usecard {\"id\":\"u3\"}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.usecard {\"id\":\"u3\"}")));
             run.Click("noticeItem2");
             Assert.True(run.ShowsCountdown("LandWarReplyPanel/flashTxt: 卡牌已使用[ff0000]{t}[-]后刷新", "10:00"));
             Assert.True(run.Shows("tipTxt: [FF0000]你没有可用的正面卡[-]"));
@@ -146,7 +146,7 @@ public class LandWarTests
             Assert.True(run.Shows("购买130个需要花费[00FF00]650[-]彩钻"));
             run.Click("LandWarBuyPanel/okBtn");
             Assert.True(run.UntilShows("digCount: 双倍采矿 [00ff00](130)[-]"));
-            Assert.True(run.Sent("socket UnionWar.buyspeed {\"num\":\"130\"}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.buyspeed {\"num\":\"130\"}")));
             Assert.False(run.Shows("LandWarBuyPanel"));
         }
     }
@@ -161,14 +161,14 @@ public class LandWarTests
             Assert.True(run.Shows("titleTxt: 选择宿敌"));
             Assert.True(run.Shows("countTxt: 3次"));
             Assert.True(run.Shows("stateTxt: 友军"));
-            Assert.True(run.Sent("socket UnionWar.select {\"type\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.select {\"type\":1}")));
             run.Click("landWarChoicePanel/okBtn");
             EngineHost.Run(0.5f);
             Assert.False(run.Sent("socket UnionWar.relation"));
             run.Click("toggle1");
             run.Click("landWarChoicePanel/okBtn");
             Assert.True(run.Until(() => !BaseMonoBehaviour.main.landWarChoicePanel.gameObject.activeSelf));
-            Assert.True(run.Sent("socket UnionWar.relation {\"pos\":1,\"unionid\":\"u3\"}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionWar.relation {\"pos\":1,\"unionid\":\"u3\"}")));
         }
     }
     [Fact]

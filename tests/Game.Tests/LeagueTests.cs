@@ -37,7 +37,7 @@ public class LeagueTests
             run.Click("cancelBtn");
             run.Click("leagueSelectPanel/autoBtn");
             Assert.True(run.UntilShows("success/descTxt: 欢迎加入蜀国"));
-            Assert.True(run.Sent("socket League.join {\"id\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket League.join {\"id\":0}")));
             Assert.False(run.Sent("socket League.join {\"id\":3}"));
             Assert.Equal(2, Data.role.league_id);
             Assert.True(run.Shows("success/item3/nameTxt: [00e4ff]幸运券[-]"));
@@ -62,7 +62,7 @@ public class LeagueTests
             run.Click("leagueSelectPanel/btn1");
             run.Click("okBtn");
             Assert.True(run.UntilShows("info/nameTxt: 魏国"));
-            Assert.True(run.Sent("socket League.join {\"id\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket League.join {\"id\":1}")));
             Assert.False(Main.leagueSelectPanel.success.gameObject.activeSelf);
         }
     }
@@ -104,7 +104,7 @@ public class LeagueTests
             run.Type("editPanel/shortTxt", "魏");
             run.Click("editPanel/saveBtn");
             Assert.True(run.Until(() => !Main.leaguePanel.info.editPanel.gameObject.activeSelf));
-            Assert.True(run.Sent("socket League.modify {\"title\":\"大魏\",\"short_name\":\"魏\",\"info\":\"北方强国，兵精粮足。\",\"type\":\"微信群\",\"contact\":\"123456789\"}"));
+            Assert.True(run.Until(() => run.Sent("socket League.modify {\"title\":\"大魏\",\"short_name\":\"魏\",\"info\":\"北方强国，兵精粮足。\",\"type\":\"微信群\",\"contact\":\"123456789\"}")));
         }
     }
 
@@ -165,7 +165,7 @@ public class LeagueTests
             Assert.True(run.Shows("setPanel/nameTxt2: 阿强"));
             run.Click("setPanel/saveBtn");
             Assert.True(run.Until(() => !Main.leaguePanel.info.honorPanel.setPanel.gameObject.activeSelf));
-            Assert.True(run.Sent("socket League.setManager {\"left\":\"小红\",\"right\":\"阿强\"}"));
+            Assert.True(run.Until(() => run.Sent("socket League.setManager {\"left\":\"小红\",\"right\":\"阿强\"}")));
         }
     }
 
@@ -267,7 +267,7 @@ public class LeagueTests
             Transform second = Main.leagueMemberPanel.list.grid.transform.GetChild(1);
             second.GetComponent<LeagueMemberScrollItem>().look.SendMessage("OnClick");
             Assert.True(run.UntilShows("playerInfoPanel/levelTxt: Lv.20"));
-            Assert.True(run.Sent("socket Role.info {\"uid\":\"10003\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Role.info {\"uid\":\"10003\"}")));
         }
     }
 

@@ -59,7 +59,7 @@ public class LeagueWarTests
             Assert.Equal(1, SentCount(run, "socket League.enterWar {\"id\":2}"));
             run.Click("battle/returnBtn");
             Assert.True(run.Until(() => !Main.leagueWarPanel.battle.gameObject.activeSelf));
-            Assert.True(run.Sent("socket League.leavewar {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket League.leavewar {\"id\":2}")));
             Assert.True(run.Until(() => SentCount(run, "socket League.getWarInfo") == 2));
         }
     }
@@ -99,7 +99,7 @@ public class LeagueWarTests
 
             run.Click("battle/atkBtn");
             Assert.True(run.UntilShows("国战积分+10"));
-            Assert.True(run.Sent("socket League.combatWar {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket League.combatWar {\"id\":2}")));
             Assert.True(run.Shows("restTxt: 国战次数：0"));
             Assert.True(run.Shows("winPanel/resTxt: 获得 [01e402]金币[-]x200 [d200ff]功勋[-]x10"));
             Assert.True(run.Shows("needTxt: 到下个军阶还需功勋1790"));
@@ -111,7 +111,7 @@ public class LeagueWarTests
 
             run.Click("battle/skillBtn");
             Assert.True(run.UntilShows("国战积分+30"));
-            Assert.True(run.Sent("socket League.superWar {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket League.superWar {\"id\":2}")));
             Assert.True(run.Shows("skillTxt: 0/5"));
 
             run.Click("battle/aliveBtn");

@@ -110,7 +110,7 @@ public class LoginTests
         using (GameRun run = new GameRun())
         {
             run.Enter();
-            Assert.True(run.Sent("http GET /Tool_Cache/config"));
+            Assert.True(run.Until(() => run.Sent("http GET /Tool_Cache/config")));
             Assert.Equal(12, UnitySingleton<DataManager>.Instance.role.level);
             hero_info hero = (hero_info)CacheData.Instance.HeroList[1001];
             Assert.Equal("圣骑士", hero.name);

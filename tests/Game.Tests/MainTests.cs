@@ -62,7 +62,7 @@ public class MainTests
             run.Type("nameTxt", "Anna");
             run.Click("saveBtn");
             Assert.True(run.UntilShows("修改成功, 将退回到登录界面"));
-            Assert.True(run.Sent("socket Role.rename {\"name\":\"Anna\"}"));
+            Assert.True(run.Until(() => run.Sent("socket Role.rename {\"name\":\"Anna\"}")));
             Assert.Equal("Anna", Role.role_name);
             run.Click("cancelBtn");
             run.Type("nameTxt", "Berta");
@@ -90,7 +90,7 @@ public class MainTests
             Assert.True(run.Shows("本次更改国家需要200彩钻(只消耗彩钻)"));
             run.Click("okButton");
             Assert.True(run.UntilShows("修改成功, 将退回到登录界面"));
-            Assert.True(run.Sent("socket League.change {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket League.change {\"id\":2}")));
             Assert.Equal(2, Role.league_id);
             run.Click("okBtn");
             Assert.True(run.Until(() => run.Scene == "Login"));

@@ -34,7 +34,7 @@ public class MergeTests
             run.Click("composeBtn");
             Assert.True(run.Shows("龙石数量不足，本次为无龙石打造"));
             Assert.True(run.Until(() => run.Shows("awardPanel/cpiTxt: 战力:1420")));
-            Assert.True(run.Sent("socket RoleMerge.compose {\"type\":1,\"level\":2,\"luckly\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleMerge.compose {\"type\":1,\"level\":2,\"luckly\":1}")));
             Assert.True(run.Shows("progressTxt: [ff0808]红色:60/100[-]"));
             Assert.True(BaseMonoBehaviour.main.mergePanel1.tipSign.gameObject.activeSelf);
             run.Click("awardPanel/closeBtn");
@@ -57,7 +57,7 @@ public class MergeTests
             Assert.True(run.Shows("stone1/costTxt: [d200ff]一阶龙石[-][00FF00]4/3[-]"));
             run.Click("stone1/exchangeBtn");
             Assert.True(run.UntilShows("stoneTxt: [00FF00]1/1"));
-            Assert.True(run.Sent("socket RoleMerge.composeexchange {\"id\":1}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleMerge.composeexchange {\"id\":1}")));
             Assert.True(run.Shows("stone1/costTxt: [d200ff]一阶龙石[-][FF0000]1/3[-]"));
         }
     }
@@ -82,7 +82,7 @@ public class MergeTests
             run.Click("gouBlueBox");
             run.Click("autoBtn");
             Assert.True(run.UntilShows("将分解: [ff8026]橙色装备[-]x1,[ff0808]红色装备[-]x1"));
-            Assert.True(run.Sent("socket RoleMerge.decompose {\"type\":0,\"value\":\"1,3\",\"op\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleMerge.decompose {\"type\":0,\"value\":\"1,3\",\"op\":0}")));
             Assert.True(run.Shows("获得: [01e402]精铁[-]x15,[00e4ff]皮革[-]x6,[d200ff]魔晶[-]x2"));
             run.Click("Dialog/cancelBtn");
             run.Click("decomposeBtn");
@@ -91,7 +91,7 @@ public class MergeTests
             run.Click("grid/e4");
             run.Click("decomposeBtn");
             Assert.True(run.UntilShows("将分解: "));
-            Assert.True(run.Sent("socket RoleMerge.decompose {\"type\":1,\"value\":\"e5,e4\",\"op\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleMerge.decompose {\"type\":1,\"value\":\"e5,e4\",\"op\":0}")));
             run.Click("Dialog/okBtn");
             Assert.True(run.Until(() => run.Sent("socket RoleMerge.decompose {\"type\":1,\"value\":\"e5,e4\",\"op\":1}")));
         }
@@ -115,7 +115,7 @@ public class MergeTests
             Assert.True(run.Shows("是否使用[01F0F3]1200[-]勇者之魂兑换[d200ff]圣骑士[-]？"));
             run.Click("Dialog/okBtn");
             Assert.True(run.UntilShows("hero1/statusTxt: [00ff00]已兑换[-]"));
-            Assert.True(run.Sent("socket RoleMerge.exchangeHero {\"uid\":1001}"));
+            Assert.True(run.Until(() => run.Sent("socket RoleMerge.exchangeHero {\"uid\":1001}")));
             Assert.True(run.Shows("soulTxt: 600"));
             run.Click("hero2/keepBtn");
             Assert.True(run.Until(() => System.Text.RegularExpressions.Regex.IsMatch(EngineHost.Look(), @"KeepScroll2/timeTxt: (04:00:00|03:59:\d\d)")));

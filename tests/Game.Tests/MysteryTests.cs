@@ -30,7 +30,7 @@ public class MysteryTests
             Assert.True(run.Shows("mysteryPanel/percentTxt: 进度：0%"));
             run.Click("diceBtn");
             Assert.True(run.UntilShows("diceBtn (disabled)"));
-            Assert.True(run.Sent("socket Rich.play {\"id\":0}"));
+            Assert.True(run.Until(() => run.Sent("socket Rich.play {\"id\":0}")));
             Assert.True(run.Until(() => Panel.digPanel.gameObject.activeSelf));
             Assert.True(run.Shows("mysteryPanel/percentTxt: 进度：18%"));
             Assert.False(run.Shows("diceBtn (disabled)"));
@@ -85,7 +85,7 @@ public class MysteryTests
             Assert.True(run.UntilShows("必须通关第3层，才能去下一层", 2));
             run.Click("floorItem1");
             Assert.True(run.Until(() => !Panel.selectPanel.gameObject.activeSelf));
-            Assert.True(run.Sent("socket Rich.enter {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket Rich.enter {\"id\":2}")));
         }
     }
 

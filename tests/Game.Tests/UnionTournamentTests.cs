@@ -62,7 +62,7 @@ public class UnionTournamentTests
             Assert.True(run.Shows("当前已选择  [00ff00]7/15[-]"));
             run.Click("okBtn");
             Assert.True(run.UntilShows("14:05已提交"));
-            Assert.True(run.Sent("socket UnionRace.save {\"uids\":\"10003,10004,10005,10001,10002,10008,10009,\"}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionRace.save {\"uids\":\"10003,10004,10005,10001,10002,10008,10009,\"}")));
             Assert.True(run.Shows("MemberBtn7/nameTxt: [01e402]夜枭[-]"));
             Assert.Null(EngineHost.Find("KnightDuelMemberPanel"));
             run.Click("onceBtn");
@@ -109,7 +109,7 @@ public class UnionTournamentTests
             Assert.False(Panel.good2Btn.activeSelf);
             run.Click("good1Btn");
             Assert.True(run.Until(() => Panel.good1Btn.GetComponent<UISprite>().isGray));
-            Assert.True(run.Sent("socket UnionRace.agree"));
+            Assert.True(run.Until(() => run.Sent("socket UnionRace.agree")));
             Assert.True(Panel.good2Btn.GetComponent<UISprite>().isGray);
             Assert.True(Panel.roundLight.activeSelf);
             run.Click("boxBtn");
@@ -121,7 +121,7 @@ public class UnionTournamentTests
             Assert.True(run.Shows("award3/getBtn3/getTxt: 已领取"));
             run.Click("getBtn2");
             Assert.True(run.UntilShows("award2/getBtn2/getTxt: 已领取"));
-            Assert.True(run.Sent("socket UnionRace.reward {\"id\":2}"));
+            Assert.True(run.Until(() => run.Sent("socket UnionRace.reward {\"id\":2}")));
             Assert.True(run.Shows("awardGivePanel/grid/item1/nameTxt"));
             Assert.Equal(600, UnitySingleton<DataManager>.Instance.role.gold);
         }
