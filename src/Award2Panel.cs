@@ -34,19 +34,8 @@ public class Award2Panel : BaseMonoBehaviour
         foreach (arena_rank_reward info in Cache.ArenaRankRewardList.Values)
         {
             if (info.arena_id == Data.arena.id && rank >= info.start_rank && rank <= info.end_rank)
-                resTxt.text = resText(info.res);
+                resTxt.text = ResInfo.str2text(info.res);
         }
         okBtn.isEnabled = Data.arena.getCanReward();
-    }
-
-    /// <summary>
-    /// A reward string "sysid:num;..." as the items' coloured names and counts.
-    /// </summary>
-    public static string resText(string res)
-    {
-        string text = "";
-        foreach (ItemInfo item in ResInfo.str2itemList(res))
-            text += ItemConstants.getColorNameByQuality(item) + "x" + item.num + " ";
-        return text.Trim();
     }
 }

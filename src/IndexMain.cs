@@ -390,8 +390,6 @@ public class IndexMain : BaseMonoBehaviour
     /// </summary>
     public void showActivityPanel(bool first)
     {
-        if (nowPanel != indexPanel.gameObject)
-            nowPanel.SetActive(false);
         showIndexPanel();
     }
 

@@ -12,12 +12,7 @@ public class LeagueWarWinPanel : BaseMonoBehaviour
     /// </summary>
     public void show(string res, bool autoHide)
     {
-        string text = "";
-        foreach (ItemInfo item in ResInfo.str2itemList(res ?? ""))
-        {
-            text += ItemConstants.getColorNameByQuality(item) + "x" + item.num + " ";
-        }
-        resTxt.text = "获得 " + text.Trim();
+        resTxt.text = "获得 " + ResInfo.str2text(res ?? "");
         gameObject.SetActive(true);
         CancelInvoke("hide");
         if (autoHide)

@@ -28,7 +28,7 @@ public class RankAwardShowPanel : BaseMonoBehaviour
             GameObject row = NGUITools.AddChild(grid.gameObject, itemTxt.gameObject);
             row.SetActive(true);
             row.GetComponent<UILabel>().text = (info.start_rank == info.end_rank ? "第" + info.start_rank + "名" : "第" + info.start_rank + "-" + info.end_rank + "名")
-                + "  " + Award2Panel.resText(info.res);
+                + "  " + ResInfo.str2text(info.res);
         }
         grid.Reposition();
     }

@@ -40,4 +40,15 @@ public class ResInfo
         }
         return list;
     }
+
+    /// <summary>
+    /// A reward string "sysid:num;..." as the items' coloured names and counts.
+    /// </summary>
+    public static string str2text(string str)
+    {
+        string text = "";
+        foreach (ItemInfo item in str2itemList(str))
+            text += ItemConstants.getColorNameByQuality(item) + "x" + item.num + " ";
+        return text.Trim();
+    }
 }
