@@ -198,21 +198,30 @@ public class StandInServer
             JsonData request = JsonMapper.ToObject(Encoding.UTF8.GetString(body));
             string c = Field(request, "c") + "", m = Field(request, "m") + "";
             JsonData data = Field(request, "data");
-            Log("socket " + c + "." + m + " " + (data == null ? "{}" : Regex.Replace(data.ToJson(), @"\\u([0-9A-F]{4})",
-                u => ((char)Convert.ToInt32(u.Groups[1].Value, 16)).ToString())));
+            string line = "socket " + c + "." + m + " " + (data == null ? "{}" : Regex.Replace(data.ToJson(), @"\\u([0-9A-F]{4})",
+                u => ((char)Convert.ToInt32(u.Groups[1].Value, 16)).ToString()));
 
             string text = Read(Path.Combine("socket", c + "." + m + ".json"));
             JsonData replies = JsonMapper.ToObject(text ?? "{\"data\":{}}");
             if (!replies.IsArray)
                 replies = new JsonData { replies };
-            foreach (JsonData reply in replies)
+            // The request is logged once its replies are out, so that a test that sees it logged
+            // knows the replies are on their way.
+            try
             {
-                if (Field(reply, "c") == null)
+                foreach (JsonData reply in replies)
                 {
-                    reply["c"] = c;
-                    reply["m"] = m;
+                    if (Field(reply, "c") == null)
+                    {
+                        reply["c"] = c;
+                        reply["m"] = m;
+                    }
+                    Send(stream, Localize(Fill(reply, request).ToJson()));
                 }
-                Send(stream, Localize(Fill(reply, request).ToJson()));
+            }
+            finally
+            {
+                Log(line);
             }
         }
     }

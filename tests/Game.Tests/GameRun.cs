@@ -107,6 +107,15 @@ public sealed class GameRun : IDisposable
     }
 
     /// <summary>
+    /// Waits in real time, with no frame run, until the server has answered the request: for a
+    /// reply that must come before a timer of the game runs out.
+    /// </summary>
+    public bool AwaitReply(string request)
+    {
+        return System.Threading.SpinWait.SpinUntil(() => Sent(request), 30000);
+    }
+
+    /// <summary>
     /// The debug login up to the server choice, connected to the chosen server.
     /// </summary>
     public void Login(string user = "bob", string channel = "braleza")
