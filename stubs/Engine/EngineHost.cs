@@ -94,10 +94,21 @@ namespace UnityEngine
             mouseDown = false;
         }
 
+        /// <summary>Set by a host that runs frames faster than real time (the tests): true while the
+        /// game waits on a server. Run and RunUntil then let real time pass instead of game time (up to
+        /// 30 s a wait), as if the server answered at once, however loaded the machine.</summary>
+        public static Func<bool> AwaitingServer;
+
+        static void AwaitServer()
+        {
+            var watch = System.Diagnostics.Stopwatch.StartNew();
+            while (AwaitingServer != null && AwaitingServer() && watch.Elapsed.TotalSeconds < 30) Thread.Sleep(1);
+        }
+
         public static void Run(float seconds)
         {
             double end = realTime + seconds;
-            while (realTime + 1e-6 < end) Frame();
+            while (realTime + 1e-6 < end) { AwaitServer(); Frame(); }
         }
 
         public static bool RunUntil(Func<bool> done, float maxSeconds = 10f)
@@ -106,6 +117,7 @@ namespace UnityEngine
             while (!done())
             {
                 if (realTime + 1e-6 >= end) return false;
+                AwaitServer();
                 Frame();
                 Thread.Sleep(2);
             }

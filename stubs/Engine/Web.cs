@@ -23,9 +23,14 @@ namespace UnityEngine
         public readonly string url;
 
         public WWW(string url) : this(url, null) { }
+        /// <summary>The addresses of the requests under way.</summary>
+        public static string[] Pending { get { lock (pending) return pending.ToArray(); } }
+        static readonly List<string> pending = new List<string>();
+
         public WWW(string url, WWWForm form)
         {
             this.url = url;
+            lock (pending) pending.Add(url);
             Task.Run(async () =>
             {
                 try
@@ -36,6 +41,7 @@ namespace UnityEngine
                 }
                 catch (Exception e) { err = e.GetBaseException().Message; }
                 done = true;
+                lock (pending) pending.Remove(url);
             });
         }
 

@@ -24,6 +24,10 @@ public class StandInServer
     public int WebPort { get; private set; }
     public int SocketPort { get; private set; }
 
+    /// <summary>True while a socket request is read and its replies are not all sent.</summary>
+    public bool Answering { get { return answering > 0; } }
+    int answering;
+
     /// <summary>The request lines printed so far, oldest first (a copy).</summary>
     public string[] Requests { get { lock (requests) return requests.ToArray(); } }
 
@@ -207,6 +211,7 @@ public class StandInServer
                 replies = new JsonData { replies };
             // The request is logged once its replies are out, so that a test that sees it logged
             // knows the replies are on their way.
+            Interlocked.Increment(ref answering);
             try
             {
                 foreach (JsonData reply in replies)
@@ -222,6 +227,7 @@ public class StandInServer
             finally
             {
                 Log(line);
+                Interlocked.Decrement(ref answering);
             }
         }
     }

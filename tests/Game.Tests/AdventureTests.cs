@@ -99,10 +99,10 @@ public class AdventureTests
             Assert.True(run.Until(() => Main.chestPanel.arrow.activeSelf));
             run.Click("chestPanel/bigChest");
             Assert.False(Main.chestPanel.arrow.activeSelf);
-            Assert.True(run.AwaitReply("socket RoleExplore.event {\"index\":0}"));
             Assert.True(run.UntilShows("chestPanel/talkTxt: 宝箱打开了，里面是闪闪发光的彩钻！", 1));
+            Assert.True(run.Sent("socket RoleExplore.event {\"index\":0}"));
+            Assert.True(run.Until(() => Main.chestPanel.bigChest.isPlaying, 0.2f));
             Assert.False(run.Shows("chestPanel/descTxt"));
-            Assert.True(Main.chestPanel.bigChest.isPlaying);
             Assert.True(run.Until(() => !Main.chestPanel.gameObject.activeSelf, 1.5f));
         }
     }

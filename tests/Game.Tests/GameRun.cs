@@ -1,6 +1,10 @@
 using System;
 using System.IO;
+using System.Diagnostics;
 using System.Linq;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -40,9 +44,68 @@ public sealed class GameRun : IDisposable
                 server.Stop();
             }
         }
+        EngineHost.AwaitingServer = AwaitingServer;
         EngineHost.Boot("Empty");
         Assert.True(Until(() => Scene == "Login", 30), "the game did not reach the Login scene");
         GlobalTools.GameUrl = "127.0.0.1:" + Server.WebPort;
+    }
+
+    static readonly BindingFlags Hidden = BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+    static readonly FieldInfo SocketInstance = typeof(UnitySingleton<GameSocket>).GetField("_instance", Hidden);
+    static readonly FieldInfo LastSent = typeof(GameSocket).GetField("lastSendStr", Hidden);
+    static readonly FieldInfo ClientSocket = typeof(GameSocket).GetField("clientSocket", Hidden);
+    readonly Stopwatch quiet = new Stopwatch();
+    int answeredBefore;
+
+    /// <summary>
+    /// True while the game waits on the server: a web request to it under way, a reply being
+    /// read or unread, or a socket request sent whose reply has not come. A reply clears the
+    /// request's name; one that comes under another name leaves it, so that wait ends once the
+    /// server has answered and a second has gone by with nothing more on the way.
+    /// </summary>
+    bool AwaitingServer()
+    {
+        if (WWW.Pending.Any(url => url.Contains("127.0.0.1:" + Server.WebPort + "/")))
+            return true;
+        GameSocket socket = (GameSocket)SocketInstance.GetValue(null);
+        if (socket == null)
+            return false;
+        if (!Monitor.TryEnter(socket))
+            return true;
+        try
+        {
+            if (Server.Answering || Unread(socket))
+            {
+                quiet.Restart();
+                return true;
+            }
+            if (!socket.Connected || string.IsNullOrEmpty((string)LastSent.GetValue(socket)))
+            {
+                answeredBefore = Server.Requests.Length;
+                quiet.Restart();
+                return false;
+            }
+            if (Server.Requests.Length == answeredBefore)
+                quiet.Restart();
+            return quiet.Elapsed.TotalSeconds < 1;
+        }
+        finally
+        {
+            Monitor.Exit(socket);
+        }
+    }
+
+    static bool Unread(GameSocket socket)
+    {
+        try
+        {
+            Socket client = (Socket)ClientSocket.GetValue(socket);
+            return client != null && client.Available > 0;
+        }
+        catch (Exception e) when (e is ObjectDisposedException || e is SocketException)
+        {
+            return false;
+        }
     }
 
     public static string Folder(string name)
@@ -107,15 +170,6 @@ public sealed class GameRun : IDisposable
     }
 
     /// <summary>
-    /// Waits in real time, with no frame run, until the server has answered the request: for a
-    /// reply that must come before a timer of the game runs out.
-    /// </summary>
-    public bool AwaitReply(string request)
-    {
-        return System.Threading.SpinWait.SpinUntil(() => Sent(request), 30000);
-    }
-
-    /// <summary>
     /// The debug login up to the server choice, connected to the chosen server.
     /// </summary>
     public void Login(string user = "bob", string channel = "braleza")
@@ -151,6 +205,7 @@ public sealed class GameRun : IDisposable
     public void Dispose()
     {
         UnitySingleton<GameSocket>.Instance.Closed();
+        EngineHost.AwaitingServer = null;
         Server.Stop();
         Directory.Delete(savePath, true);
     }

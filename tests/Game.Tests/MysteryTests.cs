@@ -61,8 +61,6 @@ public class MysteryTests
             run.Click("digPanel/okBtn");
             Assert.False(run.Sent("socket Rich.event"));
             Assert.True(run.Until(() => run.Sent("socket Rich.event {\"params\":0}")));
-            // The panel goes 0.8 s after the request: the reply is let in before more frames run.
-            System.Threading.Thread.Sleep(500);
             Assert.True(run.UntilShows("digPanel/talkTxt: 挖到了3块力量之石！", 0.5f));
             Assert.True(run.Shows("coinTxt: 20500"));
             Assert.True(run.Until(() => !Panel.digPanel.gameObject.activeSelf, 2));
