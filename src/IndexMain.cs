@@ -61,7 +61,8 @@ public class IndexMain : BaseMonoBehaviour
 
     private void showPanel(GameObject panel)
     {
-        indexPanel.gameObject.SetActive(false);
+        if (nowPanel != null && nowPanel != panel)
+            nowPanel.SetActive(false);
         panel.SetActive(true);
         nowPanel = panel;
     }
@@ -319,7 +320,6 @@ public class IndexMain : BaseMonoBehaviour
 
     public void showDailyPanel()
     {
-        nowPanel.SetActive(false);
         showPanel(dailyPanel.gameObject);
     }
 
@@ -330,7 +330,6 @@ public class IndexMain : BaseMonoBehaviour
 
     public void showSignIn()
     {
-        nowPanel.SetActive(false);
         showPanel(signInPanel.gameObject);
         signInPanel.show();
         // The board's cells by day (day1..day25), so that a day can be clicked by its name.
@@ -697,8 +696,6 @@ public class IndexMain : BaseMonoBehaviour
             group.grid.gameObject.SetActive(false);
             group.black.SetActive(false);
         }
-        if (nowPanel != indexPanel.gameObject)
-            nowPanel.SetActive(false);
         showPanel(leaguePanel.gameObject);
         leaguePanel.info.gameObject.SetActive(true);
     }

@@ -36,8 +36,11 @@ public class DailyTests
             Assert.True(run.Until(() => BaseMonoBehaviour.main.dailyPanel.box2.isOpen));
             Assert.True(run.Until(() => run.Sent("socket ActActive.box {\"id\":2}")));
             Assert.False(run.Sent("socket ActActive.box {\"id\":3}"));
-            run.Click("activeItem1/goBtn");
-            Assert.True(BaseMonoBehaviour.main.signInPanel.gameObject.activeSelf);
+            run.Click("activeItem5/goBtn");
+            Assert.True(BaseMonoBehaviour.main.arena2Panel.gameObject.activeSelf);
+            Assert.False(BaseMonoBehaviour.main.dailyPanel.gameObject.activeSelf);
+            run.Click("arena2Panel/backBtn");
+            Assert.True(BaseMonoBehaviour.main.indexPanel.gameObject.activeSelf);
             Assert.False(BaseMonoBehaviour.main.dailyPanel.gameObject.activeSelf);
         }
     }

@@ -101,6 +101,12 @@ public class HeroTests
             run.Click("mergyPanel/getBtn");
             Assert.Equal(3, Data.mystery.id);
             Assert.False(panel.gameObject.activeSelf);
+            Assert.False(BaseMonoBehaviour.main.heroStonePanel.gameObject.activeSelf);
+            run.Click("mysteryPanel/returnBtn");
+            Assert.True(BaseMonoBehaviour.main.indexPanel.gameObject.activeSelf);
+            Assert.False(BaseMonoBehaviour.main.heroStonePanel.gameObject.activeSelf);
+            Assert.False(BaseMonoBehaviour.main.mysteryPanel.gameObject.activeSelf);
+            run.Click("HeroStonePanel");
             run.Click("stones/stone3");
             Assert.True(run.Shows("limitTxt: 要求勇者等级 40"));
             run.Click("downItemBox1");

@@ -90,6 +90,22 @@ public class LeagueTests
     }
 
     [Fact]
+    public void WarButtonAtLevel15OpensTheWarMapInPlaceOfTheNation()
+    {
+        using (GameRun run = new GameRun("data-level15"))
+        {
+            OpenNation(run);
+            run.Click("info/btn5");
+            Assert.True(Main.leagueWarPanel.gameObject.activeSelf);
+            Assert.False(Main.leaguePanel.gameObject.activeSelf);
+            run.Click("leagueWarPanel/returnBtn");
+            Assert.True(Main.indexPanel.gameObject.activeSelf);
+            Assert.False(Main.leaguePanel.gameObject.activeSelf);
+            Assert.False(Main.leagueWarPanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
     public void OwnerEditsTheNationAndPicksAWechatGroup()
     {
         using (GameRun run = new GameRun())
