@@ -337,10 +337,9 @@ public class Arena2Panel : BaseMonoBehaviour {
 			{
 				arena_balance_time = (setting_info)Cache.SettingInfo["arena_balance_time"];
 			}
-			// The reward time is today at the configured hour by the device clock, compared
-			// against the server-derived local time.
-			System.DateTime cdTime = System.DateTime.Today.AddHours(System.Convert.ToInt32(arena_balance_time.value));
+			// The reward time is the configured hour on the date of the server-derived local time.
 			System.DateTime localTime = StringUtil.ConvertIntDateTime(Data.role.local_time);
+			System.DateTime cdTime = localTime.Date.AddHours(System.Convert.ToInt32(arena_balance_time.value));
 		
 			if(cdTime > localTime)
 			{

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Linq;
 
 public class AwardPanel : BaseMonoBehaviour {
 	public GameObject returnBtn;
@@ -117,7 +118,8 @@ public class AwardPanel : BaseMonoBehaviour {
 		lastLadderRank = new ArrayList();
 		nowLadderRank = new ArrayList();
 		
-		foreach( DictionaryEntry de in table)
+		// By rank, since the row's position picks its medal.
+		foreach( DictionaryEntry de in table.Cast<DictionaryEntry>().OrderBy(e => ((ladder_rank_reward)e.Value).start_rank))
 		{
 			
 			ladder_rank_reward item = (ladder_rank_reward)de.Value;

@@ -295,12 +295,14 @@ public class IndexMain : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// What the scene holds for the forge: the slot toggles are one group, and each tick (the dragon
-    /// stone, the three qualities) sits in its own checkbox, which shows the tick while it is on.
+    /// What the scene holds for the forge: the slot toggles are one group, each tick (the dragon
+    /// stone, the three qualities) sits in its own checkbox, which shows the tick while it is on,
+    /// and the tier label shows the tier picked.
     /// </summary>
     private void setUpMergeScene()
     {
         NewEquipMergePanel panel = mergePanel1;
+        EventDelegate.Add(panel.popupList.onChange, panel.popTxt.SetCurrentSelection);
         panel.weaponToggle.group = panel.armorToggle.group = panel.ornamentsToggle.group = 1;
         foreach (GameObject gou in new[] { panel.gouStone, panel.gouGreen, panel.gouBlue, panel.gouPurple })
         {

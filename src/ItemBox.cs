@@ -8,7 +8,6 @@ public class ItemBox : BaseMonoBehaviour
     public UISprite icon;
     public UISprite frame;
     public UILabel nameTxt;
-    public UILabel numTxt;
     public UILabel countTxt;
     public ItemInfo itemInfo;
 
@@ -20,6 +19,8 @@ public class ItemBox : BaseMonoBehaviour
         icon.spriteName = info.sysid;
         frame.spriteName = ItemConstants.getBoxNameByQuality(baseInfo == null ? 0 : baseInfo.appraise);
         nameTxt.text = baseInfo == null ? info.sysid : ItemConstants.getColorNameByQuality(baseInfo);
-        numTxt.text = showNum ? "x" + StringUtil.formatCount(info.num) : string.Empty;
+        // Written whether shown or not: LimitWelfareItem copies it to its own label.
+        countTxt.text = "x" + StringUtil.formatCount(info.num);
+        countTxt.gameObject.SetActive(showNum);
     }
 }

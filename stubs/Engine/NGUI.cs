@@ -35,6 +35,7 @@ public class UILabel : UIWidget
     public int maxWidth;
     public bool supportEncoding = true;
     public string text { get => mText; set => mText = value ?? ""; }
+    public void SetCurrentSelection() { if (UIPopupList.current != null) text = UIPopupList.current.value; }
 }
 
 public class UISprite : UIWidget

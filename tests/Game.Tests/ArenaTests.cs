@@ -66,6 +66,8 @@ public class ArenaTests
             Assert.True(run.Until(() => !Main.arena2Panel.awardPanel.okBtn.isEnabled));
             Assert.True(run.Until(() => run.Sent("socket Arena.reward")));
             Assert.Equal(1, Data.arena.rewardInfo.done);
+            System.DateTime login = System.DateTimeOffset.FromUnixTimeSeconds(1735689600).LocalDateTime;
+            Assert.True(run.Until(() => run.ShowsCountdown("awardCdTxt: {t}", (login.Date.AddHours(21) - login).ToString(@"hh\:mm\:ss"))));
             run.Click("awardPanel/closeBtn");
             run.Click("scoreBtn");
             Assert.True(run.Shows("boxPanel/costTxt: 开启宝箱需要：[00e4ff]积分[-]x100"));
@@ -79,6 +81,13 @@ public class ArenaTests
             Assert.True(run.Shows("rankShowPanel/titleTxt: 白银竞技场"));
             Assert.True(run.Shows("第1-10名  [ff8c26]彩钻[-]x150 [01e402]金币[-]x8000"));
             Assert.False(run.Shows("第11-50名"));
+            run.Click("rankShowPanel/closeBtn");
+            run.Click("btn4");
+            Assert.True(run.Shows("rankShowPanel/titleTxt: 铂金竞技场"));
+            Assert.True(run.Shows("第1-10名  [ff8c26]彩钻[-]x250 [01e402]金币[-]x12000"));
+            run.Click("rankShowPanel/closeBtn");
+            run.Click("btn5");
+            Assert.True(run.Shows("第1-10名  [ff8c26]彩钻[-]x300 [01e402]金币[-]x15000"));
         }
     }
 
@@ -168,7 +177,8 @@ public class ArenaTests
             run.Click("black");
             run.Click("awardBtn");
             AwardScrollItem[] rows = Main.arenaPanel.rewardPanel.list.GetComponentsInChildren<AwardScrollItem>();
-            Assert.Equal(new[] { "第1名", "第2-3名", "第4-10名" }, rows.Select(r => r.rankTxt.text).OrderBy(t => t.Length).ThenBy(t => t));
+            Assert.Equal(new[] { "第1名", "第2-3名", "第4-10名" }, rows.Select(r => r.rankTxt.text));
+            Assert.Equal("1icon", rows[0].rankImg.spriteName);
             Assert.True(rows.Single(r => r.yellowBox.activeSelf).rankTxt.text == "第2-3名");
             Assert.True(run.Shows("rewardPanel/rankTxt: 第3名"));
             run.Click("rewardPanel/okBtn");

@@ -166,7 +166,7 @@ public class EventTests
             string end = System.DateTimeOffset.FromUnixTimeSeconds(1736208000).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss");
             Assert.True(run.Shows(" - " + end));
             Assert.True(run.Shows("box2/rankTxt: 第2-3名"));
-            Assert.True(run.Shows("box3/icons/icon2/numTxt: x10000"));
+            Assert.True(run.Shows("box3/icons/icon2/countTxt: x10000"));
             Assert.True(EngineHost.Find("box3/mySign").activeSelf);
             Assert.Null(EngineHost.Find("box1/mySign"));
             string countdown = Main.wonderfulRankPanel.cdTxt.text;

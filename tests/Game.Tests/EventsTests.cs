@@ -203,6 +203,9 @@ public class EventsTests
             run.Enter();
             run.Click("LimitWelfarePanel");
             Assert.True(run.UntilShows("returnPercentTxt: 开服限时最低折扣，回报率高达1000%！"));
+            Assert.True(run.Shows("item1/yellowCountTxt: x10000"));
+            Assert.True(run.Shows("item2/grid/item(Clone)/countTxt: x50"));
+            Assert.True(run.Shows("item3/grid/item(Clone)/countTxt: x5000"));
             Assert.False(Main.limitWelfarePanel.buyBtn.gameObject.activeSelf);
             run.Click("item1/getBtn");
             Assert.True(run.Until(() => run.Sent("socket ActTimeLimit.reward")));

@@ -31,7 +31,7 @@ public class LeagueTests
         {
             run.Enter();
             run.Click("LeagueSelectPanel");
-            Assert.True(run.Shows("leagueSelectPanel/itembox2/numTxt: x5000"));
+            Assert.True(run.Shows("leagueSelectPanel/itembox2/countTxt: x5000"));
             run.Click("leagueSelectPanel/btn3");
             Assert.True(run.Shows("是否放弃占卜，直接加入吴国？"));
             run.Click("cancelBtn");

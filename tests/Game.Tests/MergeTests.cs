@@ -42,6 +42,8 @@ public class MergeTests
             run.Click("armorToggle");
             run.Click("composeBtn");
             Assert.True(run.Until(() => run.Sent("socket RoleMerge.compose {\"type\":2,\"level\":2,\"luckly\":0}")));
+            run.Type("popupList", "初级打造");
+            Assert.True(run.Shows("popTxt: 初级打造"));
         }
     }
 

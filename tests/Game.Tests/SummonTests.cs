@@ -74,7 +74,7 @@ public class SummonTests
             Assert.True(run.Shows("callPanel/allDescTxt: 当前14/15"));
             run.Click("dailyBtn");
             Assert.True(run.Until(() => run.Sent("socket Tavern.gift {\"type\":\"daily\"}")));
-            Assert.True(run.UntilShows("awardGivePanel/grid/item0/numTxt: x2"));
+            Assert.True(run.UntilShows("awardGivePanel/grid/item0/countTxt: x2"));
             Assert.True(run.Shows("item0/nameTxt: [00e4ff]召唤卷轴[-]"));
             Assert.False(panel.dailyBtn.gameObject.activeSelf);
             Assert.True(panel.dailyTxt.transform.Find("getTxt").gameObject.activeSelf);
