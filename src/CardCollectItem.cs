@@ -54,7 +54,7 @@ public class CardCollectItem : BaseMonoBehaviour
         {
             dateTxt.text = "历史活动";
         }
-        tipNum.show(listInfo.tips, true);
+        tipNum.show(listInfo.tips, small: true);
     }
 
     public void showSelect()

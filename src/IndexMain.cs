@@ -386,7 +386,7 @@ public class IndexMain : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// No activity screen is in src: back to the main screen, whose gift buttons open the activities.
+    /// No activity screen is in src: back to the main screen, whose menu opens the activities.
     /// </summary>
     public void showActivityPanel(bool first)
     {
@@ -431,6 +431,8 @@ public class IndexMain : BaseMonoBehaviour
     public void showLandWarPanel()
     {
         landWarPanel = ToolKit.loadPrefab<LandWarPanel>("panles/LandWarPanel", transform, "LandWarPanel");
+        // As the scene holds it: the used-card reveal's glow plays once, and its end hides the card.
+        landWarPanel.bigCard.bigLight.loop = false;
         showPanel(landWarPanel.gameObject);
     }
 

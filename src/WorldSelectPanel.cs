@@ -62,13 +62,15 @@ public class WorldSelectPanel : BaseMonoBehaviour
 	void listCallback(LitJson.JsonData msg)
 	{
 		// The list maps stage id to its star string; ids not shown in the current area are not in
-		// maps and yield a null item.
+		// maps and are passed over.
 		LitJson.JsonData data = msg["data"]["list"];
 		System.Collections.IDictionary idict = data as System.Collections.IDictionary;  
 		foreach (System.Collections.DictionaryEntry entry in idict) 
 		{
 
 			WorldItem item = maps[Convert.ToInt32(entry.Key.ToString())] as WorldItem;
+			if(item == null)
+				continue;
 
 			if(entry.Value!=null)
 			{

@@ -54,6 +54,22 @@ public class AdventureTests
         }
     }
 
+    [Fact]
+    public void SecondAreaStarsPassOverStagesOfOtherAreas()
+    {
+        using (GameRun run = new GameRun("data-second-area"))
+        {
+            run.Enter();
+            Assert.True(run.Until(() => Data.adventure.Init));
+            run.Click("WorldPanel");
+            run.Click("bg1/m2");
+            Assert.True(run.Shows("worldItem0/title: 荒野古道 Lv.10"));
+            WorldItem first = Main.worldPanel.selectPanel.grid.transform.FindChild("worldItem0").GetComponent<WorldItem>();
+            Assert.True(run.Until(() => !Lit(first, 1)));
+            Assert.True(Lit(first, 2) && !Lit(first, 3));
+        }
+    }
+
     private static void EnterSecondStage(GameRun run)
     {
         run.Enter();

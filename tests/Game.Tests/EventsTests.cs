@@ -196,6 +196,20 @@ public class EventsTests
     }
 
     [Fact]
+    public void CountdownHeroGiftClaimsTwoDaysAfterRegistering()
+    {
+        using (GameRun run = new GameRun("data-countdown-over"))
+        {
+            run.Enter();
+            run.Click("FirstWelfarePanel");
+            Assert.False(run.Shows("firstWelfarePanel/getBtn (disabled)"));
+            run.Click("firstWelfarePanel/getBtn");
+            Assert.True(run.Until(() => run.Sent("socket ActCountdown.reward")));
+            Assert.False(Main.firstWelfarePanel.gameObject.activeSelf);
+        }
+    }
+
+    [Fact]
     public void LimitedWeekCardClaimsItsRowAndLeadsOn()
     {
         using (GameRun run = new GameRun())

@@ -101,6 +101,7 @@ public class HeroTests
             run.Click("mergyPanel/getBtn");
             Assert.Equal(3, Data.mystery.id);
             Assert.False(panel.gameObject.activeSelf);
+            Assert.True(run.Until(() => Data.mystery.Init));
             run.Click("stones/stone3");
             Assert.True(run.Shows("limitTxt: 要求勇者等级 40"));
             run.Click("downItemBox1");
@@ -110,6 +111,10 @@ public class HeroTests
             Assert.False(run.Shows("stoneItemBox2"));
             run.Click("mergyPanel/getBtn");
             Assert.True(run.Shows("您无法进入秘境第8层，请通关上一层"));
+            run.Click("stones/stone1");
+            run.Click("mergyPanel/getBtn");
+            Assert.False(run.Shows("您无法进入秘境第3层"));
+            Assert.False(panel.gameObject.activeSelf);
         }
     }
 

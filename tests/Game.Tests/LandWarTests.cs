@@ -99,6 +99,7 @@ public class LandWarTests
             Assert.True(run.UntilShows("bigCard/useTxt: [ff0000]☆KT☆狂涛\\n对我们使用了[-]"));
             Assert.True(run.Shows("bigCard/descTxt: 积分产出降低5%"));
             Assert.True(run.Until(() => run.Sent("socket UnionWar.cardlog")));
+            Assert.True(run.Until(() => !run.Shows("bigCard/"), 5));
             run.Click("detailBtn");
             Assert.True(run.UntilShows("heroNameTxt: [苍蓝]晨曦"));
             run.Click("itemObject(Clone)/useBtn");
