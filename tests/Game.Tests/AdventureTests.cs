@@ -113,7 +113,9 @@ public class AdventureTests
             Assert.True(run.Shows("chestPanel/nameTxt: [FFFFFF]勇者[-]"));
             Assert.True(run.Shows("chestPanel/descTxt: 点击宝箱打开"));
             Assert.True(run.Until(() => Main.chestPanel.arrow.activeSelf));
-            run.Click("chestPanel/bigChest");
+            // The tap hides the arrow at once; it comes back once the reply's text is typed, which
+            // may be within the tap's frame.
+            Assert.True(EngineHost.Click("chestPanel/bigChest"));
             Assert.False(Main.chestPanel.arrow.activeSelf);
             Assert.True(run.UntilShows("chestPanel/talkTxt: 宝箱打开了，里面是闪闪发光的彩钻！", 1));
             Assert.True(run.Sent("socket RoleExplore.event {\"index\":0}"));
