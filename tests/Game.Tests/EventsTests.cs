@@ -28,7 +28,7 @@ public class EventsTests
             Assert.True(run.UntilShows("tipTxt7: 小明已购买", 3));
             run.Click("actForeverPanel/getBtn");
             Assert.True(run.Until(() => Data.role.gold == 800));
-            Assert.Equal(2, System.Linq.Enumerable.Count(run.Server.Requests, r => r.StartsWith("socket ActForever.getinfo")));
+            Assert.True(run.Until(() => System.Linq.Enumerable.Count(run.Server.Requests, r => r.StartsWith("socket ActForever.getinfo")) == 2));
         }
     }
 

@@ -164,8 +164,12 @@ public sealed class GameRun : IDisposable
         EngineHost.Frame();
     }
 
+    /// <summary>
+    /// Whether the server has answered the request, once what is on its way has come.
+    /// </summary>
     public bool Sent(string request)
     {
+        SpinWait.SpinUntil(() => !AwaitingServer(), 30000);
         return Server.Requests.Any(r => r.StartsWith(request, StringComparison.Ordinal));
     }
 

@@ -203,6 +203,7 @@ public class LeagueTests
             Assert.True(run.Shows("本次贡献需要消耗100彩钻(只消耗彩钻)"));
             run.Click("okButton");
             Assert.True(run.Until(() => run.Sent("socket League.donate {\"id\":1,\"type\":3}")));
+            EngineHost.Run(0.1f);
             run.Click("goddess_6");
             Assert.True(run.Shows("godnessPanel/levelTxt: Lv.3"));
             run.Click("coinBtn1");

@@ -19,7 +19,7 @@ public class LeagueWarTests
 
     private static int SentCount(GameRun run, string request)
     {
-        return run.Server.Requests.Count(r => r.StartsWith(request, System.StringComparison.Ordinal));
+        return run.Sent(request) ? run.Server.Requests.Count(r => r.StartsWith(request, System.StringComparison.Ordinal)) : 0;
     }
 
     /// <summary>
