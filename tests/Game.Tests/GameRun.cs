@@ -152,16 +152,19 @@ public sealed class GameRun : IDisposable
         return Until(() => Shows(text), seconds);
     }
 
+    /// <summary>
+    /// Clicks, then runs one frame, in which the replies to what the click sent are handled.
+    /// </summary>
     public void Click(string name)
     {
         Assert.True(EngineHost.Click(name), "nothing to click: " + name + "\n" + EngineHost.Look());
-        EngineHost.Frame();
+        EngineHost.Run(1f / 30f);
     }
 
     public void Type(string name, string text)
     {
         Assert.True(EngineHost.Type(name, text), "no input: " + name);
-        EngineHost.Frame();
+        EngineHost.Run(1f / 30f);
     }
 
     /// <summary>
