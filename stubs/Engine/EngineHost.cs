@@ -119,7 +119,6 @@ namespace UnityEngine
                 if (realTime + 1e-6 >= end) return false;
                 AwaitServer();
                 Frame();
-                Thread.Sleep(2);
             }
             return true;
         }
