@@ -432,8 +432,11 @@ public class IndexMain : BaseMonoBehaviour
     public void showLandWarPanel()
     {
         landWarPanel = ToolKit.loadPrefab<LandWarPanel>("panles/LandWarPanel", transform, "LandWarPanel");
-        // As the scene holds it: the used-card reveal's glow plays once, and its end hides the card.
+        // As the scene holds them: the used-card reveal's card and glow wait hidden until a card is
+        // used, and the glow plays once, its end hiding the card.
         landWarPanel.bigCard.bigLight.loop = false;
+        landWarPanel.bigCard.bigLight.gameObject.SetActive(false);
+        landWarPanel.bigCard.gameObject.SetActive(false);
         showPanel(landWarPanel.gameObject);
     }
 

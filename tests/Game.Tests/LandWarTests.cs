@@ -95,9 +95,12 @@ public class LandWarTests
     {
         using (GameRun run = EnterLand("landcard"))
         {
+            Assert.Null(GameRun.Get<LandWarBigCard>());
             run.Click("checkBox");
             Assert.True(run.UntilShows("bigCard/useTxt: [ff0000]☆KT☆狂涛\\n对我们使用了[-]"));
             Assert.True(run.Shows("bigCard/descTxt: 积分产出降低5%"));
+            EngineHost.Run(3f);
+            Assert.True(run.Shows("bigCard/useTxt: [ff0000]☆KT☆狂涛\\n对我们使用了[-]"));
             Assert.True(run.Until(() => run.Sent("socket UnionWar.cardlog")));
             Assert.True(run.Until(() => !run.Shows("bigCard/"), 5));
             run.Click("detailBtn");
