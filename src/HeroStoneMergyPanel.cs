@@ -268,6 +268,7 @@ public class HeroStoneMergyPanel : BaseMonoBehaviour
                     b.toggle.value = true;
                     downBox.show(tip, false);
                     sInfo = tip;
+                    getBtn.isEnabled = !string.IsNullOrEmpty(tip.baseInfo.dungeon_id);
                     hero_awake_merge merge = (hero_awake_merge)mlist[id];
                     if (merge != null)
                     {

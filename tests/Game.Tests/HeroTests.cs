@@ -117,6 +117,9 @@ public class HeroTests
             Assert.False(run.Shows("stoneItemBox2"));
             run.Click("mergyPanel/getBtn");
             Assert.True(run.Shows("您无法进入秘境第8层，请通关上一层"));
+            run.Click("downItemBox3");
+            Assert.True(run.Shows("downBox/nameTxt: [00e4ff]坚壁之石[-]"));
+            Assert.False(panel.getBtn.isEnabled);
             run.Click("stones/stone1");
             run.Click("mergyPanel/getBtn");
             Assert.False(run.Shows("您无法进入秘境第3层"));
