@@ -94,6 +94,9 @@ public class HeroStoneMergyPanel : BaseMonoBehaviour
 
     private void setMerge(JsonData msg)
     {
+        long num = Data.bag.getItemCount(box.itemInfo.sysid);
+        color = (num >= box.itemInfo.num || Data.bag.getItemMergy(box.itemInfo.sysid, box.itemInfo.num * 3)) ? "00ff00" : "ffffff";
+        countTxt.text = "需要数量 [" + color + "]" + num + " / " + box.itemInfo.num + "[-]";
         showStoneList();
     }
 
@@ -308,6 +311,7 @@ public class HeroStoneMergyPanel : BaseMonoBehaviour
                         downCountTxt1.gameObject.SetActive(false);
                         downCountTxt2.gameObject.SetActive(false);
                         downCountTxt3.gameObject.SetActive(false);
+                        okBtn.isEnabled = false;
 
                         costTxt.text = "不可合成";
                     }
