@@ -309,11 +309,11 @@ public class HeroGemPanel : BaseMonoBehaviour
         _selectInfo = info;
         _heroItem = heroItem;
 
-        formationObj.gameObject.SetActive(info.baseInfo.sp_weapon_type != 0);
-        hasBtn.gameObject.SetActive(info.baseInfo.sp_weapon_type == 0);
+        formationObj.gameObject.SetActive(info.baseInfo.sp_weapon_type != 0 && info.baseInfo.appraise >= 5);
+        hasBtn.gameObject.SetActive(info.baseInfo.sp_weapon_type == 0 || info.baseInfo.appraise < 5);
 
-        // Heroes with no special weapon, or with appraise below 5, keep only the toggled
-        // visibility. Every field below stays as the last hero left it.
+        // Heroes with no special weapon, or with appraise below 5, get the summon button in place
+        // of the weapon details.
         if (info.baseInfo.sp_weapon_type == 0 || info.baseInfo.appraise < 5)
             return;
 

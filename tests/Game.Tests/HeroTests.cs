@@ -61,6 +61,9 @@ public class HeroTests
             Assert.True(run.Shows("awakeSp/wakeTxt: 宝具觉醒已达最高"));
             Assert.True(run.Shows("levelSp/wakeTxt: 宝具升级已达最高"));
             Assert.False(run.Shows("levelUp/upBtn"));
+            run.Click("HeroGemItem3/con");
+            Assert.True(run.Shows("downBg/hasBtn"));
+            Assert.False(run.Shows("treasureSp/nameTxt"));
         }
     }
 
