@@ -129,6 +129,8 @@ public class HeroGemItem : BaseMonoBehaviour
 		heroNameTxt.text = "请前往上阵";
 		cpiTxt.gameObject.SetActive (false);
 		ring.gameObject.SetActive (false);
+		skillLabel.gameObject.SetActive (false);
+		red.SetActive (false);
 	}
 
 
