@@ -50,12 +50,12 @@ public class HeroExpPanel : BaseMonoBehaviour
 
     /// <summary>
     /// Adds the experience of the food piled up since the last feeding to the hero's, against what
-    /// the next level needs.
+    /// the next level needs; a hero at the highest level has no next level.
     /// </summary>
     public void showHeroExp(long exp)
     {
         addExp += exp;
         hero_exp next = (hero_exp)Cache.HeroExpList[_selectInfo.level + 1];
-        expTxt.text = "经验：" + (_selectInfo.exp + addExp) + "/" + next.getExp;
+        expTxt.text = "经验：" + (_selectInfo.exp + addExp) + (next != null ? "/" + next.getExp : "");
     }
 }

@@ -80,10 +80,10 @@ public class HeroHeadItem : BaseMonoBehaviour
         exp.gameObject.SetActive(showExp);
 
         // The next level's row gives the exp needed, so the bar is exp / getExp. For example, 300
-        // of 1200 fills 0.25. A hero at the highest level with no next row would fail this cast.
+        // of 1200 fills 0.25. A hero at the highest level has no next row and a full bar.
         hero_exp config = (hero_exp)Cache.HeroExpList[info.level + 1];     
 
-        expLine.fillAmount = (float)info.exp / config.getExp;
+        expLine.fillAmount = config != null ? (float)info.exp / config.getExp : 1f;
         if (showExp)
         {
             // This polls every second while enabled. Each call to show adds another repeat,
@@ -99,7 +99,7 @@ public class HeroHeadItem : BaseMonoBehaviour
 
         hero_exp config = (hero_exp)Cache.HeroExpList[info.level + 1];
 
-        expLine.fillAmount = (float)info.exp / config.getExp;
+        expLine.fillAmount = config != null ? (float)info.exp / config.getExp : 1f;
         
         expGetEffect.gameObject.SetActive(true);
        

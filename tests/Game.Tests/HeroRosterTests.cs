@@ -181,6 +181,19 @@ public class HeroRosterTests
     }
 
     [Fact]
+    public void LineupShowsAHeroAtTheTopLevel()
+    {
+        using (GameRun run = Enter("data-heroes-top"))
+        {
+            run.Click("HerosPanel");
+            Assert.True(run.Shows("heroList/grid/hero9/heroLv: 31"));
+            Assert.True(EngineHost.Drag("hero9", "slot3/con"));
+            Assert.True(run.Shows("expPanel/nameTxt: [00e4ff]森林射手[-]"));
+            Assert.True(run.Shows("expPanel/expTxt: 经验：100"));
+        }
+    }
+
+    [Fact]
     public void AwakenListRowsPickAHero()
     {
         using (GameRun run = Enter())
