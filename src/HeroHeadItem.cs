@@ -48,6 +48,7 @@ public class HeroHeadItem : BaseMonoBehaviour
     public void show(HeroInfo hinfo, bool isDrag = false, bool showExp = false)
     {
         info = hinfo;
+        CancelInvoke("showExp");
         blackIcon.SetActive(info == null);
         starBox.gameObject.SetActive(info != null);
         hero.gameObject.SetActive(info != null);
@@ -72,7 +73,7 @@ public class HeroHeadItem : BaseMonoBehaviour
 
         starBox.gameObject.SetActive(info.wake_level > 0);
 
-        starBox.spriteName = "Ring" + info.star_step;
+        starBox.spriteName = "Ring" + (info.star_step + 1);
         star.spriteName = "Star" + info.star_step;
 
         drag.enabled = isDrag;
@@ -86,8 +87,8 @@ public class HeroHeadItem : BaseMonoBehaviour
         expLine.fillAmount = config != null ? (float)info.exp / config.getExp : 1f;
         if (showExp)
         {
-            // This polls every second while enabled. Each call to show adds another repeat,
-            // because earlier repeats are not cancelled here.
+            // This polls every second while enabled. Each call to show first cancels the earlier
+            // repeat.
             InvokeRepeating("showExp", 1f, 1f);
         }
      
