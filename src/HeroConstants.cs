@@ -115,20 +115,20 @@ public class HeroConstants
         switch (quality)
         {
             case 5:
-                tColor = new Color(234f, 172f, 79f);
+                tColor = new Color(234f / 255f, 172f / 255f, 79f / 255f);
                 break;
             case 6:
-                tColor = new Color(255f, 92f, 92f);
+                tColor = new Color(255f / 255f, 92f / 255f, 92f / 255f);
                 break;
             case 7:
-                tColor = new Color(255f, 236f, 82f);
+                tColor = new Color(255f / 255f, 236f / 255f, 82f / 255f);
                 break;
             case 8:
-                tColor = new Color(253f, 143f, 182f);
+                tColor = new Color(253f / 255f, 143f / 255f, 182f / 255f);
                 break;
                 
             default:
-                tColor = new Color(234f, 172f, 79f);
+                tColor = new Color(234f / 255f, 172f / 255f, 79f / 255f);
                 break;
         }
 
