@@ -55,7 +55,9 @@ public class RecuitShowPanel : BaseMonoBehaviour
 		{
 			quickShow();
 			isQuickShow = false;
+			// The end callback runs here once, and not again when the panel closes.
 			if(_endBack!=null) _endBack ();
+			_endBack = null;
 		}
 
 		// The panel closes on the third counted click, or on any click once canHide or the
