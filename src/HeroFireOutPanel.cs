@@ -44,6 +44,7 @@ public class HeroFireOutPanel : BaseMonoBehaviour
 
         List<ItemInfo> allItemList = ResInfo.str2itemList(res);
         string str = string.Empty;
+        _sayCount = 0;
         int i;
         for (i = 0; i < allItemList.Count; i++)
         {
