@@ -166,6 +166,7 @@ public class HeroInfoItem : BaseMonoBehaviour
         heroNameTxt.text = "拖动勇者上阵";
         cpiTxt.gameObject.SetActive(false);
         ring.gameObject.SetActive(false);
+        levelLabel.gameObject.SetActive(false);
         tip.show(1, true);
     }
 
