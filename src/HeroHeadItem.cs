@@ -48,6 +48,7 @@ public class HeroHeadItem : BaseMonoBehaviour
     public void show(HeroInfo hinfo, bool isDrag = false, bool showExp = false)
     {
         info = hinfo;
+        CancelInvoke("showExp");
         blackIcon.SetActive(info == null);
         starBox.gameObject.SetActive(info != null);
         hero.gameObject.SetActive(info != null);
@@ -72,7 +73,7 @@ public class HeroHeadItem : BaseMonoBehaviour
 
         starBox.gameObject.SetActive(info.wake_level > 0);
 
-        starBox.spriteName = "Ring" + info.star_step;
+        starBox.spriteName = "Ring" + (info.star_step + 1);
         star.spriteName = "Star" + info.star_step;
 
         drag.enabled = isDrag;
@@ -80,14 +81,14 @@ public class HeroHeadItem : BaseMonoBehaviour
         exp.gameObject.SetActive(showExp);
 
         // The next level's row gives the exp needed, so the bar is exp / getExp. For example, 300
-        // of 1200 fills 0.25. A hero at the highest level with no next row would fail this cast.
+        // of 1200 fills 0.25. A hero at the highest level has no next row and a full bar.
         hero_exp config = (hero_exp)Cache.HeroExpList[info.level + 1];     
 
-        expLine.fillAmount = (float)info.exp / config.getExp;
+        expLine.fillAmount = config != null ? (float)info.exp / config.getExp : 1f;
         if (showExp)
         {
-            // This polls every second while enabled. Each call to show adds another repeat,
-            // because earlier repeats are not cancelled here.
+            // This polls every second while enabled. Each call to show first cancels the earlier
+            // repeat.
             InvokeRepeating("showExp", 1f, 1f);
         }
      
@@ -99,7 +100,7 @@ public class HeroHeadItem : BaseMonoBehaviour
 
         hero_exp config = (hero_exp)Cache.HeroExpList[info.level + 1];
 
-        expLine.fillAmount = (float)info.exp / config.getExp;
+        expLine.fillAmount = config != null ? (float)info.exp / config.getExp : 1f;
         
         expGetEffect.gameObject.SetActive(true);
        
