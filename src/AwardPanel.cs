@@ -82,7 +82,7 @@ public class AwardPanel : BaseMonoBehaviour {
 			else
 			{
 				showList(nowLadderRank);
-				rankTxt.text = "第"+Data.ladder.last_rank+"名";
+				rankTxt.text = "第"+Data.ladder.rank+"名";
 				// Once claimed (reward not 0) the button is hidden; unclaimed but not yet
 				// claimable shows it disabled.
 				okBtn.gameObject.SetActive(Data.ladder.reward == 0);

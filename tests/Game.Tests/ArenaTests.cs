@@ -191,6 +191,7 @@ public class ArenaTests
             Assert.False(Main.arenaPanel.rewardPanel.okBtn.gameObject.activeSelf);
             rows = Main.arenaPanel.rewardPanel.list.GetComponentsInChildren<AwardScrollItem>();
             Assert.Equal("第2-10名", rows.Single(r => r.yellowBox.activeSelf).rankTxt.text);
+            Assert.True(run.Shows("rewardPanel/rankTxt: 第4名"));
         }
     }
 
