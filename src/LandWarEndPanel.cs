@@ -41,8 +41,10 @@ public class LandWarEndPanel : BaseMonoBehaviour {
 		gameObject.SetActive (true);
 		setting_info set = (setting_info)Cache.SettingInfo ["union_war_time"];
 		tipTxt.text = "个人排名奖励通过邮件发放, 领地奖励在骑士团界面领取, 领地战争每天于[FFFF00]"+set.value+"[-]进行, 骑士团与你的荣耀同在";
-		// Labels shown on an earlier call are not hidden again, so a shorter report leaves older
-		// rows visible.
+		// Labels of an earlier report are hidden first, so a shorter report leaves no older rows.
+		for(int i=0;i<txtList.Count;i++){
+			txtList[i].gameObject.SetActive(false);
+		}
 		for(int i=0;i<value.reportList.Count;i++){
 			txtList[i].gameObject.SetActive(true);
 			UISprite sp = txtList[i].transform.FindChild("icon").GetComponent<UISprite>();

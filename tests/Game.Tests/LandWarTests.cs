@@ -201,6 +201,10 @@ public class LandWarTests
             Assert.False(run.Shows("LandWarPanel/"));
             run.Click("landWarEndPanel/okBtn");
             Assert.False(run.Shows("landWarEndPanel"));
+            LandWar.reportInfo.reportList.RemoveAt(1);
+            BaseMonoBehaviour.main.showLandEndPanel();
+            Assert.True(run.Shows("landWarEndPanel/Grid/nameTxt1: ☆KT☆狂涛"));
+            Assert.False(run.Shows("nameTxt2"));
         }
     }
     [Fact]
