@@ -143,6 +143,8 @@ public class LeagueHonorPanel : BaseMonoBehaviour {
 		List<LeagueData.Position> temp6 = new List<LeagueData.Position>(info8.max);
 
 		avatar1.gameObject.SetActive(false);
+		Data.league.fei1 = null;
+		Data.league.fei2 = null;
 		for (int i = 0; i < counter; i++) {
 			LeagueData.Position info = (LeagueData.Position)Data.league.posList[i];
 			

@@ -48,6 +48,8 @@ public class LeagueSetPositionPanel : BaseMonoBehaviour {
 		gameObject.SetActive(true);
 		nameTxt1.text = string.Empty;
 		nameTxt2.text = string.Empty;
+		selectBtn1.isEnabled = true;
+		selectBtn2.isEnabled = true;
 		
 		// A slot that already has a deputy shows that name and its picker button is disabled, so
 		// only empty slots can be filled here.

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -182,6 +184,37 @@ public class LeagueTests
             run.Click("setPanel/saveBtn");
             Assert.True(run.Until(() => !Main.leaguePanel.info.honorPanel.setPanel.gameObject.activeSelf));
             Assert.True(run.Until(() => run.Sent("socket League.setManager {\"left\":\"小红\",\"right\":\"阿强\"}")));
+        }
+    }
+
+    [Fact]
+    public void ADeputysSeatLeftEmptyByTheRefreshCanBeFilled()
+    {
+        string refreshed = Path.Combine(Path.GetTempPath(), "cardgame-positions-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(Path.Combine(refreshed, "socket"));
+        try
+        {
+            using (GameRun run = new GameRun(refreshed))
+            {
+                OpenNation(run);
+                run.Click("info/btn1");
+                Assert.True(run.UntilShows("honorPanel/nameTxt2: [ff8c26]小红[-]"));
+                run.Click("honorPanel/addBtn2");
+                Assert.True(run.Shows("setPanel/selectBtn1 (disabled)"));
+                run.Click("setPanel/cancelBtn");
+                run.Click("honorPanel/returnBtn");
+                string positions = File.ReadAllText(Path.Combine(StandInServer.SampleData, "socket", "League.getPosList.json"));
+                File.WriteAllText(Path.Combine(refreshed, "socket", "League.getPosList.json"), positions.Replace("\"pos\":2", "\"pos\":5"));
+                run.Click("info/btn1");
+                Assert.True(run.UntilShows("honorPanel/nameTxt2: 【虚位以待】"));
+                run.Click("honorPanel/addBtn1");
+                Assert.False(run.Shows("setPanel/selectBtn1 (disabled)"));
+                Assert.False(run.Shows("setPanel/nameTxt1"));
+            }
+        }
+        finally
+        {
+            Directory.Delete(refreshed, true);
         }
     }
 
