@@ -52,7 +52,10 @@ public class LandWarBigCard : BaseMonoBehaviour {
 		card.spriteName = cardIndo.category==1?"badgecard1":"badgecard2";
 		signSp.spriteName = "card"+cardIndo.id;
 		// Rotation, scale, position and alphas are reset first so a card replayed while still
-		// visible starts from the same pose every time.
+		// visible starts from the same pose every time; the earlier card's tweens and glow stop,
+		// so its fade does not hide this one.
+		DOTween.Kill(transform);
+		bigLight.gameObject.SetActive(false);
 		transform.localRotation = Quaternion.Euler (0, 0, 0);
 		transform.DOLocalRotate (new Vector3 (0, 360, 0), timeShow, RotateMode.FastBeyond360);
 
@@ -70,7 +73,7 @@ public class LandWarBigCard : BaseMonoBehaviour {
 			useTxt.transform.DOLocalMoveY(-3,timeShow);
 			// The caption background starts fading half a tween before keepTime ends, e.g. 0.25s
 			// to fade after waiting 2.75s with the defaults, so it is gone when the card leaves.
-			DOTween.ToAlpha(()=>cardTipBg.color,x=>cardTipBg.color=x,0,timeShow/2).SetDelay(keepTime-timeShow/2);
+			DOTween.ToAlpha(()=>cardTipBg.color,x=>cardTipBg.color=x,0,timeShow/2).SetDelay(keepTime-timeShow/2).SetTarget(transform);
 
 		});
 	}
@@ -79,7 +82,7 @@ public class LandWarBigCard : BaseMonoBehaviour {
 		// The rise and the fade share the keepTime delay, so the card drifts up while disappearing
 		// and is only deactivated once the fade completes.
 		transform.DOLocalMoveY (84, timeShow).SetDelay (keepTime);
-		DOTween.ToAlpha (() => card.color, x => card.color = x, 0, timeShow).SetDelay(keepTime).OnComplete (()=>{
+		DOTween.ToAlpha (() => card.color, x => card.color = x, 0, timeShow).SetDelay(keepTime).SetTarget(transform).OnComplete (()=>{
 			gameObject.SetActive(false);
 		});
 
