@@ -19,6 +19,8 @@ public class LandWarStars : BaseMonoBehaviour
 
     public void showStar(int type = 1)
     {
+        // A chain already running is stopped first, so only one twinkle is in flight.
+        hideStar();
         //四区的领地战,只有五颗星不显示
         if (type == 0)
         {
@@ -35,6 +37,7 @@ public class LandWarStars : BaseMonoBehaviour
     public void hideStar()
     {
         isShow = false;
+        DOTween.Kill(gameObject);
         for (int i = 0; i < starList.Count; i++)
         {
             starList[i].gameObject.SetActive(false);
@@ -45,9 +48,9 @@ public class LandWarStars : BaseMonoBehaviour
     {
         if (isShow)
         {
-            // Waits 0 to 3 seconds. If isShow has turned false by then the chain stops, because
-            // starPlay checks it before each twinkle.
-            ToolKit.delayCall(Random.Range(0f, 3f), () =>
+            // Waits 0 to 3 seconds; hideStar kills the wait and the star's fades by their targets,
+            // so the chain stops.
+            MovieUtils.delayCall(gameObject, Random.Range(0f, 3f), () =>
             {
                 UISprite star = starList[Random.Range(0, starList.Count)];
                 starLight(star);
@@ -64,9 +67,9 @@ public class LandWarStars : BaseMonoBehaviour
         }
         star.gameObject.SetActive(true);
 
-        DOTween.ToAlpha(() => { return star.color; }, x => { star.color = x; }, 1f, 0.5f).OnComplete(() =>
+        DOTween.ToAlpha(() => { return star.color; }, x => { star.color = x; }, 1f, 0.5f).SetTarget(star.gameObject).OnComplete(() =>
         {
-            DOTween.ToAlpha(() => { return star.color; }, x => { star.color = x; }, 0f, 0.5f).OnComplete(() =>
+            DOTween.ToAlpha(() => { return star.color; }, x => { star.color = x; }, 0f, 0.5f).SetTarget(star.gameObject).OnComplete(() =>
             {
                 // The star may be destroyed during the fade. The check stops the chain instead of
                 // throwing.
