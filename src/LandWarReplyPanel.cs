@@ -95,7 +95,8 @@ public class LandWarReplyPanel : BaseMonoBehaviour
         shortNameTxt.text = info.name;
 
         showCDtime();
-        // Nothing here cancels this timer, so each show() call adds another repeating redraw.
+        // The timer of an earlier show is cancelled first, so one repeating redraw runs.
+        CancelInvoke("showCDtime");
         InvokeRepeating("showCDtime", 1, 1f);
     }
 
