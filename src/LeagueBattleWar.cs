@@ -587,9 +587,11 @@ public class LeagueBattleWar : BaseMonoBehaviour
 	//播放战斗视频
 	private void playMovie(int super,int league_id,System.Action callback)
 	{
-		// No ally attack animation is played while a battle scene is running.
+		// No ally attack animation is played while a battle scene is running, nor without a hero
+		// on the killing side; the callback then runs at once.
 		if (main.inBattle)
 		{
+			callback();
 			return;
 		}
 		WarPlayerItem pob1 = getRandomHero(leftMonstars);
@@ -600,12 +602,20 @@ public class LeagueBattleWar : BaseMonoBehaviour
 			{
 				pob1.showAttack(super == 1, stone2, callback);
 			}
+			else
+			{
+				callback();
+			}
 		}
 		else
 		{
 			if (pob2)
 			{
 				pob2.showAttack(super == 1, stone1, callback);
+			}
+			else
+			{
+				callback();
 			}
 		}
 	}
