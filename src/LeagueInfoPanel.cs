@@ -136,6 +136,7 @@ public class LeagueInfoPanel : BaseMonoBehaviour
 			welfarePanel.gameObject.SetActive(false);
 			hunterPanel.gameObject.SetActive(false);
 			godnessPanel.gameObject.SetActive(false);
+			bg.SetActive(true);
 			Socket.Send(CMD.League_getinfo);
 		} else {
 			honorPanel.show(type);
