@@ -227,7 +227,8 @@ public class KnightDuelMemberScrollView : DynamicScrollView
 	}
 	
 	/// <summary>
-	/// Collects the uids of checked items, stopping after max of them.
+	/// Collects the uids of checked items, each followed by a comma as in getTotalName, stopping
+	/// after max of them.
 	/// </summary>
 	public string getSelect(int max)
 	{
@@ -239,7 +240,7 @@ public class KnightDuelMemberScrollView : DynamicScrollView
 			KnightDuelMemberScrollItem info=item.GetComponent<KnightDuelMemberScrollItem>();
 			if(info.checkBox.value)
 			{
-				result+=info._info.uid;
+				result+=info._info.uid+",";
 				++j;
 			}
 			if(j>=max)

@@ -21,10 +21,10 @@ public class RankListScrollItem : BaseMonoBehaviour {
 		// The top three places (index 0 to 2) show a medal sprite, the rest a number; index 0
 		// shows "rank1" and place 1.
 		rankImg.gameObject.SetActive(rank < 3);
-		rankImg.MakePixelPerfect();
 		int newRank = rank + 1;
 		rankTxt.gameObject.SetActive(rank >= 3);
 		rankImg.spriteName = "rank" + newRank;
+		rankImg.MakePixelPerfect();
 		rankTxt.text = newRank + "";
 		nameTxt.text =HeroConstants.getHeroName(info.name,info.quality);
 		levelTxt.text = info.level+"";
