@@ -81,9 +81,8 @@ public class LimitWelfareItem : BaseMonoBehaviour
 			break;
 		}
 
-		for(int i = 0; i < this.grid.transform.childCount; i++) {
-			Destroy(this.grid.transform.GetChild(i).gameObject);
-		}
+		// The old icons leave the grid at once, so a second show lays out only the new ones.
+		TransformUtils.removeAllChilds(this.grid.gameObject);
 
 		// No more than five reward icons are built, even if the list is longer.
 		for(int i = 0; i < Mathf.Min(5,list.Count); i++) {

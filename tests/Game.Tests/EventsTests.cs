@@ -227,6 +227,11 @@ public class EventsTests
             run.Click("item3/getBtn");
             Assert.True(Main.activityPanel.btn6.GetComponent<UIToggle>().value);
             Main.showLimitwelfare();
+            Assert.True(run.Until(() => System.Linq.Enumerable.Count(run.Server.Requests, r => r.StartsWith("socket ActTimeLimit.getinfo")) == 2));
+            EngineHost.Run(0.1f);
+            Transform grid = Main.limitWelfarePanel.item2.grid.transform;
+            Assert.Equal(2, grid.childCount);
+            Assert.Equal(Vector3.zero, grid.GetChild(0).localPosition);
             run.Click("item2/getBtn");
             Assert.True(Main.rechargePanel.gameObject.activeSelf);
         }
