@@ -86,10 +86,12 @@ public class MonsterAttackPanel : BaseMonoBehaviour {
         itemDescTxt.text = "可能获得物品：";
         gameObject.SetActive(true);
         _info = info;
-        // With an empty description _sayInfo and count keep their earlier values, so the lines of
-        // the previous event may be replayed.
+        talkTxt.text = "";
+        // With an empty description there are no lines: the notice stays and a click sends the event.
         if (string.IsNullOrEmpty(info.event_des)) {
             talkTxt.text = " 请联系下策划！";
+            count = 0;
+            _sayInfo = new string[0];
         } else {
             count = 0;
             _sayInfo = StringUtil.Split(info.event_des, "|");
@@ -101,7 +103,6 @@ public class MonsterAttackPanel : BaseMonoBehaviour {
         okBtn.isEnabled = false;
 
         avatarPanel.show(true, info.model_left, info.model, false, showTalk);
-        talkTxt.text = "";
         nameTxt.text = "";
         hero.hide();
 
@@ -125,8 +126,11 @@ public class MonsterAttackPanel : BaseMonoBehaviour {
         }
         string[] _step = StringUtil.Split(_str, "#");
 
-        if (_step.Length < 2) {
+        // A line with fewer than three parts is logged and passed over, as an empty one is.
+        if (_step.Length < 3) {
             print("对白出错error--> " + _str);
+            showTalk();
+            return;
         }
         // A line counts as the player's own when the speaker is "role" or its model matches the
         // left model of the event.
@@ -147,8 +151,6 @@ public class MonsterAttackPanel : BaseMonoBehaviour {
             avatar = _info.model_left;
         }
 
-        // A line with fewer than three parts throws on this index, even though the check above
-        // only logs it.
         string talk = _step[2];
         string btn = _step.Length > 3 ? _step[3] : "确定";
         nameTxt.text = HeroConstants.getHeroName(name, self ? Data.hero.master.quality : 2);

@@ -153,6 +153,22 @@ public class AdventureTests
     }
 
     [Fact]
+    public void MonsterEventWithoutLinesShowsTheNoticeAndSendsTheEvent()
+    {
+        using (GameRun run = new GameRun())
+        {
+            run.Enter();
+            ((main_event)CacheData.Instance.MainEventList[2]).event_des = "";
+            run.Click("MonsterAttackPanel");
+            Assert.True(run.Until(() => Main.monsterAttackPanel.okBtn.isEnabled, 1));
+            Assert.True(run.Shows("monsterAttackPanel/talkTxt:  请联系下策划！"));
+            run.Click("monsterAttackPanel/okBtn");
+            Assert.False(Main.monsterAttackPanel.gameObject.activeSelf);
+            Assert.True(run.Until(() => run.Sent("socket RoleExplore.event {\"index\":0}")));
+        }
+    }
+
+    [Fact]
     public void MazeMonsterTalksThenTheMazeRunsOn()
     {
         using (GameRun run = new GameRun())
