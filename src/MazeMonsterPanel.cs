@@ -60,8 +60,11 @@ public class MazeMonsterPanel : BaseMonoBehaviour {
 		_x = x;
 		_y = y;
 
+		talkTxt.text = string.Empty;
 		if (string.IsNullOrEmpty (info.event_des)) {
 			talkTxt.text = " 请联系下策划！";
+			count = 0;
+			_sayInfo = new string[0];
 		} else {
 			count = 0;
 			_sayInfo = StringUtil.Split(info.event_des,"|");
@@ -72,7 +75,6 @@ public class MazeMonsterPanel : BaseMonoBehaviour {
 		okBtn.isEnabled = false;
 
 		avatarPanel.show(true, info.model_left, info.model, false, showTalk);
-		talkTxt.text = string.Empty;
 		nameTxt.text = string.Empty;
 		hero.hide ();
 	}

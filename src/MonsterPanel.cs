@@ -78,6 +78,7 @@ public class MonsterPanel : BaseMonoBehaviour {
     public void show(dungeon_event info) {
         gameObject.SetActive(true);
         _info = info;
+        talkTxt.text = string.Empty;
         if (string.IsNullOrEmpty(info.event_des)) {
             talkTxt.text = " 请联系下策划！";
             count = 0;
@@ -94,7 +95,6 @@ public class MonsterPanel : BaseMonoBehaviour {
         // showing.
         avatarPanel.show(true, info.model_left, info.model, false, showTalk);
         //clear
-        talkTxt.text = string.Empty;
         nameTxt.text = string.Empty;
         hero.hide();
 
