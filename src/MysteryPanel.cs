@@ -404,6 +404,15 @@ public class MysteryPanel : BaseMonoBehaviour {
 
 	public void show()
     {
+		// Settings are cached on the first show(), before a cleared floor returns. checkRecover,
+		// the dice label and the auto-run's dice count depend on them, so show() must run first.
+		if (recover_time == null)
+		{
+			recover_time = (setting_info)Cache.SettingInfo["rich_num_recover_time"];
+			default_num = (setting_info)Cache.SettingInfo["rich_default_num"];
+			dungeon_dice_item = (setting_info)Cache.SettingInfo["dungeon_dice_item"];
+		}
+
 		// The last cell is cleared and the floor is done, so no other UI is built. The dialog
 		// sends the player on by entering a floor.
 		if (Data.mystery.position + 1 == Data.mystery.total && Data.mystery.done == 1)
@@ -486,15 +495,6 @@ public class MysteryPanel : BaseMonoBehaviour {
 		else
 		{
             goldTxt.text = "[FF0000]以达到购买上限";
-		}
-
-		// Settings are cached on the first show(). checkRecover and the dice label depend on them,
-		// so show() must run before either.
-		if (recover_time == null)
-		{
-			recover_time = (setting_info)Cache.SettingInfo["rich_num_recover_time"];
-			default_num = (setting_info)Cache.SettingInfo["rich_default_num"];
-			dungeon_dice_item = (setting_info)Cache.SettingInfo["dungeon_dice_item"];
 		}
 
 		diceTxt.text = "秘境骰子:" + Data.bag.getItemCount(dungeon_dice_item.value);
