@@ -103,8 +103,9 @@ public class LuckCardPanel : BaseMonoBehaviour
         //幸运探索
         else if (go == exploreBtn)
         {
-            // The explore gate reads act_luck_card_level, which is only assigned in show(). A
-            // click before the first getinfo reply arrives finds it null.
+            // The explore gate reads act_luck_card_level, taken here too, as a click may come
+            // before the first getinfo reply.
+            act_luck_card_level = (setting_info)Cache.SettingInfo["act_luck_card_level"];
             if (Data.role.level >= System.Convert.ToInt32(act_luck_card_level.value))
             {
                 // Setting this flag before the request makes the next shop reply play the explore
@@ -170,6 +171,11 @@ public class LuckCardPanel : BaseMonoBehaviour
             Socket.addCallBack(CMD.LuckCard_notify, onNotify);
             Socket.Send(CMD.LuckCard_getinfo, null, null);
         }
+        // A draw whose card the panel's closing cut short (the button still disabled) shows it now.
+        if (_info != null && !choseBtn.GetComponent<UIButton>().isEnabled)
+        {
+            Invoke("showCardPanel", 0.7f);
+        }
     }
     public void OnDisable()
     {
@@ -182,7 +188,7 @@ public class LuckCardPanel : BaseMonoBehaviour
             Socket.removeCallBack(CMD.LuckCard_notify, onNotify);
         }
         // Cancels the log roll and the wind shake, whose InvokeRepeating calls would otherwise
-        // keep firing after the panel is hidden.
+        // keep firing after the panel is hidden, and a draw's pending card, shown again on enable.
         CancelInvoke();
     }
     void onGetInfo(LitJson.JsonData msg)

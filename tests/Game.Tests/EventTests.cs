@@ -71,6 +71,24 @@ public class EventTests
     }
 
     [Fact]
+    public void DrawnCardCutShortByClosingShowsOnReopening()
+    {
+        using (GameRun run = new GameRun("luckdraw-late"))
+        {
+            run.Enter();
+            run.Click("LuckCardPanel");
+            Assert.True(run.UntilShows("priceTxt"));
+            run.Click("exploreBtn");
+            Assert.False(Main.luckPanel.choseBtn.GetComponent<UIButton>().isEnabled);
+            run.Click("luckPanel/closeBtn");
+            run.Click("LuckCardPanel");
+            Assert.True(run.Until(() => Main.luckCardCardPanel.gameObject.activeSelf, 2));
+            Assert.True(run.Shows("titileTxt: 爱情"));
+            Assert.True(Main.luckPanel.choseBtn.GetComponent<UIButton>().isEnabled);
+        }
+    }
+
+    [Fact]
     public void ExploreSpendsATicketOnceAndAsksDiamondsForTen()
     {
         using (GameRun run = new GameRun())
