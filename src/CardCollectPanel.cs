@@ -130,8 +130,11 @@ public class CardCollectPanel : BaseMonoBehaviour
             Socket.removeCallBack(CMD.ActCollectCard_avatar, onAvatarBack);
             Socket.removeCallBack(CMD.ActCollectCard_dailyGift, onCardInfo);
         }
-        // Stops a running preview timer so it does not fire while hidden.
+        // Stops a running preview timer so it does not fire while hidden, and ends the preview.
         CancelInvoke();
+        countTime = 0;
+        tipTxt.text = "(点击查看头像)";
+        unGetSign.SetActive(value: true);
     }
 
     private void onGetInfo(LitJson.JsonData msg)
@@ -143,8 +146,8 @@ public class CardCollectPanel : BaseMonoBehaviour
         {
             object key = enumerator.Key;
             object value = enumerator.Value;
-            // Channel overrides are keyed by event id followed by the role's channel; only the
-            // first match is applied because of the break.
+            // Channel overrides are keyed by event id followed by the role's channel; each event
+            // takes its own.
             string text = key.ToString() + Data.role.channel;
             if (Cache.CardCollectChannelList.ContainsKey(text))
             {
@@ -153,7 +156,6 @@ public class CardCollectPanel : BaseMonoBehaviour
                 ((card_collect_list)value).model = card_collect_channel.model;
                 ((card_collect_list)value).image = card_collect_channel.image;
                 ((card_collect_list)value).desc_2 = card_collect_channel.desc_2;
-                break;
             }
         }
         show();
@@ -191,8 +193,7 @@ public class CardCollectPanel : BaseMonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds the event list and selects the first entry; an empty list would fail on
-    /// mainList[0].
+    /// Rebuilds the event list and selects the first entry; an empty list selects and shows none.
     /// </summary>
     public void show()
     {
@@ -205,6 +206,10 @@ public class CardCollectPanel : BaseMonoBehaviour
             mainList.Add(component);
         }
         mainScrollView.Reposition();
+        if (mainList.Count == 0)
+        {
+            return;
+        }
         mainList[0].showSelect();
         mainSelect = mainList[0];
         for (int j = 0; j < mainList.Count; j++)
