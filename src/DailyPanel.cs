@@ -376,7 +376,8 @@ public class DailyPanel : BaseMonoBehaviour
 			ok += 1;
 		}
 		showPoint ();
-		if (ok == boxList.Count) {
+		// The loop stops at the last chest before counting it, so all are open when it is too.
+		if (ok == boxList.Count - 1 && boxList [ok].isOpen) {
 			resTip.SetActive (false);
 		}
 	}
