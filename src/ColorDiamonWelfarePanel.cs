@@ -23,8 +23,7 @@ public class ColorDiamonWelfarePanel : BaseMonoBehaviour {
     }
 
     public void OnEnable() {
-        // Callbacks are registered only when a socket exists, but OnDisable removes them
-        // unconditionally.
+        // Callbacks are registered only when a socket exists, and OnDisable removes them likewise.
         if (Socket) {
             Socket.addCallBack(CMD.ActManyGold_getinfo, onInfo);
             Socket.addCallBack(CMD.ActManyGold_reward, onReward);
@@ -33,8 +32,10 @@ public class ColorDiamonWelfarePanel : BaseMonoBehaviour {
     }
 
     public void OnDisable() {
-        Socket.removeCallBack(CMD.ActManyGold_getinfo, onInfo);
-        Socket.removeCallBack(CMD.ActManyGold_reward, onReward);
+        if (Socket) {
+            Socket.removeCallBack(CMD.ActManyGold_getinfo, onInfo);
+            Socket.removeCallBack(CMD.ActManyGold_reward, onReward);
+        }
         main.indexPanel.giftBtn1.transform.Find("tipNum").gameObject.SetActive(false);
     }
 
