@@ -48,6 +48,8 @@ public class WorldItem : BaseMonoBehaviour {
 		this.id = info.id;
 		
 		sign.spriteName = "smallworldicon" + info.small_icon;
+		// The icon is the plain one again, so a greyed item reused here greys it anew.
+		isGray = false;
 
 		// Stages with an id above openid are not yet unlocked and are greyed out.
 		if(info.id > Data.adventure.openid)
@@ -57,9 +59,7 @@ public class WorldItem : BaseMonoBehaviour {
 		}
 		else
 		{
-			// Items are reused across areas, so a greyed item must be reset and its button
-			// re-enabled here.
-			isGray = false;
+			// Items are reused across areas, so a greyed item's button must be re-enabled here.
 			UIButton btn = this.gameObject.GetComponent<UIButton>();
 			btn.isEnabled = true;
 			
