@@ -114,9 +114,9 @@ public class DownLoadMain : BaseMonoBehaviour
         GlobalTools.LoadLocal = gameSetting.GetInt("LoadLocal", 0) == 0 ? false : true;
         GlobalTools.GameIP = gameSetting.GetString("ip", "");
         GlobalTools.GameUrl = gameSetting.GetString("url", "");
-        GlobalTools.GamePort = (short)gameSetting.GetInt("port", 0);
+        GlobalTools.GamePort = gameSetting.GetInt("port", 0);
         GlobalTools.LogIP = gameSetting.GetString("LogIP", "");
-        GlobalTools.LogPort = (short)gameSetting.GetInt("LogPort", 0);
+        GlobalTools.LogPort = gameSetting.GetInt("LogPort", 0);
         Debuger.EnableLog = gameSetting.GetInt("showLog", 0) == 0 ? false : true;
     }
 

@@ -18,10 +18,10 @@ public class GameSocket : UnitySingleton<GameSocket>
     #region socket param
     private Socket clientSocket;
     private Hashtable handler;
-    public static short PORT;
+    public static int PORT;
     public byte[] cacheBytes;
     private string nowIP;
-    private short nowPort;
+    private int nowPort;
     private byte[] GameReadPacket = new byte[10240];
     public static IndexMain main = null;
     #endregion

@@ -13,9 +13,9 @@ public class GlobalTools
 
     public static string GameUrl = string.Empty;
     public static string GameIP = string.Empty;
-    public static short GamePort;
+    public static int GamePort;
     public static string LogIP = string.Empty;
-    public static short LogPort;
+    public static int LogPort;
 
     public static long ClientTime;
     public static long ClientVer;

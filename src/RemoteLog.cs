@@ -9,7 +9,7 @@ public class RemoteLog
     public static readonly RemoteLog Instance = new RemoteLog();
     private UdpClient client;
 
-    public void Start(string ip, short port)
+    public void Start(string ip, int port)
     {
         if (client != null)
             client.Close();

@@ -294,8 +294,8 @@ public class ServerSelectPanel : BaseMonoBehaviour
         else
         {
             GlobalTools.GameIP = ipInfo[0];
-            // Convert.ToInt16 throws on a port above 32767 or a non-numeric one.
-            GlobalTools.GamePort = Convert.ToInt16(ipInfo[1]);
+            // Convert.ToInt32 throws on a non-numeric port.
+            GlobalTools.GamePort = Convert.ToInt32(ipInfo[1]);
 
             // Connection is deferred half a second; enter stays locked until it succeeds.
             Invoke("delayConnect", 0.5f);

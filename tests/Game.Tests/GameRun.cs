@@ -28,11 +28,11 @@ public sealed class GameRun : IDisposable
         Directory.CreateDirectory(savePath);
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", savePath);
         dataFolders = dataDirs.Select(Folder).Append(StandInServer.SampleData).ToArray();
-        // The game keeps the socket port in a short, so the server takes free ports below 32768.
+        // The server takes free ports above 32767, as a server list's port may be.
         System.Random random = new System.Random();
         while (Server == null)
         {
-            int port = random.Next(20000, 32000);
+            int port = random.Next(33000, 60000);
             StandInServer server = new StandInServer(port, port + 1, dataFolders);
             try
             {

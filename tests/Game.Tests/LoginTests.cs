@@ -62,6 +62,7 @@ public class LoginTests
             Assert.True(run.Shows("服务器维护中，请稍后再来"));
             run.Click("selfList/grid/serverItem(Clone)");
             Assert.True(run.Until(() => GameRun.Get<ServerSelectPanel>().goBtn.isEnabled));
+            Assert.Equal(run.Server.SocketPort, GlobalTools.GamePort);
             run.Click("goBtn");
             Assert.True(run.Until(() => run.Sent("socket Role.getUid {\"uid\":\"bob\"}") && run.Sent("socket Role.logins")));
             Assert.True(run.Until(() => run.Scene == "Index"));
