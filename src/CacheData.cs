@@ -3719,11 +3719,12 @@ public class CacheData : JsonData
         }
     }
     /// <summary>
-    /// Returns null until HeroCollectInfoList has been read once, because that getter creates these
-    /// lists. A chapter outside 1 to 4 also returns null.
+    /// Reads HeroCollectInfoList first, as that getter builds these lists. A chapter outside 1 to 4
+    /// returns null.
     /// </summary>
     public ArrayList getCollectInfoByChapter(int chapter)
     {
+        Hashtable hash = HeroCollectInfoList;
         switch (chapter)
         {
             case 1:

@@ -116,6 +116,7 @@ public class LoginTests
             hero_info hero = (hero_info)CacheData.Instance.HeroList[1001];
             Assert.Equal("圣骑士", hero.name);
             Assert.Equal(5, CacheData.Instance.LoadingTipsList.Count);
+            Assert.Equal(2, CacheData.Instance.getCollectInfoByChapter(1).Count);
         }
     }
 }
