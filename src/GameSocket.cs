@@ -132,7 +132,10 @@ public class GameSocket : UnitySingleton<GameSocket>
             callbackList = new ArrayList(); 
         }
         handler.Clear();
-        callbackList.Clear();
+        lock (this)
+        {
+            callbackList.Clear();
+        }
     }
 
     public void Receive()
@@ -152,7 +155,11 @@ public class GameSocket : UnitySingleton<GameSocket>
     public void Update()
     {
         if (main != null && main.inBattle) return;
-        checkUpdateFun(callbackList, true);
+        // The socket thread fills this list and reads the handler lists under the same lock.
+        lock (this)
+        {
+            checkUpdateFun(callbackList, true);
+        }
     }
 
     private void checkUpdateChangeFun(ArrayList _list)
@@ -567,7 +574,10 @@ public class GameSocket : UnitySingleton<GameSocket>
             al = new ArrayList();
             handler[key] = al;
         }
-        al.Add(callback);
+        lock (this)
+        {
+            al.Add(callback);
+        }
         
     }
 
@@ -580,7 +590,10 @@ public class GameSocket : UnitySingleton<GameSocket>
         {
             return;
         }
-        al.Remove(callback);
+        lock (this)
+        {
+            al.Remove(callback);
+        }
     }
 
     #endregion
