@@ -148,6 +148,16 @@ public class GameSocket : UnitySingleton<GameSocket>
     private void connectCallback(IAsyncResult asyncConnect)
     {
         canConnected = clientSocket.Connected;
+        try
+        {
+            ((Socket)asyncConnect.AsyncState).EndConnect(asyncConnect);
+        }
+        catch (Exception e)
+        {
+            // Refused, timed out or closed: there is nothing to read from.
+            Debuger.Log("connect error." + e);
+            return;
+        }
         Receive();
         UnityEngine.Debug.Log("connect to Service!->" + clientSocket.Connected);
     }
@@ -421,6 +431,9 @@ public class GameSocket : UnitySingleton<GameSocket>
         catch
         {
             Debuger.Log("send message error");
+            if (errorBack != null)
+                errorBack();
+            lostSendStr = str;
         }
     }
 
@@ -544,9 +557,10 @@ public class GameSocket : UnitySingleton<GameSocket>
 
     public void Closed()
     {
-        if (clientSocket != null && clientSocket.Connected)
+        if (clientSocket != null)
         {
-            clientSocket.Shutdown(SocketShutdown.Both);
+            if (clientSocket.Connected)
+                clientSocket.Shutdown(SocketShutdown.Both);
             clientSocket.Close();
         }
         cacheBytes = null;
@@ -600,7 +614,7 @@ public class GameSocket : UnitySingleton<GameSocket>
 
     public void showConnect()
     {
-        if (!clientSocket.Connected)
+        if (clientSocket == null || !clientSocket.Connected)
         {
             if (GlobalTools.NextStage != "Login")
             {
