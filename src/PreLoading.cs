@@ -56,9 +56,8 @@ public class PreLoading : BaseMonoBehaviour
     private string getNewText()
     {
 		if (Res.hasCache && Cache.LoadingTipsList != null) {
-			// The int Range excludes its upper bound, so the last tip is never picked, and an
-			// empty list gives Range(0, -1).
-			int rd = UnityEngine.Random.Range (0, Cache.LoadingTipsList.Count - 1);
+			// The int Range excludes its upper bound, so any tip can be picked.
+			int rd = UnityEngine.Random.Range (0, Cache.LoadingTipsList.Count);
 			loading_tips tips = (loading_tips)Cache.LoadingTipsList[rd];
 			if (tips == null) {
 				return "第"+rd+"条loading_tips不能正常显示";
