@@ -473,7 +473,7 @@ public class ChatPanel : BaseMonoBehaviour {
             Tip.show("你的哪个单位的？！", 20);
             return;
         }
-        if (inputTxt.value.IndexOf("r|", System.StringComparison.Ordinal)!=-1)
+        if (inputTxt.value.StartsWith("r|", System.StringComparison.Ordinal))
         {
             var cAction = StringUtil.Split(inputTxt.value, "|");
             var o = new JsonData();
@@ -481,7 +481,7 @@ public class ChatPanel : BaseMonoBehaviour {
             Socket.Send(CMD.Arena_combatlog, o);
             return;
         }
-        if (inputTxt.value.IndexOf("g|", System.StringComparison.Ordinal) != -1)
+        if (inputTxt.value.StartsWith("g|", System.StringComparison.Ordinal))
         {
             var cAction = StringUtil.Split(inputTxt.value, "|");
             var guideC = (guide)CacheData.Instance.GuideList[System.Convert.ToInt32(cAction[1])];
