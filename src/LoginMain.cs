@@ -292,6 +292,8 @@ public class LoginMain : BaseMonoBehaviour
                     }
 
                 }
+                Data.serverAllList.Clear();
+                Data.serverSelfList.Clear();
                 foreach (DictionaryEntry de in serverDiz)
                 {
                     ServerInfo info = Data.role.json2info<ServerInfo>((JsonData)de.Value);
@@ -449,7 +451,7 @@ public class LoginMain : BaseMonoBehaviour
                  {
                      if (!string.IsNullOrEmpty(goUrl))
                      {
-                         showInfo.text = "请去原渠道获取最新下载包.";
+                         Application.OpenURL(goUrl);
                         
                      }
                      else

@@ -38,6 +38,7 @@ namespace UnityEngine
         public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool isPlaying => true;
         public static void Quit() => EngineHost.RaiseQuit();
+        public static void OpenURL(string url) => Debug.Log("OpenURL " + url);
         public static string persistentDataPath
         {
             get
