@@ -5,6 +5,7 @@ public class SettingSetSignPanel : BaseMonoBehaviour
 	public UIInput nameTxt;
 	public GameObject saveBtn;
 	public GameObject cancelBtn;
+	private string sentSign;
 
 	void Awake()
 	{
@@ -47,9 +48,8 @@ public class SettingSetSignPanel : BaseMonoBehaviour
 	private void onInfo(LitJson.JsonData msg)
 	{
 		gameObject.SetActive (false);
-		// The saved signature is taken from the field when the reply arrives, not from what was
-		// sent. Edits made in between would be stored.
-		Data.role.sign = nameTxt.value;
+		// The saved signature is what was sent, whatever the field holds by now.
+		Data.role.sign = sentSign;
 		Tip.show ("设置成功！",20);
 	}
 
@@ -63,7 +63,8 @@ public class SettingSetSignPanel : BaseMonoBehaviour
 		SoundUtils.PlaySFX(SoundUtils.effect.click);
 		if (saveBtn == go) {
 			LitJson.JsonData _data = new LitJson.JsonData ();
-			_data ["text"] = nameTxt.value;
+			sentSign = nameTxt.value;
+			_data ["text"] = sentSign;
 			Socket.Send (CMD.Role_sign, _data);
 		} else {
 			gameObject.SetActive (false);
