@@ -18,10 +18,10 @@ public class GameSocket : UnitySingleton<GameSocket>
     #region socket param
     private Socket clientSocket;
     private Hashtable handler;
-    public static short PORT;
+    public static int PORT;
     public byte[] cacheBytes;
     private string nowIP;
-    private short nowPort;
+    private int nowPort;
     private byte[] GameReadPacket = new byte[10240];
     public static IndexMain main = null;
     #endregion
@@ -132,7 +132,10 @@ public class GameSocket : UnitySingleton<GameSocket>
             callbackList = new ArrayList(); 
         }
         handler.Clear();
-        callbackList.Clear();
+        lock (this)
+        {
+            callbackList.Clear();
+        }
     }
 
     public void Receive()
@@ -145,6 +148,16 @@ public class GameSocket : UnitySingleton<GameSocket>
     private void connectCallback(IAsyncResult asyncConnect)
     {
         canConnected = clientSocket.Connected;
+        try
+        {
+            ((Socket)asyncConnect.AsyncState).EndConnect(asyncConnect);
+        }
+        catch (Exception e)
+        {
+            // Refused, timed out or closed: there is nothing to read from.
+            Debuger.Log("connect error." + e);
+            return;
+        }
         Receive();
         UnityEngine.Debug.Log("connect to Service!->" + clientSocket.Connected);
     }
@@ -152,7 +165,11 @@ public class GameSocket : UnitySingleton<GameSocket>
     public void Update()
     {
         if (main != null && main.inBattle) return;
-        checkUpdateFun(callbackList, true);
+        // The socket thread fills this list and reads the handler lists under the same lock.
+        lock (this)
+        {
+            checkUpdateFun(callbackList, true);
+        }
     }
 
     private void checkUpdateChangeFun(ArrayList _list)
@@ -414,6 +431,9 @@ public class GameSocket : UnitySingleton<GameSocket>
         catch
         {
             Debuger.Log("send message error");
+            if (errorBack != null)
+                errorBack();
+            lostSendStr = str;
         }
     }
 
@@ -537,9 +557,10 @@ public class GameSocket : UnitySingleton<GameSocket>
 
     public void Closed()
     {
-        if (clientSocket != null && clientSocket.Connected)
+        if (clientSocket != null)
         {
-            clientSocket.Shutdown(SocketShutdown.Both);
+            if (clientSocket.Connected)
+                clientSocket.Shutdown(SocketShutdown.Both);
             clientSocket.Close();
         }
         cacheBytes = null;
@@ -567,7 +588,10 @@ public class GameSocket : UnitySingleton<GameSocket>
             al = new ArrayList();
             handler[key] = al;
         }
-        al.Add(callback);
+        lock (this)
+        {
+            al.Add(callback);
+        }
         
     }
 
@@ -580,14 +604,17 @@ public class GameSocket : UnitySingleton<GameSocket>
         {
             return;
         }
-        al.Remove(callback);
+        lock (this)
+        {
+            al.Remove(callback);
+        }
     }
 
     #endregion
 
     public void showConnect()
     {
-        if (!clientSocket.Connected)
+        if (clientSocket == null || !clientSocket.Connected)
         {
             if (GlobalTools.NextStage != "Login")
             {
