@@ -53,10 +53,10 @@ public class ChatMenu : BaseMonoBehaviour
         this.gameObject.SetActive(false);
     }
 
-    public void show(ChatScrollItem go)
+    public void show(ChatScrollItem item)
     {
         this.gameObject.SetActive(true);
-        chatItem = go;
+        chatItem = item;
         // Lines from "sys" have no player behind them, so all four actions are disabled and only
         // the background click remains.
         btn1.isEnabled = chatItem._info.uid != "sys";
@@ -65,7 +65,7 @@ public class ChatMenu : BaseMonoBehaviour
         btn4.isEnabled = chatItem._info.uid != "sys";
 
         // Moves the menu to the tapped line's height in camera space and keeps its own x.
-        var pos = UICamera.mainCamera.transform.InverseTransformPoint(go.gameObject.transform.position);
+        var pos = UICamera.mainCamera.transform.InverseTransformPoint(item.gameObject.transform.position);
         this.transform.localPosition = new Vector2(this.transform.localPosition.x, pos.y);
     }
 }
