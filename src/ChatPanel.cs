@@ -615,7 +615,7 @@ public class ChatPanel : BaseMonoBehaviour {
 			// requested.
 			if (Data.role.league_id == 0) {
 				Dialog.show ("提示", "加入国家之后才能在国家频道发言！",
-				             delegate(bool boo) {
+				             delegate(bool yes) {
 					return true;
 				},1,null);
                 Tip.show("加入国家之后才能在国家频道发言！", 20);
@@ -638,7 +638,7 @@ public class ChatPanel : BaseMonoBehaviour {
 		}else if(knightBtn == go) {
 			if (string.IsNullOrEmpty(Data.role.union_id)) {
 				Dialog.show ("提示", "加入骑士团之后才能在骑士团频道发言！",
-				             delegate(bool boo) {
+				             delegate(bool yes) {
 					return true;
 				},1,null);
 				Tip.show("加入骑士团之后才能在骑士团频道发言！", 20);
@@ -661,8 +661,8 @@ public class ChatPanel : BaseMonoBehaviour {
 			Dialog.show ("提示","本"+cfg.name+ "由系统赠送,只能分享到国家频道或者骑士团频道,是否确定现在分享?"+
 				"\n \n(购买[00FF00]首充[FFFFFF],[00CACA]周卡[FFFFFF],[AE00AE]月卡[FFFFFF],[D9B300]终身卡[FFFFFF]可以获得系统赠送的[FF0000]红包[FFFFFF])",
 				             
-					delegate(bool boo) {
-					if(boo)
+					delegate(bool yes) {
+					if(yes)
 					{
 						JsonData data = new JsonData();
                         // The share goes to the current channel, which is 2 or 4 whenever the
@@ -686,7 +686,7 @@ public class ChatPanel : BaseMonoBehaviour {
 
 	void onChatChange(){
 		// Stored as 1 for on and 0 for off, matching the read in OnEnable.
-		int _chatValue =  (tipControlBtn.value == true ? 1 : 0);
-		ES2.Save(_chatValue, "UserInfo.txt?tag=chatmsg");
+		int flag =  (tipControlBtn.value == true ? 1 : 0);
+		ES2.Save(flag, "UserInfo.txt?tag=chatmsg");
 	}
 }
