@@ -155,10 +155,10 @@ public class ChatPanel : BaseMonoBehaviour {
 
                 var chat1 = worldBtn.GetComponent<UIToggle>();
                 var chat2 = familyBtn.GetComponent<UIToggle>();
-				var chat3 = knightBtn.GetComponent<UIToggle>();
+				var chat4 = knightBtn.GetComponent<UIToggle>();
                 chat1.value = false;
                 chat2.value = false;
-				chat3.value = false;
+				chat4.value = false;
                 if (Data.chat.redPacketInfo.type == 2)
                 {
                     chat2.value = true;
@@ -166,7 +166,7 @@ public class ChatPanel : BaseMonoBehaviour {
                 }
                 else if(Data.chat.redPacketInfo.type == 4)
                 {
-					chat3.value = true;
+					chat4.value = true;
 					show("4");
                 }
                 else
@@ -270,10 +270,10 @@ public class ChatPanel : BaseMonoBehaviour {
         {
             var chat1 = worldBtn.GetComponent<UIToggle>();
             var chat2 = familyBtn.GetComponent<UIToggle>();
-			var chat3 = knightBtn.GetComponent<UIToggle>();
+			var chat4 = knightBtn.GetComponent<UIToggle>();
             chat1.value = false;
             chat2.value = false;
-			chat3.value = false;
+			chat4.value = false;
             if (Data.chat.redPacketInfo.type == 2)
             {
                 chat2.value = true;
@@ -281,7 +281,7 @@ public class ChatPanel : BaseMonoBehaviour {
             }
 			else if (Data.chat.redPacketInfo.type == 4)
 			{
-				chat3.value = true;
+				chat4.value = true;
 				show("4");
 			}
             else
@@ -373,8 +373,8 @@ public class ChatPanel : BaseMonoBehaviour {
 			return;
 		}
 
-		var chat1 = priBtn.GetComponent<UIToggle> ();
-		chat1.value = true;
+		var chat3 = priBtn.GetComponent<UIToggle> ();
+		chat3.value = true;
 		priTxtName.text = ItemConstants.getColorNameByQuality (info.name, info.quality);
 
 		getShowList ();
