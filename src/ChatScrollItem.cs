@@ -113,8 +113,8 @@ public class ChatScrollItem : BaseMonoBehaviour {
 			avatar.show("saber");
 			msgTxt.color = Color.white;
 			redBg.gameObject.SetActive(true);
-			UISprite tempS = redBg.GetComponent<UISprite>();
-			tempS.color = Color.yellow;
+			UISprite redSp = redBg.GetComponent<UISprite>();
+			redSp.color = Color.yellow;
 			nameTxt.text = ItemConstants.getColorNameByQuality("系统君",7);
 			posBg.gameObject.SetActive(false);
 		}

@@ -26,8 +26,8 @@ public class ChatScrollView : DynamicScrollView {
 			obj = NGUITools.AddChild(scroll.gameObject,tempObj);
 		}
 
-		ChatScrollItem tempS = obj.GetComponent<ChatScrollItem>();
-		tempS.show(info , self ,menu);
+		ChatScrollItem item = obj.GetComponent<ChatScrollItem>();
+		item.show(info , self ,menu);
 		return obj;
 	}
 }
