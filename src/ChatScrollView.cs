@@ -15,15 +15,14 @@ public class ChatScrollView : DynamicScrollView {
 	public GameObject addItem(ChatData.Msg info , bool self , ChatMenu menu)
 	{
 		GameObject obj;
-		GameObject tempObj = leftObject;
 		// Every line is cloned from leftObject. It goes under the grid when one is set, otherwise
 		// straight under the scroll view.
 		if(grid)
 		{
-			obj = NGUITools.AddChild(grid.gameObject,tempObj);
+			obj = NGUITools.AddChild(grid.gameObject,leftObject);
 		}else
 		{
-			obj = NGUITools.AddChild(scroll.gameObject,tempObj);
+			obj = NGUITools.AddChild(scroll.gameObject,leftObject);
 		}
 
 		ChatScrollItem item = obj.GetComponent<ChatScrollItem>();
