@@ -1232,8 +1232,7 @@ public class CacheData : JsonData
         // The list is registered before it is filled, so any later call for this type returns the
         // cached list.
         indexList.Add(type, list);
-        Hashtable _EquipIndexList = EquipIndexList;
-        foreach (DictionaryEntry item in _EquipIndexList)
+        foreach (DictionaryEntry item in EquipIndexList)
         {
             equip_index tmp = (equip_index)item.Value;
             if (tmp.weapon_type == type)
@@ -4359,9 +4358,7 @@ public class CacheData : JsonData
     {
         // Serializes the node back to text and maps that text onto T, so each row pays for one
         // write and one parse.
-        T t = JsonMapper.ToObject<T>(json.ToJson());
-
-        return t;
+        return JsonMapper.ToObject<T>(json.ToJson());
     }
 
     #endregion
