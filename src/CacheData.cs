@@ -1732,8 +1732,6 @@ public class CacheData : JsonData
 
             if (_monsterTeamList == null)
             {
-                // The timestamps taken around this loop are not used afterwards.
-                DateTime now = DateTime.Now;
                 _monsterTeamList = new CacheWrap<monster_team>();
                 int count = monster_team.Count;
                 for (int i = 0; i < count; ++i)
@@ -1744,8 +1742,6 @@ public class CacheData : JsonData
                     int id = Convert.ToInt32(info["id"].ToString());
                     _monsterTeamList.Add(id, info);
                 }
-
-                DateTime nowAfter = DateTime.Now;
             }
             return _monsterTeamList;
         }
