@@ -1234,9 +1234,9 @@ public class CacheData : JsonData
         indexList.Add(type, list);
         foreach (DictionaryEntry item in EquipIndexList)
         {
-            equip_index tmp = (equip_index)item.Value;
-            if (tmp.weapon_type == type)
-                list.Add(tmp);
+            equip_index info = (equip_index)item.Value;
+            if (info.weapon_type == type)
+                list.Add(info);
         }
         return list;
     }
