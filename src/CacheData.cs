@@ -1232,12 +1232,11 @@ public class CacheData : JsonData
         // The list is registered before it is filled, so any later call for this type returns the
         // cached list.
         indexList.Add(type, list);
-        Hashtable _EquipIndexList = EquipIndexList;
-        foreach (DictionaryEntry item in _EquipIndexList)
+        foreach (DictionaryEntry item in EquipIndexList)
         {
-            equip_index tmp = (equip_index)item.Value;
-            if (tmp.weapon_type == type)
-                list.Add(tmp);
+            equip_index info = (equip_index)item.Value;
+            if (info.weapon_type == type)
+                list.Add(info);
         }
         return list;
     }
@@ -1733,8 +1732,6 @@ public class CacheData : JsonData
 
             if (_monsterTeamList == null)
             {
-                // The timestamps taken around this loop are not used afterwards.
-                DateTime now = DateTime.Now;
                 _monsterTeamList = new CacheWrap<monster_team>();
                 int count = monster_team.Count;
                 for (int i = 0; i < count; ++i)
@@ -1745,8 +1742,6 @@ public class CacheData : JsonData
                     int id = Convert.ToInt32(info["id"].ToString());
                     _monsterTeamList.Add(id, info);
                 }
-
-                DateTime nowAfter = DateTime.Now;
             }
             return _monsterTeamList;
         }
@@ -4359,9 +4354,7 @@ public class CacheData : JsonData
     {
         // Serializes the node back to text and maps that text onto T, so each row pays for one
         // write and one parse.
-        T t = JsonMapper.ToObject<T>(json.ToJson());
-
-        return t;
+        return JsonMapper.ToObject<T>(json.ToJson());
     }
 
     #endregion
