@@ -62,7 +62,7 @@ public class CallPanel : BaseMonoBehaviour
         UIEventListener.Get(coinBtn1).onClick = new UIEventListener.VoidDelegate(OnBtnClick);
         UIEventListener.Get(coinBtn2).onClick = new UIEventListener.VoidDelegate(OnBtnClick);
         UIEventListener.Get(goldBtn1).onClick = new UIEventListener.VoidDelegate(OnBtnClick);
-        UIEventListener.Get(goldBtn2).onClick = new UIEventListener.VoidDelegate(OnBtnTestClick);
+        UIEventListener.Get(goldBtn2).onClick = new UIEventListener.VoidDelegate(OnGoldBtn2Click);
         UIEventListener.Get(listBtn).onClick = new UIEventListener.VoidDelegate(OnBtnClick);
 
         UIEventListener.Get(dailyBtn.gameObject).onClick = new UIEventListener.VoidDelegate(OnBtnClick);
@@ -84,7 +84,7 @@ public class CallPanel : BaseMonoBehaviour
     /// plus gold against goldPrize2. The button's entry in OnBtnClick is empty, so this handler
     /// does all the work.
     /// </summary>
-    private void OnBtnTestClick(GameObject go)
+    private void OnGoldBtn2Click(GameObject go)
     {
         SoundUtils.PlaySFX(SoundUtils.effect.click);
         // Ticket and gold are summed because the paid draw may draw on both; the server decides
@@ -567,8 +567,8 @@ public class CallPanel : BaseMonoBehaviour
                 }
                 else
                 {
-                    string headUrl = ES2.Load<string>("UserInfo.txt?tag=newhero");
-                    if (headUrl != newHero1._info.name)
+                    string storedName = ES2.Load<string>("UserInfo.txt?tag=newhero");
+                    if (storedName != newHero1._info.name)
                     {
                         tipNum.show(1, true);
                         ES2.Save(newHero1._info.name, "UserInfo.txt?tag=newhero");
