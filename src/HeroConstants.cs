@@ -151,12 +151,12 @@ public class HeroConstants
     }
 
     /// <summary>
-    /// The parameter is named sex, but it selects one of five class labels for 1–5. Any other value
+    /// The type selects one of five class labels for 1–5. Any other value
     /// returns an empty string.
     /// </summary>
-    public static string getTypeStr(int sex)
+    public static string getTypeStr(int type)
     {
-        switch (sex)
+        switch (type)
         {
             case 1:
                 return ("刺客");
