@@ -209,8 +209,7 @@ public class HeroConstants
 
     public static hero_info getHeroInfo(int id)
     {
-        hero_info info = (hero_info)CacheData.Instance.HeroList[id];
-        return info;
+        return (hero_info)CacheData.Instance.HeroList[id];
     }
 
     /// <summary>

@@ -256,8 +256,7 @@ public class HeroData : BaseData
 	{
 		newList = new ArrayList ();
 		for (int i=0; i<msg.Count; i++) {
-			int newint = (int)msg [i];
-			newList.Add (newint);
+			newList.Add ((int)msg [i]);
 		}
 	}
 

@@ -509,8 +509,7 @@ public class HeroGemPanel : BaseMonoBehaviour
             // properties, so the level row needs one of each for every appraise that reaches here
             // (5 and up).
             temp = wLevel.GetType().GetProperty("num_" + info.baseInfo.appraise);
-            int num1 = (int)temp.GetValue(wLevel, null);
-            item.num = num1;
+            item.num = (int)temp.GetValue(wLevel, null);
             lItemBox1.show(item);
 
             temp = wLevel.GetType().GetProperty("coin_num_" + info.baseInfo.appraise);
