@@ -135,10 +135,10 @@ public class HeroData : BaseData
 	/// <summary>
 	/// 是否上阵
 	/// </summary>
-	public bool isOnline (int uid)
+	public bool isOnline (int pos)
 	{
-		// The key here is a lineup position, not a uid, even though the parameter is named uid.
-		if (fightList [uid] != null) {
+		// The key here is a lineup position, not a uid.
+		if (fightList [pos] != null) {
 			return true;
 		}
 		return false;
@@ -151,8 +151,8 @@ public class HeroData : BaseData
 	{
 
 		foreach (DictionaryEntry de in fightList) {
-			HeroInfo temp = (HeroInfo)de.Value;
-			if (temp.baseInfo.uid == uid)
+			HeroInfo hero = (HeroInfo)de.Value;
+			if (hero.baseInfo.uid == uid)
 				return true;
 		}
 		return false;

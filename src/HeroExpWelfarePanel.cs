@@ -49,9 +49,9 @@ public class HeroExpWelfarePanel : BaseMonoBehaviour
 			// nothing to the total.
 			for(int i=1;i<=Data.role.fight_max;i++){
 				if(Data.hero.fightList[i] != null){
-					HeroInfo num=(HeroInfo)Data.hero.fightList[i];
-					if(num!=null){
-						allCpi+=num.level_bonus_cpi;
+					HeroInfo hero=(HeroInfo)Data.hero.fightList[i];
+					if(hero!=null){
+						allCpi+=hero.level_bonus_cpi;
 					}
 				}
 			}
