@@ -44,7 +44,7 @@ public class HeroFireOutPanel : BaseMonoBehaviour
 
         List<ItemInfo> allItemList = ResInfo.str2itemList(res);
         string str = string.Empty;
-        _sayCount = 0;
+        _heroCardCount = 0;
         int i;
         for (i = 0; i < allItemList.Count; i++)
         {
@@ -53,7 +53,7 @@ public class HeroFireOutPanel : BaseMonoBehaviour
                 str = str + ItemConstants.getColorNameByQuality(allItemList[i]) + " X " + allItemList[i].num;
                 // The hero item count is kept so the bag counter can be raised when the dismissal
                 // is confirmed.
-                _sayCount = allItemList[i].num;
+                _heroCardCount = allItemList[i].num;
             }
         }
         for (int j = 0; j < allItemList.Count; j++)
@@ -145,7 +145,7 @@ public class HeroFireOutPanel : BaseMonoBehaviour
             this.gameObject.SetActive(false);
             // The bag count is changed locally right after the sell request goes out, adding the
             // hero items counted from the preview; it does not wait for a server reply.
-            main.herosPanel.panel1.GetComponent<NewFormationPanel>().bagNumTxt.text = (Data.bag.getItemByType(4).Count + _sayCount).ToString();
+            main.herosPanel.panel1.GetComponent<NewFormationPanel>().bagNumTxt.text = (Data.bag.getItemByType(4).Count + _heroCardCount).ToString();
         }
         else
         {
@@ -170,5 +170,5 @@ public class HeroFireOutPanel : BaseMonoBehaviour
 
     }
     private HeroInfo _info;
-    private long _sayCount;
+    private long _heroCardCount;
 }
