@@ -145,7 +145,7 @@ public class HeroFireOutPanel : BaseMonoBehaviour
             this.gameObject.SetActive(false);
             // The bag count is changed locally right after the sell request goes out, adding the
             // hero items counted from the preview; it does not wait for a server reply.
-            main.herosPanel.panel1.GetComponent<NewFormationPanel>().bagNumTxt.text = (Data.bag.getItemByType(4).Count + _heroCardCount).ToString();
+            main.herosPanel.panel1.GetComponent<NewFormationPanel>().bagNumTxt.text = (Data.bag.getItemByType(ItemInfo.TypeHero).Count + _heroCardCount).ToString();
         }
         else
         {
