@@ -84,7 +84,7 @@ public class FightPanel : BaseMonoBehaviour
 
 
 
-        hero.showMoveTo(getFontPos(hero, hitHero), () =>
+        hero.showMoveTo(getFrontPos(hero, hitHero), () =>
         {
 
             // A coin flip chooses between a head attack for 50 HP and a normal attack for 30 HP.
@@ -136,7 +136,7 @@ public class FightPanel : BaseMonoBehaviour
     /// <summary>
     /// The stand point is 55 units in front of the target, on the attacker's side.
     /// </summary>
-    Vector3 getFontPos(SuperAvatar fromHero, SuperAvatar toHero)
+    Vector3 getFrontPos(SuperAvatar fromHero, SuperAvatar toHero)
     {
         Vector3 val;
         if (fromHero.standInit.x > toHero.standInit.x)
