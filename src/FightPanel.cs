@@ -183,16 +183,16 @@ public class FightPanel : BaseMonoBehaviour
                 {
                     // Alternate heroes go above and below the centre line, spread by gapY; the x
                     // offset of 17.6 per step staggers the column.
-                    bool temp = count % 2 > 0;
+                    bool odd = count % 2 > 0;
                     float tempx;
 
                     if (tempresidue % 2 == 0)
                     {
-                        tempx = temp ? count / 2f : (count + 1f) / 2f;
+                        tempx = odd ? count / 2f : (count + 1f) / 2f;
                     }
                     else
                     {
-                        tempx = temp ? (count + 1f) / 2f : count / 2f;
+                        tempx = odd ? (count + 1f) / 2f : count / 2f;
                     }
 
                     if (left)
@@ -205,7 +205,7 @@ public class FightPanel : BaseMonoBehaviour
                     }
 
                     float tempy = tempresidue * gapY;
-                    tempx = temp ? tempx : -tempx;
+                    tempx = odd ? tempx : -tempx;
                     
                     vect.y = (tempy * tempx) / tempresidue;
                     residue2--;
@@ -213,16 +213,16 @@ public class FightPanel : BaseMonoBehaviour
                 }
                 else if (residue > 0)
                 {
-                    bool temp = count2 % 2 > 0;
+                    bool odd = count2 % 2 > 0;
                     float tempx;
 
                     if (tempresidue2 % 2 == 0)
                     {
-                        tempx = temp ? count2 / 2f : (count2 + 1f) / 2f;
+                        tempx = odd ? count2 / 2f : (count2 + 1f) / 2f;
                     }
                     else
                     {
-                        tempx = temp ? (count2 + 1f) / 2f : count2 / 2f;
+                        tempx = odd ? (count2 + 1f) / 2f : count2 / 2f;
                     }
 
                     if (left)
@@ -235,7 +235,7 @@ public class FightPanel : BaseMonoBehaviour
                     }
 
                     float tempy = tempresidue2 * gapY;
-                    tempx = temp ? tempx : -tempx;
+                    tempx = odd ? tempx : -tempx;
                     vect.y = (tempy * tempx) / tempresidue2;
                     residue--;
                     count2++;
