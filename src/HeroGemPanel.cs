@@ -414,8 +414,8 @@ public class HeroGemPanel : BaseMonoBehaviour
 
         // The awakening cost uses the same clamped tier as the preview. The req string must parse
         // into at least two items, or the index 1 lookup throws.
-        PropertyInfo temp = typeInfo.GetType().GetProperty("req_" + spLimit);
-        String aItem = (string)temp.GetValue(typeInfo, null);
+        PropertyInfo costProp = typeInfo.GetType().GetProperty("req_" + spLimit);
+        String aItem = (string)costProp.GetValue(typeInfo, null);
         List<ItemInfo> itemList1 = ResInfo.str2itemList(aItem);
         aItemBox1.show(itemList1[0]);
         aItemBox2.show(itemList1[1]);
@@ -508,12 +508,12 @@ public class HeroGemPanel : BaseMonoBehaviour
             // Material and coin amounts vary by appraise through the num_N and coin_num_N
             // properties, so the level row needs one of each for every appraise that reaches here
             // (5 and up).
-            temp = wLevel.GetType().GetProperty("num_" + info.baseInfo.appraise);
-            item.num = (int)temp.GetValue(wLevel, null);
+            costProp = wLevel.GetType().GetProperty("num_" + info.baseInfo.appraise);
+            item.num = (int)costProp.GetValue(wLevel, null);
             lItemBox1.show(item);
 
-            temp = wLevel.GetType().GetProperty("coin_num_" + info.baseInfo.appraise);
-            int num3 = (int)temp.GetValue(wLevel, null);
+            costProp = wLevel.GetType().GetProperty("coin_num_" + info.baseInfo.appraise);
+            int num3 = (int)costProp.GetValue(wLevel, null);
             ItemInfo item1 = ItemInfo.createItemInfoByBaseId("coin", 1);
             item1.num = num3;
             lItemBox2.show(item1, true);
