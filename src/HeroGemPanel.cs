@@ -423,8 +423,8 @@ public class HeroGemPanel : BaseMonoBehaviour
         aItemBox1.countTxt.gameObject.SetActive(true);
         aItemBox2.countTxt.gameObject.SetActive(true);
 
-        aItemBox1.countTxt.text = getTypeColor(Data.bag.getItemCount(itemList1[0].sysid), itemList1[0].num);
-        aItemBox2.countTxt.text = getTypeColor(Data.bag.getItemCount(itemList1[1].sysid), itemList1[1].num);
+        aItemBox1.countTxt.text = getCountText(Data.bag.getItemCount(itemList1[0].sysid), itemList1[0].num);
+        aItemBox2.countTxt.text = getCountText(Data.bag.getItemCount(itemList1[1].sysid), itemList1[1].num);
 
         #endregion
 
@@ -521,7 +521,7 @@ public class HeroGemPanel : BaseMonoBehaviour
             lItemBox1.countTxt.gameObject.SetActive(true);
             lItemBox2.countTxt.gameObject.SetActive(true);
 
-            lItemBox1.countTxt.text = getTypeColor(Data.bag.getItemCount(item.sysid), item.num);
+            lItemBox1.countTxt.text = getCountText(Data.bag.getItemCount(item.sysid), item.num);
             string str = Data.role.coin >= item1.num ? "[00ff00]" : "[ff0000]";
             lItemBox2.countTxt.text = str + StringUtil.formatCount(item1.num) + "[-]";
 
@@ -535,10 +535,10 @@ public class HeroGemPanel : BaseMonoBehaviour
 
     }
 
-    private string getTypeColor(long value1, long value2)
+    private string getCountText(long have, long need)
     {
-        string color = value1 >= value2 ? "[00ff00]" : "[ff0000]";
-        return color + value1 + "/" + value2 + "[-]";
+        string color = have >= need ? "[00ff00]" : "[ff0000]";
+        return color + have + "/" + need + "[-]";
     }
 
 
