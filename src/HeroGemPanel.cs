@@ -414,8 +414,8 @@ public class HeroGemPanel : BaseMonoBehaviour
 
         // The awakening cost uses the same clamped tier as the preview. The req string must parse
         // into at least two items, or the index 1 lookup throws.
-        PropertyInfo temp = typeInfo.GetType().GetProperty("req_" + spLimit);
-        String aItem = (string)temp.GetValue(typeInfo, null);
+        PropertyInfo costProp = typeInfo.GetType().GetProperty("req_" + spLimit);
+        String aItem = (string)costProp.GetValue(typeInfo, null);
         List<ItemInfo> itemList1 = ResInfo.str2itemList(aItem);
         aItemBox1.show(itemList1[0]);
         aItemBox2.show(itemList1[1]);
@@ -423,8 +423,8 @@ public class HeroGemPanel : BaseMonoBehaviour
         aItemBox1.countTxt.gameObject.SetActive(true);
         aItemBox2.countTxt.gameObject.SetActive(true);
 
-        aItemBox1.countTxt.text = getTypeColor(Data.bag.getItemCount(itemList1[0].sysid), itemList1[0].num);
-        aItemBox2.countTxt.text = getTypeColor(Data.bag.getItemCount(itemList1[1].sysid), itemList1[1].num);
+        aItemBox1.countTxt.text = getCountText(Data.bag.getItemCount(itemList1[0].sysid), itemList1[0].num);
+        aItemBox2.countTxt.text = getCountText(Data.bag.getItemCount(itemList1[1].sysid), itemList1[1].num);
 
         #endregion
 
@@ -508,13 +508,12 @@ public class HeroGemPanel : BaseMonoBehaviour
             // Material and coin amounts vary by appraise through the num_N and coin_num_N
             // properties, so the level row needs one of each for every appraise that reaches here
             // (5 and up).
-            temp = wLevel.GetType().GetProperty("num_" + info.baseInfo.appraise);
-            int num1 = (int)temp.GetValue(wLevel, null);
-            item.num = num1;
+            costProp = wLevel.GetType().GetProperty("num_" + info.baseInfo.appraise);
+            item.num = (int)costProp.GetValue(wLevel, null);
             lItemBox1.show(item);
 
-            temp = wLevel.GetType().GetProperty("coin_num_" + info.baseInfo.appraise);
-            int num3 = (int)temp.GetValue(wLevel, null);
+            costProp = wLevel.GetType().GetProperty("coin_num_" + info.baseInfo.appraise);
+            int num3 = (int)costProp.GetValue(wLevel, null);
             ItemInfo item1 = ItemInfo.createItemInfoByBaseId("coin", 1);
             item1.num = num3;
             lItemBox2.show(item1, true);
@@ -522,7 +521,7 @@ public class HeroGemPanel : BaseMonoBehaviour
             lItemBox1.countTxt.gameObject.SetActive(true);
             lItemBox2.countTxt.gameObject.SetActive(true);
 
-            lItemBox1.countTxt.text = getTypeColor(Data.bag.getItemCount(item.sysid), item.num);
+            lItemBox1.countTxt.text = getCountText(Data.bag.getItemCount(item.sysid), item.num);
             string str = Data.role.coin >= item1.num ? "[00ff00]" : "[ff0000]";
             lItemBox2.countTxt.text = str + StringUtil.formatCount(item1.num) + "[-]";
 
@@ -536,10 +535,10 @@ public class HeroGemPanel : BaseMonoBehaviour
 
     }
 
-    private string getTypeColor(long value1, long value2)
+    private string getCountText(long have, long need)
     {
-        string color = value1 >= value2 ? "[00ff00]" : "[ff0000]";
-        return color + value1 + "/" + value2 + "[-]";
+        string color = have >= need ? "[00ff00]" : "[ff0000]";
+        return color + have + "/" + need + "[-]";
     }
 
 
