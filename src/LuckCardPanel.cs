@@ -474,7 +474,7 @@ public class LuckCardPanel : BaseMonoBehaviour
         int delayIndex = 0;
         for (int i = itemList.Count; i > 0; i--)
         {
-            float probability = (float)(windCount / (float)i);
+            float probability = windCount / (float)i;
             if (Random.value <= probability)
             {
                 windCount--;

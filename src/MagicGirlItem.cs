@@ -216,7 +216,7 @@ public class MagicGirlItem : BaseMonoBehaviour
             {
                 str = "magical_girl_book_3";
             }
-            if ((int)Data.bag.getItemCount(str) <= num - 1)
+            if (Data.bag.getItemCount(str) <= num - 1)
             {
                 showType = 2;
                 boo = true;
@@ -247,11 +247,11 @@ public class MagicGirlItem : BaseMonoBehaviour
             int end = 0;
             if (type == 2)
             {
-                end = num - (int)Data.bag.getItemCount("magical_girl_book_2");
+                end = num - Data.bag.getItemCount("magical_girl_book_2");
             }
             else if (type == 3)
             {
-                end = num - (int)Data.bag.getItemCount("magical_girl_book_3");
+                end = num - Data.bag.getItemCount("magical_girl_book_3");
             }
             long tempResNum = 0;
             for (int i = start + 1; i <= start + end; ++i)
@@ -287,11 +287,11 @@ public class MagicGirlItem : BaseMonoBehaviour
             int end2 = 0;
             if (type == 2)
             {
-                end2 = num - (int)Data.bag.getItemCount("magical_girl_book_2");
+                end2 = num - Data.bag.getItemCount("magical_girl_book_2");
             }
             else if (type == 3)
             {
-                end2 = num - (int)Data.bag.getItemCount("magical_girl_book_3");
+                end2 = num - Data.bag.getItemCount("magical_girl_book_3");
             }
             long tempResNum2 = 0;
             for (int i = start2 + 1; i <= start2 + end2; ++i)

@@ -136,7 +136,7 @@ public class MagicGirlPanel : BaseMonoBehaviour
 
     public void OnEnable()
     {
-        if ((bool)Socket)
+        if (Socket)
         {
             Socket.addCallBack(CMD.ActMagicalGirl_getinfo, onInfo);
             Socket.addCallBack(CMD.ActMagicalGirl_fire, onFire);
@@ -149,7 +149,7 @@ public class MagicGirlPanel : BaseMonoBehaviour
 
     public void OnDisable()
     {
-        if ((bool)Socket)
+        if (Socket)
         {
             Socket.removeCallBack(CMD.ActMagicalGirl_getinfo, onInfo);
             Socket.removeCallBack(CMD.ActMagicalGirl_fire, onFire);

@@ -17,7 +17,7 @@ public class MealPanel : BaseMonoBehaviour
 
     public void OnEnable()
     {
-        if ((bool)Socket)
+        if (Socket)
         {
             Socket.addCallBack(CMD.ActMeal_reward, onReward);
             Socket.addCallBack(CMD.ActMeal_getinfo, onInfo);
@@ -35,7 +35,7 @@ public class MealPanel : BaseMonoBehaviour
 
     public void OnDisable()
     {
-        if ((bool)Socket)
+        if (Socket)
         {
             CancelInvoke();
             Socket.removeCallBack(CMD.ActMeal_reward, onReward);

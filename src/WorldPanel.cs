@@ -32,7 +32,7 @@ public class WorldPanel : BaseMonoBehaviour
 			GameObject go = this.gameObject.transform.FindChild("bg"+1+"/m"+i).gameObject;
 
 			UIEventListener.Get(go).onClick = onMapClick;
-			UILabel levelTxt  = go.transform.FindChild("levelTxt").gameObject.GetComponent<UILabel>() as UILabel;
+			UILabel levelTxt  = go.transform.FindChild("levelTxt").gameObject.GetComponent<UILabel>();
 			// Placeholder range shown until showMapState fills in the area's own level_fit.
 			levelTxt.text = "("+_lvText+1+" ~ "+_lvText+30+")";
 
@@ -110,7 +110,7 @@ public class WorldPanel : BaseMonoBehaviour
 			return;
 
 		GameObject fight = go.transform.FindChild("fight").gameObject;
-		UILabel levelTxt  = go.transform.FindChild("levelTxt").gameObject.GetComponent<UILabel>() as UILabel;
+		UILabel levelTxt  = go.transform.FindChild("levelTxt").gameObject.GetComponent<UILabel>();
 
 		if(state == 0)
 		{
