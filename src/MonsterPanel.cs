@@ -25,17 +25,10 @@ public class MonsterPanel : BaseMonoBehaviour {
     public void OnEnable() {
         if (Socket != null) {
             Socket.addCallBack(CMD.Rich_event, onInfoBack);
-            GuideManager guide = main.gameGuide;
-            GameObject go = okBtn.gameObject;
-            ArrayList events = new ArrayList {
-                17013,
-            };
-            guide.bind(go, events);
+            main.gameGuide.bind(okBtn.gameObject, new ArrayList { 17013 });
 
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = main.gameGuide;
-                MysteryData mystery = Data.mystery;
-                guideManager.showGuide (++mystery.nowGuide);
+                main.gameGuide.showGuide (++Data.mystery.nowGuide);
             }
         }
     }
@@ -45,9 +38,7 @@ public class MonsterPanel : BaseMonoBehaviour {
             Socket.removeCallBack(CMD.Rich_event, onInfoBack);
             main.gameGuide.unbind(okBtn.gameObject);
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = main.gameGuide;
-                MysteryData mystery = Data.mystery;
-                guideManager.showGuide (++mystery.nowGuide);
+                main.gameGuide.showGuide (++Data.mystery.nowGuide);
             }
         }
         CancelInvoke();

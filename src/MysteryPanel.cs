@@ -757,8 +757,7 @@ public class MysteryPanel : BaseMonoBehaviour {
 		// Seconds left in the current recovery period. Example: 250 seconds left with a 100-second
 		// period shows 50 seconds.
 		int c = (Data.mystery.expireTime - Data.role.local_time) % Convert.ToInt32(recover_time.value);
-        int d = c;
-        CDTxt.text = StringUtil.timeFormat(d, false, false);
+        CDTxt.text = StringUtil.timeFormat(c, false, false);
 	}
 
 	public void showPercent()

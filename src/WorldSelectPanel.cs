@@ -74,8 +74,7 @@ public class WorldSelectPanel : BaseMonoBehaviour
 
 			if(entry.Value!=null)
 			{
-				string _val = entry.Value.ToString();
-				item.showStar(_val);
+				item.showStar(entry.Value.ToString());
 			}
 			else
 			{
