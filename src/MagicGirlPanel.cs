@@ -269,8 +269,8 @@ public class MagicGirlPanel : BaseMonoBehaviour
             default:
                 break;
         }
-        setting_info temp1 = (setting_info)Cache.SettingInfo["act_mgirl_add_num"];
-        tiptxt.text = "挑战失败不扣除次数或道具, 活动期间每天增加" + temp1.value + "挑战次数";
+        setting_info addNum = (setting_info)Cache.SettingInfo["act_mgirl_add_num"];
+        tiptxt.text = "挑战失败不扣除次数或道具, 活动期间每天增加" + addNum.value + "挑战次数";
 
         //需求
         if (!string.IsNullOrEmpty(Data.activity.actMagicGirl.exchange_req))

@@ -96,7 +96,7 @@ public class MazeMonsterPanel : BaseMonoBehaviour {
 		}
 		string[] ss = StringUtil.Split (sayTxt, "#");
 		// A speaker counts as the player when named "role" or when its model matches model_left.
-		bool isRole = ss[0] == "role", da=!string.IsNullOrEmpty(_info.model_left);;
+		bool isRole = ss[0] == "role", useLeft=!string.IsNullOrEmpty(_info.model_left);
 		
 		if(!isRole) {
 			isRole = _info.model_left == ss[1];
@@ -105,20 +105,20 @@ public class MazeMonsterPanel : BaseMonoBehaviour {
 		string name = isRole ? Data.role.role_name : ss[0];
 		// With a left model set, the speaker's own name and model_left are used instead of the
 		// role's.
-		if(da) name = ss[0]; 
+		if(useLeft) name = ss[0]; 
 		
 		string mod = isRole ? Data.hero.master.mod + string.Empty : ss [1];
-		if(isRole && da)mod = _info.model_left;
+		if(isRole && useLeft)mod = _info.model_left;
 		
-		string s = ss [2];
-		string r = ss.Length > 3 ? ss [3] : "确定";
+		string talk = ss [2];
+		string btn = ss.Length > 3 ? ss [3] : "确定";
 		
 		nameTxt.text = HeroConstants.getHeroName (name, 
 		                                          isRole?Data.hero.master.quality:2);
-		talkTxt.text = s;
+		talkTxt.text = talk;
 		hero.show (mod, 
 		           isRole ? Data.hero.master.quality : 2, true);
-		btnTxt.text = r;
+		btnTxt.text = btn;
 		
 		if(isRole) {
 			avatarPanel.avatar1.showEmotion(BaseAvatar.Face.dian);

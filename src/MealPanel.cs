@@ -93,7 +93,7 @@ public class MealPanel : BaseMonoBehaviour
     {
         Hashtable actMealList = Cache.ActMealList;
         list.removeItems();
-        ArrayList twoList = new ArrayList();
+        ArrayList onlineList = new ArrayList();
         foreach (DictionaryEntry entry in actMealList)
         {
             act_meal actM = (act_meal)entry.Value;
@@ -105,14 +105,14 @@ public class MealPanel : BaseMonoBehaviour
                 }
                 else if (actM.type == 2)
                 {
-                    twoList.Add(actM);
+                    onlineList.Add(actM);
                 }
             }
         }
-        twoList.Sort(new OrderCompare());
-        for (int i = 0; i < twoList.Count; i++)
+        onlineList.Sort(new OrderCompare());
+        for (int i = 0; i < onlineList.Count; i++)
         {
-            act_meal temp = (act_meal)twoList[i];
+            act_meal temp = (act_meal)onlineList[i];
             if (!Data.activity.checkMealGet(temp.id))
             {
                 list.addItem(temp);

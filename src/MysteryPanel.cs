@@ -473,13 +473,13 @@ public class MysteryPanel : BaseMonoBehaviour {
 		ItemInfo itemInfo_3 = ResInfo.str2item(info_dungeon.stone_res_3);
 
         // Reward params are "min-max" and need both parts.
-        string[] dam_1 = StringUtil.Split(itemInfo_1.prams, "-");
-        string[] dam_2 = StringUtil.Split(itemInfo_2.prams, "-");
-        string[] dam_3 = StringUtil.Split(itemInfo_3.prams, "-");
+        string[] range_1 = StringUtil.Split(itemInfo_1.prams, "-");
+        string[] range_2 = StringUtil.Split(itemInfo_2.prams, "-");
+        string[] range_3 = StringUtil.Split(itemInfo_3.prams, "-");
 
-        descTxt1.text = ItemConstants.getColorNameByQuality(itemInfo_1) + "\n数量：" + dam_1[0] + "~" + dam_1[1];
-        descTxt2.text = ItemConstants.getColorNameByQuality(itemInfo_2) + "\n数量：" + dam_2[0] + "~" + dam_2[1];
-        descTxt3.text = ItemConstants.getColorNameByQuality(itemInfo_3) + "\n数量：" + dam_3[0] + "~" + dam_3[1];
+        descTxt1.text = ItemConstants.getColorNameByQuality(itemInfo_1) + "\n数量：" + range_1[0] + "~" + range_1[1];
+        descTxt2.text = ItemConstants.getColorNameByQuality(itemInfo_2) + "\n数量：" + range_2[0] + "~" + range_2[1];
+        descTxt3.text = ItemConstants.getColorNameByQuality(itemInfo_3) + "\n数量：" + range_3[0] + "~" + range_3[1];
 
 		showPercent();
 		// The bar uses the same position / (total - 1) ratio as the percent label, but without
@@ -756,8 +756,8 @@ public class MysteryPanel : BaseMonoBehaviour {
 
 		// Seconds left in the current recovery period. Example: 250 seconds left with a 100-second
 		// period shows 50 seconds.
-		int c = (Data.mystery.expireTime - Data.role.local_time) % Convert.ToInt32(recover_time.value);
-        CDTxt.text = StringUtil.timeFormat(c, false, false);
+		int secondsLeft = (Data.mystery.expireTime - Data.role.local_time) % Convert.ToInt32(recover_time.value);
+        CDTxt.text = StringUtil.timeFormat(secondsLeft, false, false);
 	}
 
 	public void showPercent()

@@ -30,11 +30,11 @@ public class SignInDetailPanel : BaseMonoBehaviour
 		BaseMonoBehaviour.main.hideSignIn();
 	}
 	
-	public void show(gift_sign_in signIno)
+	public void show(gift_sign_in signInfo)
 	{
 		gameObject.SetActive(true);
-		ItemInfo _itemInfo_base = ResInfo.str2item (signIno.base_res);
-		System.Collections.Generic.List<ItemInfo> _itemInfo_extra = ResInfo.str2itemList (signIno.extra_res);
+		ItemInfo _itemInfo_base = ResInfo.str2item (signInfo.base_res);
+		System.Collections.Generic.List<ItemInfo> _itemInfo_extra = ResInfo.str2itemList (signInfo.extra_res);
 		item.show(_itemInfo_base);
 		for(int i=0;i<itemList.Count;i++)
 		{

@@ -151,9 +151,9 @@ public class WorldSelectPanel : BaseMonoBehaviour
 		// Star data arrives later through listCallback, which fills the items mapped below.
 		Socket.Send(CMD.RoleExplore_getlist,js,null);
 
-		ArrayList a = Data.adventure.getMapList(count);
-		int len = a.Count;
-		if(a.Count > 0)
+		ArrayList mapList = Data.adventure.getMapList(count);
+		int len = mapList.Count;
+		if(mapList.Count > 0)
 		{
 			this.gameObject.SetActive(true);
 			// Cleared so star replies only reach items of the area now shown.
@@ -171,7 +171,7 @@ public class WorldSelectPanel : BaseMonoBehaviour
 				else
 				{
 					go.SetActive(true);
-					main mainInfo = a[i] as main;
+					main mainInfo = mapList[i] as main;
 					item.show(mainInfo);
 					maps.Add(mainInfo.id,item);
 				}
