@@ -29,10 +29,10 @@ public class LandWarCardKnightItem : BaseMonoBehaviour {
 				// Keys and values of the cards map are card ids and counts, parsed through their
 				// string form.
 				int cardId = Convert.ToInt32(idic.Key.ToString());
-				int cardLevel = Convert.ToInt32(idic.Value.ToString());
+				int cardCount = Convert.ToInt32(idic.Value.ToString());
 				union_war_card card=(union_war_card)Cache.UnionWarCardList[cardId];
 				string color=card.category==1?"ffff00":"ffffff";
-				cardState+=card.name+"["+color+"]x"+cardLevel+"[-] ";
+				cardState+=card.name+"["+color+"]x"+cardCount+"[-] ";
 			}
 		}
 		string str = "对我们使用了：[00ff00]正面卡x"+info.buff+"[-]  [ff0000]负面卡x"+info.debuff+"\n[-]当前状态："+cardState;

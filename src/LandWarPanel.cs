@@ -386,11 +386,11 @@ public class LandWarPanel : BaseMonoBehaviour
 
     void onFire(JsonData msg)
     {
-        int hpCount = (int)msg["data"]["held"];
+        int held = (int)msg["data"]["held"];
         int scoreCount = (int)msg["data"]["score"];
         int hurtCount = (int)msg["data"]["hurt"];
         int win = (int)msg["data"]["win"];
-        _firePanel.show(scoreCount, hurtCount, hpCount, win);
+        _firePanel.show(scoreCount, hurtCount, held, win);
 
         Data.landWar.landInfo.fire_cd = (int)msg["data"]["fire_cd"];
         showFightCD();
@@ -577,9 +577,9 @@ public class LandWarPanel : BaseMonoBehaviour
     void showSelfCard()
     {
         union_war_card card = (union_war_card)Cache.UnionWarCardList[Data.landWar.landInfo.card_id];
-        string desc = card.category == 1 ? "[ffff00]" : "[ffffff]";
+        string color = card.category == 1 ? "[ffff00]" : "[ffffff]";
 
-        cardNameTxt.text = desc + card.name + "[-]";
+        cardNameTxt.text = color + card.name + "[-]";
         propertySign.spriteName = card.category == 1 ? "goodmark" : "badmark";
         myCard.spriteName = card.category == 1 ? "badgecard1" : "badgecard2";
         cardSign.spriteName = "card" + card.id;
