@@ -121,13 +121,13 @@ public class LandWarPanel : BaseMonoBehaviour
 
             // The price comes from the "union_war_cd_req" setting. The value is only shown here;
             // the server does the charge.
-            setting_info mang = (setting_info)Cache.SettingInfo["union_war_cd_req"];
-            ResInfo resClear = ResInfo.str2info(mang.value);
+            setting_info cdReq = (setting_info)Cache.SettingInfo["union_war_cd_req"];
+            ResInfo resClear = ResInfo.str2info(cdReq.value);
 
             DiamondsDialog.show("提示", "本次清除CD需要" + resClear.num + "彩钻(优先消耗钻石)",
-                Data.checkDiamondsTip(DiamondsTip.LandWarCD), (bool2, check) =>
+                Data.checkDiamondsTip(DiamondsTip.LandWarCD), (yes, check) =>
                 {
-                    if (bool2)
+                    if (yes)
                     {
                         Socket.Send(CMD.UnionWar_clearcd);
                         // The "don't ask again" flag is stored only when the player confirms.
