@@ -361,7 +361,7 @@ public class LandWarPanel : BaseMonoBehaviour
             {
                 // The damage shown is the old hp minus the new hp. Example: 500 stored and 420
                 // received shows "-80".
-                int hurtValue = newList[i].gemInfo.hp - (int)(info.hp);
+                int hurtValue = newList[i].gemInfo.hp - info.hp;
                 newList[i].gemInfo.hp = info.hp;
                 newList[i].show(newList[i].gemInfo);
                 newList[i].showUserHurt("[ff0000]" + info.role_name + "攻击-" + hurtValue + "[-]");
