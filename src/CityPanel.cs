@@ -83,8 +83,7 @@ public class CityPanel : BaseMonoBehaviour {
 	private string getRandomName()
 	{
 		// Both lists must be non-empty; an empty list makes the index lookup throw.
-		string name = (string)nameFirst[UnityEngine.Random.Range(0,nameFirst.Count)]+(string)nameSecond[UnityEngine.Random.Range(0,nameSecond.Count)];
-		return name;
+		return (string)nameFirst[UnityEngine.Random.Range(0,nameFirst.Count)]+(string)nameSecond[UnityEngine.Random.Range(0,nameSecond.Count)];
 	}
 
 	private void onOnlineBack(JsonData msg)

@@ -184,8 +184,7 @@ public class KnightDuelMemberScrollItem : BaseMonoBehaviour
 		// tabs rebuilds the items without losing picks.
 		checkBox.value=Data.knightDuel.getIsCheck(info.weapon_type,info.name);
 		nameTxt.text=HeroConstants.getHeroName(info.name,info.quality);
-		Hashtable hs=Cache.WeaponTypeChangeList;
-		weapon_type_change change=(weapon_type_change)hs[info.job];
+		weapon_type_change change=(weapon_type_change)Cache.WeaponTypeChangeList[info.job];
 		majorTxt.text="[00ff00]"+change.name+"[-]";
 		levelTxt.text=info.level+string.Empty;
 		cpiTxt.text=string.Empty+info.cpi+string.Empty;

@@ -35,8 +35,7 @@ public class LandWarCardKnightItem : BaseMonoBehaviour {
 				cardState+=card.name+"["+color+"]x"+cardCount+"[-] ";
 			}
 		}
-		string str = "对我们使用了：[00ff00]正面卡x"+info.buff+"[-]  [ff0000]负面卡x"+info.debuff+"\n[-]当前状态："+cardState;
-		stateTxt.text = str;
+		stateTxt.text = "对我们使用了：[00ff00]正面卡x"+info.buff+"[-]  [ff0000]负面卡x"+info.debuff+"\n[-]当前状态："+cardState;
 		showCDtime ();
 		UIEventListener.Get (useBtn).onClick = onUseClick;
 		// The countdown repeats every second; show does not cancel an earlier repeat first.

@@ -9,9 +9,8 @@ public class LandWarCardKnightScrollView : DynamicScrollView {
 	}
 	
 	public GameObject addItem(LandWarData.CardTarget info){
-		GameObject go = itemObject;
 		// Rows go under the grid if there is one, else straight under the scroll view.
-		GameObject item = NGUITools.AddChild (grid?grid.gameObject:scroll.gameObject,go);
+		GameObject item = NGUITools.AddChild (grid?grid.gameObject:scroll.gameObject,itemObject);
 		LandWarCardKnightItem script = item.GetComponent<LandWarCardKnightItem>();
 		script.show (info);
 		return item;
