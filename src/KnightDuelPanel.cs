@@ -208,15 +208,15 @@ public class KnightDuelMemberScrollView : DynamicScrollView
 	public GameObject addItem(KnightDuelData.RacerInfo info,KnightDuelMemberPanel panel)
 	{
 		GameObject obj;
-		GameObject parent=itemObject;
+		GameObject prefab=itemObject;
 
 		if (grid)
 		{
-			obj=NGUITools.AddChild(grid.gameObject, parent);
+			obj=NGUITools.AddChild(grid.gameObject, prefab);
 		}
 		else
 		{
-			obj=NGUITools.AddChild(scroll.gameObject, parent);
+			obj=NGUITools.AddChild(scroll.gameObject, prefab);
 		}
 		obj.SetActive(true);
 		KnightDuelMemberScrollItem item=obj.GetComponent<KnightDuelMemberScrollItem>();
