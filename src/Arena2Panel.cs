@@ -240,12 +240,12 @@ public class Arena2Panel : BaseMonoBehaviour {
 			Data.arena.refresh = 0;
 			Dialog.show("提示","您挑战的目标名次已变");
 		}
-		setting_info luckInfo = (setting_info)Cache.SettingInfo["arena_free_num"];
+		setting_info freeNumInfo = (setting_info)Cache.SettingInfo["arena_free_num"];
 		// Free challenges left are the configured free count minus fights used; it can go negative
 		// once paid fights begin.
-		int restCount = System.Convert.ToInt32(luckInfo.value)  - Data.arena.fight_num;
+		int restCount = System.Convert.ToInt32(freeNumInfo.value)  - Data.arena.fight_num;
 		int showRest = restCount > 0 ? restCount :0;
-		countTxt.text = "剩余挑战次数："+showRest+"/"+luckInfo.value+"";
+		countTxt.text = "剩余挑战次数："+showRest+"/"+freeNumInfo.value+"";
 		luckTxt.text = "今日幸运尾数："+Data.arena.luck;
 
 		if(restCount > 0 )
