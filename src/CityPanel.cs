@@ -164,8 +164,8 @@ public class CityPanel : BaseMonoBehaviour {
 		
 		// index%6 picks the horizontal slot and index/5-1 the row. The row step is (65+170)/10 =
 		// 23.5. Index 0 is slot 0, row -1, so y is about 23.5.
-		int yIndex = index%6;
-		int xIndex = index/5-1;
+		int xIndex = index%6;
+		int yIndex = index/5-1;
 		
 		float iW = 90;
 		float iH = topY-downY;
@@ -177,7 +177,7 @@ public class CityPanel : BaseMonoBehaviour {
 			float ranX = UnityEngine.Random.Range(-50,50);
 			float ranY = UnityEngine.Random.Range(-10,10);
 
-			obj.transform.localPosition = new Vector3(yIndex*iW+ranX-220,xIndex*-f_iH+ranY);
+			obj.transform.localPosition = new Vector3(xIndex*iW+ranX-220,yIndex*-f_iH+ranY);
 			CityAvatar tempS = obj.GetComponent<CityAvatar>();
 			if(tempS)
 			{
