@@ -102,7 +102,7 @@ public class KnightData : BaseData
 	/// </summary>
 	public int type{ get; set; }
 
-	public void initKnitData ()
+	public void initKnightData ()
 	{
 		landsDic = new Dictionary<int, int> ();
 		IDictionary dic = lands;
