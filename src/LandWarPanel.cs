@@ -121,13 +121,13 @@ public class LandWarPanel : BaseMonoBehaviour
 
             // The price comes from the "union_war_cd_req" setting. The value is only shown here;
             // the server does the charge.
-            setting_info mang = (setting_info)Cache.SettingInfo["union_war_cd_req"];
-            ResInfo resClear = ResInfo.str2info(mang.value);
+            setting_info cdReq = (setting_info)Cache.SettingInfo["union_war_cd_req"];
+            ResInfo resClear = ResInfo.str2info(cdReq.value);
 
             DiamondsDialog.show("提示", "本次清除CD需要" + resClear.num + "彩钻(优先消耗钻石)",
-                Data.checkDiamondsTip(DiamondsTip.LandWarCD), (bool2, check) =>
+                Data.checkDiamondsTip(DiamondsTip.LandWarCD), (yes, check) =>
                 {
-                    if (bool2)
+                    if (yes)
                     {
                         Socket.Send(CMD.UnionWar_clearcd);
                         // The "don't ask again" flag is stored only when the player confirms.
@@ -361,7 +361,7 @@ public class LandWarPanel : BaseMonoBehaviour
             {
                 // The damage shown is the old hp minus the new hp. Example: 500 stored and 420
                 // received shows "-80".
-                int hurtValue = newList[i].gemInfo.hp - (int)(info.hp);
+                int hurtValue = newList[i].gemInfo.hp - info.hp;
                 newList[i].gemInfo.hp = info.hp;
                 newList[i].show(newList[i].gemInfo);
                 newList[i].showUserHurt("[ff0000]" + info.role_name + "攻击-" + hurtValue + "[-]");
@@ -386,11 +386,11 @@ public class LandWarPanel : BaseMonoBehaviour
 
     void onFire(JsonData msg)
     {
-        int hpCount = (int)msg["data"]["held"];
+        int held = (int)msg["data"]["held"];
         int scoreCount = (int)msg["data"]["score"];
         int hurtCount = (int)msg["data"]["hurt"];
         int win = (int)msg["data"]["win"];
-        _firePanel.show(scoreCount, hurtCount, hpCount, win);
+        _firePanel.show(scoreCount, hurtCount, held, win);
 
         Data.landWar.landInfo.fire_cd = (int)msg["data"]["fire_cd"];
         showFightCD();
@@ -577,9 +577,9 @@ public class LandWarPanel : BaseMonoBehaviour
     void showSelfCard()
     {
         union_war_card card = (union_war_card)Cache.UnionWarCardList[Data.landWar.landInfo.card_id];
-        string desc = card.category == 1 ? "[ffff00]" : "[ffffff]";
+        string color = card.category == 1 ? "[ffff00]" : "[ffffff]";
 
-        cardNameTxt.text = desc + card.name + "[-]";
+        cardNameTxt.text = color + card.name + "[-]";
         propertySign.spriteName = card.category == 1 ? "goodmark" : "badmark";
         myCard.spriteName = card.category == 1 ? "badgecard1" : "badgecard2";
         cardSign.spriteName = "card" + card.id;
