@@ -280,7 +280,6 @@ public class NewEquipMergePanel : BaseMonoBehaviour
 					data ["type"] = type;
 					// The value is rebuilt when the player confirms, so it reflects the ticks at
 					// that moment rather than at preview time.
-					string str = decomposeValue (type);
 					data ["value"] = decomposeValue (type);
 					data ["op"] = 1;
 					Socket.Send (CMD.RoleMerge_decompose, data);
