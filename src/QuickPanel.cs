@@ -146,12 +146,12 @@ public class QuickPanel : BaseMonoBehaviour {
     /// missing entry throws.
     /// </summary>
     public void buttonEnable(GameObject btn, bool enable) {
-        UIButton really = btn.gameObject.GetComponent<UIButton>();
+        UIButton button = btn.gameObject.GetComponent<UIButton>();
         int index = Convert.ToInt32(btn.name.Substring(3));
         int day = (int) openList[index];
         // Shown only when both the server day has reached the unlock day and enable is true; for
         // example with unlock day 7 the button stays hidden on server day 6.
-        really.gameObject.SetActive((Data.role.server_day >= day) && enable);
+        button.gameObject.SetActive((Data.role.server_day >= day) && enable);
     }
 
     private void onClick(GameObject go) {
