@@ -29,10 +29,10 @@ public class HeroShowListPanel : BaseMonoBehaviour
 
     public void Awake()
     {
-        UIEventListener.Get(popupList.transform.FindChild("qualityType/selectBtn2").gameObject).onClick = QualityClick1;
-        UIEventListener.Get(popupList.transform.FindChild("newType/selectBtn2").gameObject).onClick = QualityClick2;
-        UIEventListener.Get(popupList.transform.FindChild("majorType/selectBtn2").gameObject).onClick = QualityClick3;
-        UIEventListener.Get(popupList.transform.FindChild("kindType/selectBtn2").gameObject).onClick = QualityClick4;
+        UIEventListener.Get(popupList.transform.FindChild("qualityType/selectBtn2").gameObject).onClick = QualityTypeClick;
+        UIEventListener.Get(popupList.transform.FindChild("newType/selectBtn2").gameObject).onClick = NewTypeClick;
+        UIEventListener.Get(popupList.transform.FindChild("majorType/selectBtn2").gameObject).onClick = MajorTypeClick;
+        UIEventListener.Get(popupList.transform.FindChild("kindType/selectBtn2").gameObject).onClick = KindTypeClick;
         black = popupList.transform.FindChild("black").gameObject;
         heroTypeTxt = popupList.transform.FindChild("qualityType/typeName").gameObject.GetComponent<UILabel>();
         heroNewTxt = popupList.transform.FindChild("newType/typeName").gameObject.GetComponent<UILabel>();
@@ -101,22 +101,22 @@ public class HeroShowListPanel : BaseMonoBehaviour
 
     }
 
-    private void QualityClick1(GameObject button)
+    private void QualityTypeClick(GameObject button)
     {
         SoundUtils.PlaySFX(SoundUtils.effect.click);
         showOrHidePoplist(true, 1);
     }
-    private void QualityClick2(GameObject button)
+    private void NewTypeClick(GameObject button)
     {
         SoundUtils.PlaySFX(SoundUtils.effect.click);
         showOrHidePoplist(true, 2);
     }
-    private void QualityClick3(GameObject button)
+    private void MajorTypeClick(GameObject button)
     {
         SoundUtils.PlaySFX(SoundUtils.effect.click);
         showOrHidePoplist(true, 3);
     }
-    private void QualityClick4(GameObject button)
+    private void KindTypeClick(GameObject button)
     {
         SoundUtils.PlaySFX(SoundUtils.effect.click);
         showOrHidePoplist(true, 4);
