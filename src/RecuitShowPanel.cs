@@ -16,7 +16,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 
 	private int showCount = 0;
 	ArrayList showlist;
-	private int showCout = 0;
+	private int movieCount = 0;
 	private System.Action _endBack;
 	private LitJson.JsonData _list;
 	private bool notQuickShow = false;
@@ -91,7 +91,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 		{
 			hero.gameObject.SetActive (false);
 			showlist = new ArrayList ();
-			showCout = 0;
+			movieCount = 0;
 			foreach (System.Collections.DictionaryEntry line in (System.Collections.IDictionary)_list) {
 				int _uid = System.Convert.ToInt32 (line.Key.ToString ());
 				// A value of "1" means the hero was already owned. Any other value marks the hero
@@ -136,7 +136,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 		} else {
 			hero.gameObject.SetActive (false);
 			showlist = new ArrayList ();
-			showCout = 0;
+			movieCount = 0;
 			foreach (System.Collections.DictionaryEntry line in (System.Collections.IDictionary)list) {
 				int _uid = System.Convert.ToInt32 (line.Key.ToString ());
 				bool isNew = !(line.Value.ToString ()=="1");
@@ -156,7 +156,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 
 	/// <summary>
 	/// Plays the heroes in order. Each finished movie calls this again through its callback,
-	/// advancing showCout by one until the list is used up.
+	/// advancing movieCount by one until the list is used up.
 	/// </summary>
 	private void showMovieList()
 	{
@@ -164,9 +164,9 @@ public class RecuitShowPanel : BaseMonoBehaviour
 		{
 			return;
 		}
-		showCout++;
-		if (showCout <= showlist.Count) {
-			RecuitShowHeroItem _item = (RecuitShowHeroItem)showlist [showCout - 1];
+		movieCount++;
+		if (movieCount <= showlist.Count) {
+			RecuitShowHeroItem _item = (RecuitShowHeroItem)showlist [movieCount - 1];
 			if (_item._info.appraise >= maxQuality) {
 				_item.showMovie (null,true);
 				superLight.show (_item._info.uid, showMovieList);
