@@ -97,8 +97,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 				// A value of "1" means the hero was already owned. Any other value marks the hero
 				// as new.
 				bool isNew = !(line.Value.ToString ()=="1");
-				GameObject _temp = hero.gameObject;
-				GameObject _tempgo = NGUITools.AddChild (grid.gameObject, _temp);
+				GameObject _tempgo = NGUITools.AddChild (grid.gameObject, hero.gameObject);
 				_tempgo.SetActive (true);
 				RecuitShowHeroItem _tempItem = _tempgo.GetComponent<RecuitShowHeroItem> ();
 				_tempItem.showInfo (_uid);
@@ -140,8 +139,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 			foreach (System.Collections.DictionaryEntry line in (System.Collections.IDictionary)list) {
 				int _uid = System.Convert.ToInt32 (line.Key.ToString ());
 				bool isNew = !(line.Value.ToString ()=="1");
-				GameObject _temp = hero.gameObject;
-				GameObject _tempgo = NGUITools.AddChild (grid.gameObject, _temp);
+				GameObject _tempgo = NGUITools.AddChild (grid.gameObject, hero.gameObject);
 				_tempgo.SetActive (true);
 				RecuitShowHeroItem _tempItem = _tempgo.GetComponent<RecuitShowHeroItem> ();
 				_tempItem.showInfo (_uid);
