@@ -261,17 +261,17 @@ public class HeroStoneMergyPanel : BaseMonoBehaviour
             if (i <= showList.Count)
             {
                 string id = (string)showList[i - 1];
-                ItemInfo tip = ItemInfo.createItemInfoByBaseId(id, 1);
+                ItemInfo info = ItemInfo.createItemInfoByBaseId(id, 1);
                 // At most six crumbs are shown; later entries keep no box. Every crumb except the
                 // last is passed true, the last false, and the last is also toggled on and shown
                 // below.
-                b.show(tip, i != showList.Count);
+                b.show(info, i != showList.Count);
                 if (i == showList.Count)
                 {
                     b.toggle.value = true;
-                    downBox.show(tip, false);
-                    sInfo = tip;
-                    getBtn.isEnabled = !string.IsNullOrEmpty(tip.baseInfo.dungeon_id);
+                    downBox.show(info, false);
+                    sInfo = info;
+                    getBtn.isEnabled = !string.IsNullOrEmpty(info.baseInfo.dungeon_id);
                     hero_awake_merge merge = (hero_awake_merge)mlist[id];
                     if (merge != null)
                     {
