@@ -23,9 +23,9 @@ public class AutoPanel : BaseMonoBehaviour {
         avatarList = new ArrayList();
         // The grid must hold Avatar0..Avatar4; at most five heroes from the fight list are shown.
         for (int i = 0; i < 5; i++) {
-            BaseAvatar new1 = avatarGrid.transform.Find("Avatar" + i).gameObject.GetComponent<BaseAvatar>();
-            avatarList.Add(new1);
-            new1.gameObject.SetActive(false);
+            BaseAvatar avatar = avatarGrid.transform.Find("Avatar" + i).gameObject.GetComponent<BaseAvatar>();
+            avatarList.Add(avatar);
+            avatar.gameObject.SetActive(false);
         }
         mapEventInit = mapEvent.transform.localPosition;
     }
@@ -69,7 +69,7 @@ public class AutoPanel : BaseMonoBehaviour {
     /// One step: slides the event marker in over 0.4s, and on arrival stops the party and either
     /// schedules the next step or the report after 1s.
     /// </summary>
-    public void showMapEvent(MysteryData.AutoList _aInfo, int position) {
+    public void showMapEvent(MysteryData.AutoList autoInfo, int position) {
         dungeon_event de_info = (dungeon_event) Data.mystery.eventList[position];
         mapEvent.SetActive(true);
         UISprite sprite = mapEvent.GetComponent<UISprite>();
@@ -101,7 +101,7 @@ public class AutoPanel : BaseMonoBehaviour {
             // autoIndex to 0 so the next run starts at the beginning.
             if (autoIndex < Data.mystery.autoList.Count - 1) {
                 if (de_info.id != 0) {
-                    showAwardGivePanel(_aInfo, de_info);
+                    showAwardGivePanel(autoInfo, de_info);
                 }
                 TweenAlpha tw = MovieUtils.getComponent<TweenAlpha>(mapEvent);
                 tw.delay = 0;
@@ -115,7 +115,7 @@ public class AutoPanel : BaseMonoBehaviour {
                 // On the last step no reward panel is shown when the state is 2, the state the
                 // report shows as blocked by a monster.
                 if (de_info.id != 0 && Data.mystery.state != 2) {
-                    showAwardGivePanel(_aInfo, de_info);
+                    showAwardGivePanel(autoInfo, de_info);
                 }
                 autoIndex = 0;
                 Invoke("showEnd", 1f);
@@ -195,17 +195,17 @@ public class AutoPanel : BaseMonoBehaviour {
     /// </summary>
     public void showMoveEvent() {
         if (!map.move) {
-            MysteryData.AutoList aInfo = (MysteryData.AutoList) Data.mystery.autoList[autoIndex];
+            MysteryData.AutoList autoInfo = (MysteryData.AutoList) Data.mystery.autoList[autoIndex];
             // The step's point value moves the position forward, e.g. position 10 and point 3
             // gives 13, which picks the event from eventList.
-            int position = oldPosition + aInfo.point;
+            int position = oldPosition + autoInfo.point;
             oldPosition = position;
             map.move = true;
             for (int i = 0; i < avatarList.Count; i++) {
                 BaseAvatar avatar = (BaseAvatar) avatarList[i];
                 avatar.changeState = BaseAvatar.Action.walk;
             }
-            showMapEvent(aInfo, position);
+            showMapEvent(autoInfo, position);
         }
     }
 
@@ -230,14 +230,14 @@ public class AutoPanel : BaseMonoBehaviour {
     /// Picks the description sprite from the event: id 1 always "type1", type 5 depends on buff,
     /// type 6 uses "type3", otherwise "type" plus the type.
     /// </summary>
-    private void showAwardGivePanel(MysteryData.AutoList _aInfo, dungeon_event de_Info) {
-        main.awardGivePanel.show(_aInfo.res, true);
+    private void showAwardGivePanel(MysteryData.AutoList autoInfo, dungeon_event de_Info) {
+        main.awardGivePanel.show(autoInfo.res, true);
         main.awardGivePanel.descSp.gameObject.SetActive(true);
         main.awardGivePanel.tipTxt.SetActive(false);
-        int ei = de_Info.id;
-        if (ei == 0) {
+        int eventId = de_Info.id;
+        if (eventId == 0) {
             main.awardGivePanel.descSp.spriteName = "";
-        } else if (ei == 1) {
+        } else if (eventId == 1) {
             main.awardGivePanel.descSp.spriteName = "type1";
         } else if (de_Info.type == 5) {
             main.awardGivePanel.descSp.spriteName = (de_Info.buff == 1 ? "type6" : "type5");
