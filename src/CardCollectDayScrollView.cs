@@ -10,7 +10,7 @@ public class CardCollectDayScrollView : DynamicScrollView
     public GameObject addItem(int id, int state, int cardId)
     {
         GameObject gameObject = itemObject;
-        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(((Component)grid).gameObject, gameObject);
+        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(grid.gameObject, gameObject);
         CardCollectDayItem component = obj.GetComponent<CardCollectDayItem>();
         component.show(id, state, cardId);
         return obj;

@@ -10,7 +10,7 @@ public class CardCollectScrollView : DynamicScrollView
     public GameObject addItem(ActivityData.CardCollectListInfo info)
     {
         GameObject gameObject = itemObject;
-        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(((Component)grid).gameObject, gameObject);
+        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(grid.gameObject, gameObject);
         CardCollectItem component = obj.GetComponent<CardCollectItem>();
         component.show(info);
         return obj;
