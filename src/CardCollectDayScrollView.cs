@@ -9,8 +9,8 @@ public class CardCollectDayScrollView : DynamicScrollView
     /// </summary>
     public GameObject addItem(int id, int state, int cardId)
     {
-        GameObject gameObject = itemObject;
-        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(grid.gameObject, gameObject);
+        GameObject item = itemObject;
+        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, item) : NGUITools.AddChild(grid.gameObject, item);
         CardCollectDayItem component = obj.GetComponent<CardCollectDayItem>();
         component.show(id, state, cardId);
         return obj;

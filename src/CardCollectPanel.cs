@@ -201,8 +201,8 @@ public class CardCollectPanel : BaseMonoBehaviour
         mainScrollView.removeItems();
         for (int i = 0; i < Data.activity.cardCollect.mainList.Count; i++)
         {
-            GameObject gameObject = mainScrollView.addItem(Data.activity.cardCollect.mainList[i]);
-            CardCollectItem component = gameObject.GetComponent<CardCollectItem>();
+            GameObject itemObj = mainScrollView.addItem(Data.activity.cardCollect.mainList[i]);
+            CardCollectItem component = itemObj.GetComponent<CardCollectItem>();
             mainList.Add(component);
         }
         mainScrollView.Reposition();

@@ -9,8 +9,8 @@ public class CardCollectScrollView : DynamicScrollView
     /// </summary>
     public GameObject addItem(ActivityData.CardCollectListInfo info)
     {
-        GameObject gameObject = itemObject;
-        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, gameObject) : NGUITools.AddChild(grid.gameObject, gameObject);
+        GameObject item = itemObject;
+        GameObject obj = (!grid) ? NGUITools.AddChild(scroll.gameObject, item) : NGUITools.AddChild(grid.gameObject, item);
         CardCollectItem component = obj.GetComponent<CardCollectItem>();
         component.show(info);
         return obj;
