@@ -61,10 +61,10 @@ public class CardCollectDayItem : BaseMonoBehaviour
             }
             else
             {
-                LitJson.JsonData jsonData2 = new LitJson.JsonData();
-                jsonData2["id"] = _cardId;
-                jsonData2["day"] = 0;
-                Socket.Send(CMD.ActCollectCard_gift, jsonData2);
+                LitJson.JsonData jsonData = new LitJson.JsonData();
+                jsonData["id"] = _cardId;
+                jsonData["day"] = 0;
+                Socket.Send(CMD.ActCollectCard_gift, jsonData);
             }
         }
         else if (go == signBtn)
@@ -76,10 +76,10 @@ public class CardCollectDayItem : BaseMonoBehaviour
             {
                 if (boo)
                 {
-                    LitJson.JsonData jsonData3 = new LitJson.JsonData();
-                    jsonData3["id"] = _cardId;
-                    jsonData3["day"] = _day;
-                    Socket.Send(CMD.ActCollectCard_gift, jsonData3);
+                    LitJson.JsonData jsonData = new LitJson.JsonData();
+                    jsonData["id"] = _cardId;
+                    jsonData["day"] = _day;
+                    Socket.Send(CMD.ActCollectCard_gift, jsonData);
                     // The dialog's check flag is recorded so that tip can be suppressed next time.
                     if (check)
                     {

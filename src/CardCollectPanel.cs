@@ -87,10 +87,10 @@ public class CardCollectPanel : BaseMonoBehaviour
         }
         else if (go == cancelAvatarBtn)
         {
-            LitJson.JsonData jsonData2 = new LitJson.JsonData();
+            LitJson.JsonData jsonData = new LitJson.JsonData();
             // An empty card id clears the avatar.
-            jsonData2["cardid"] = string.Empty;
-            Socket.Send(CMD.ActCollectCard_avatar, jsonData2);
+            jsonData["cardid"] = string.Empty;
+            Socket.Send(CMD.ActCollectCard_avatar, jsonData);
         }
         else if (go == heroBox.gameObject)
         {
@@ -221,15 +221,15 @@ public class CardCollectPanel : BaseMonoBehaviour
                 if (mainSelect.gameObject != go)
                 {
                     mainSelect.hideSelect();
-                    CardCollectItem component2 = go.GetComponent<CardCollectItem>();
-                    component2.showSelect();
-                    mainSelect = component2;
+                    CardCollectItem component = go.GetComponent<CardCollectItem>();
+                    component.showSelect();
+                    mainSelect = component;
                     countTime = 0;
                     tipTxt.text = "(点击查看头像)";
                     unGetSign.SetActive(value: true);
                     CancelInvoke("showExhibit");
                     LitJson.JsonData jsonData = new LitJson.JsonData();
-                    jsonData["id"] = component2.cc_benkEndInfo.id;
+                    jsonData["id"] = component.cc_benkEndInfo.id;
                     Socket.Send(CMD.ActCollectCard_card, jsonData);
                 }
             };
