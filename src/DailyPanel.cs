@@ -296,11 +296,11 @@ public class DailyPanel : BaseMonoBehaviour
 		actlist.Sort (new OrderCompare());
 		activeList.removeItems ();
 		for (int i = 0; i < actlist.Count; i++) {
-			ActivityData.ActiveList temp = (ActivityData.ActiveList)actlist[i];
-			GameObject obj = activeList.addItem (temp);
+			ActivityData.ActiveList info = (ActivityData.ActiveList)actlist[i];
+			GameObject obj = activeList.addItem (info);
 			// The item name records whether the activity is finished: "item1" when num has reached
 			// max, "item2" otherwise.
-			if(temp.num >= temp.max) {
+			if(info.num >= info.max) {
 				obj.name = "item1";
 			} else {
 				obj.name = "item2";
@@ -354,10 +354,10 @@ public class DailyPanel : BaseMonoBehaviour
 		for(int j = 0; j < tList.Count; j++) {
 			tList[j].SetActive(false);
 		}
-		int ok = 0;
+		int openCount = 0;
 		for (int i = 0; i < boxList.Count; i++) {
 			// Points the tip at the first unopened chest, falling back to the last chest when all
-			// before it are open; ok counts the opened chests passed on the way.
+			// before it are open; openCount counts the opened chests passed on the way.
 			if (!boxList [i].isOpen || i == boxList.Count - 1) {
 				tList [i].SetActive (true);
 				for (int j = 0; j < aList.Count; j++) {
@@ -373,33 +373,33 @@ public class DailyPanel : BaseMonoBehaviour
 
 				break;
 			}
-			ok += 1;
+			openCount += 1;
 		}
 		showPoint ();
 		// The loop stops at the last chest before counting it, so all are open when it is too.
-		if (ok == boxList.Count - 1 && boxList [ok].isOpen) {
+		if (openCount == boxList.Count - 1 && boxList [openCount].isOpen) {
 			resTip.SetActive (false);
 		}
 	}
 	
 	/// <summary>
-	/// count is a 0-based chest index.
+	/// index is a 0-based chest index.
 	/// </summary>
-	private void showBoxTip(int count) {
+	private void showBoxTip(int index) {
 		for(int j = 0; j < tList.Count; j++) {
 			tList[j].SetActive(false);
 		}
-		tList [count].SetActive (true);
+		tList [index].SetActive (true);
 		for (int j = 0; j < aList.Count; j++) {
 			aList [j].gameObject.SetActive (false);
 		}
-		List<ItemInfo> list = ResInfo.str2itemList (boxList [count].info.reward);
+		List<ItemInfo> list = ResInfo.str2itemList (boxList [index].info.reward);
 		for (int j = 0; j < list.Count; j++) {
 			aList [j].gameObject.SetActive (true);
 			aList [j].show (list [j], false);
 			atList[j].text = "[ffff00]x" + list[j].num + "[-]";
 		}
-		needTxt.text = boxList [count].info.active_point + "活跃奖励:";
+		needTxt.text = boxList [index].info.active_point + "活跃奖励:";
 		resTip.SetActive (true);
 	}
 
