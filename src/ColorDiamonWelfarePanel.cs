@@ -123,8 +123,8 @@ public class ColorDiamonWelfarePanel : BaseMonoBehaviour {
                     break;
                 }
             }
-            bool el = cardInfo.day <= Data.activity.actManyGoldInfo.days;
-            list.addItem(cardInfo, str, el, canGetMonth);
+            bool canShow = cardInfo.day <= Data.activity.actManyGoldInfo.days;
+            list.addItem(cardInfo, str, canShow, canGetMonth);
         }
 
         ArrangeShow();

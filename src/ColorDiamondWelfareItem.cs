@@ -66,11 +66,11 @@ public class ColorDiamondWelfareItem : BaseMonoBehaviour{
         _buyed = buyed;
         _canShow = canShow;
         titleTxt.text = "累计登录" + info.day + "天";
-        ItemInfo t1 = ResInfo.str2item(info.normal_reward);
-        ItemInfo t2 = ResInfo.str2item(info.super_reward);
-        coinBox.show(t1, true);
+        ItemInfo normalReward = ResInfo.str2item(info.normal_reward);
+        ItemInfo superReward = ResInfo.str2item(info.super_reward);
+        coinBox.show(normalReward, true);
         coinBox.icon.transform.localScale = new Vector3(0.8f, 0.8f);
-        goldBox.show(t2, true);
+        goldBox.show(superReward, true);
         goldBox.icon.transform.localScale = new Vector3(0.8f, 0.8f);       
         if (canShow) {
             if (canGetMonth) {

@@ -68,8 +68,8 @@ public class FirstWelfarePanel : BaseMonoBehaviour
 		act_countdown_time = (setting_info)Cache.SettingInfo ["act_countdown_time"];
 		act_countdown_awake = (setting_info)Cache.SettingInfo ["act_countdown_awake"];
 		act_countdown_hero_star = (setting_info)Cache.SettingInfo ["act_countdown_hero_star"];
-		hero_info temp = (hero_info)Cache.HeroList [Convert.ToInt32 (act_countdown_hero.value)];
-		heroItem.show (temp, false);
+		hero_info heroInfo = (hero_info)Cache.HeroList [Convert.ToInt32 (act_countdown_hero.value)];
+		heroItem.show (heroInfo, false);
 		heroItem.nameTxt.gameObject.SetActive (false);
 		heroItem.newSign.SetActive(false);
 		heroItem.kingSign.SetActive (false);
@@ -94,8 +94,8 @@ public class FirstWelfarePanel : BaseMonoBehaviour
 	}
 
 	public void reduceTime() {
-		int ok = showTime - Data.role.local_time;
-		if (ok >= 0) {			
+		int leftTime = showTime - Data.role.local_time;
+		if (leftTime >= 0) {			
 			string str = StringUtil.timeFormat (showTime - Data.role.local_time,true,false);
 			int index = 0;
 			for (int i = 0; i < str.Length; i++) {

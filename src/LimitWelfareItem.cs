@@ -51,14 +51,14 @@ public class LimitWelfareItem : BaseMonoBehaviour
 	}
 	public void show(int type) {
 		this.itemType = type;
-		act_week_card_bonus item = (act_week_card_bonus)Cache.ActWeekCardBonusList [1];
+		act_week_card_bonus bonusInfo = (act_week_card_bonus)Cache.ActWeekCardBonusList [1];
 		this.act_first_pay_reward = (setting_info)Cache.SettingInfo ["act_first_pay_reward"];
-		vip temp = (vip)Cache.VipList [1];
+		vip vipInfo = (vip)Cache.VipList [1];
 
 		List<ItemInfo> list = new List<ItemInfo> ();
 		switch(type) {
 		case 1:
-			list = ResInfo.str2itemList(item.reward);
+			list = ResInfo.str2itemList(bonusInfo.reward);
 			this.labelSp.spriteName = "welfare11";
 			// For types 1 and 2 a flag value of 1 means claimed. For type 3 it is firstpay == 2,
 			// so any other value still shows the button.
@@ -66,7 +66,7 @@ public class LimitWelfareItem : BaseMonoBehaviour
 			this.getTxt.SetActive(Data.activity.actTimeLimit.done == 1);
 			break;
 		case 2:
-			list = ResInfo.str2itemList(temp.special_offer);
+			list = ResInfo.str2itemList(vipInfo.special_offer);
 			this.labelSp.spriteName = "welfare33";
 			this.getBtn.SetActive(Data.activity.actTimeLimit.gift == 0);
 			this.getTxt.SetActive(Data.activity.actTimeLimit.gift == 1);
