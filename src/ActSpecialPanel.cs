@@ -103,8 +103,8 @@ public class ActSpecialPanel : BaseMonoBehaviour
         System.Collections.IDictionary dict = Data.activity.actSpecialInfo.count;
         foreach (DictionaryEntry item in dict)
         {
-            int temp = System.Convert.ToInt32(item.Key.ToString());
-            if (temp == index)
+            int key = System.Convert.ToInt32(item.Key.ToString());
+            if (key == index)
             {
                 buyCount = System.Convert.ToInt32(item.Value.ToString());
                 break;
