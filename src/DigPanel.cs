@@ -39,9 +39,7 @@ public class DigPanel : BaseMonoBehaviour {
     
 
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = main.gameGuide;
-                MysteryData mystery = Data.mystery;
-                guideManager.showGuide (++mystery.nowGuide);
+                main.gameGuide.showGuide (++Data.mystery.nowGuide);
             }
         }
     }
@@ -54,9 +52,7 @@ public class DigPanel : BaseMonoBehaviour {
             main.gameGuide.unbind(okBtn.gameObject);
 
             if (Data.mystery.isGuide) {
-                GuideManager guideManager = main.gameGuide;
-                MysteryData mystery = Data.mystery;
-                guideManager.showGuide (++mystery.nowGuide);
+                main.gameGuide.showGuide (++Data.mystery.nowGuide);
             }
         }
         // Stops showLine and showHide so a panel closed mid-dig never sends the event or toggles
