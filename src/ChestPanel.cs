@@ -129,7 +129,7 @@ public class ChestPanel : BaseMonoBehaviour {
 
 		TweenRotation tween = bigChest.GetComponent<TweenRotation>();
 		tween.enabled = true;
-		avatarPanel.avatar1.showEmotion(global::BaseAvatar.Face.Love);
+		avatarPanel.avatar1.showEmotion(BaseAvatar.Face.Love);
 	}
 
 	/// <summary>
