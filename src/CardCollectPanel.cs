@@ -148,10 +148,10 @@ public class CardCollectPanel : BaseMonoBehaviour
             object value = enumerator.Value;
             // Channel overrides are keyed by event id followed by the role's channel; each event
             // takes its own.
-            string text = key.ToString() + Data.role.channel;
-            if (Cache.CardCollectChannelList.ContainsKey(text))
+            string channelKey = key.ToString() + Data.role.channel;
+            if (Cache.CardCollectChannelList.ContainsKey(channelKey))
             {
-                card_collect_channel card_collect_channel = (card_collect_channel)Cache.CardCollectChannelList[text];
+                card_collect_channel card_collect_channel = (card_collect_channel)Cache.CardCollectChannelList[channelKey];
                 ((card_collect_list)value).icon = card_collect_channel.icon;
                 ((card_collect_list)value).model = card_collect_channel.model;
                 ((card_collect_list)value).image = card_collect_channel.image;
