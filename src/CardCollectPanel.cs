@@ -87,10 +87,10 @@ public class CardCollectPanel : BaseMonoBehaviour
         }
         else if (go == cancelAvatarBtn)
         {
-            LitJson.JsonData jsonData2 = new LitJson.JsonData();
+            LitJson.JsonData jsonData = new LitJson.JsonData();
             // An empty card id clears the avatar.
-            jsonData2["cardid"] = string.Empty;
-            Socket.Send(CMD.ActCollectCard_avatar, jsonData2);
+            jsonData["cardid"] = string.Empty;
+            Socket.Send(CMD.ActCollectCard_avatar, jsonData);
         }
         else if (go == heroBox.gameObject)
         {
@@ -148,10 +148,10 @@ public class CardCollectPanel : BaseMonoBehaviour
             object value = enumerator.Value;
             // Channel overrides are keyed by event id followed by the role's channel; each event
             // takes its own.
-            string text = key.ToString() + Data.role.channel;
-            if (Cache.CardCollectChannelList.ContainsKey(text))
+            string channelKey = key.ToString() + Data.role.channel;
+            if (Cache.CardCollectChannelList.ContainsKey(channelKey))
             {
-                card_collect_channel card_collect_channel = (card_collect_channel)Cache.CardCollectChannelList[text];
+                card_collect_channel card_collect_channel = (card_collect_channel)Cache.CardCollectChannelList[channelKey];
                 ((card_collect_list)value).icon = card_collect_channel.icon;
                 ((card_collect_list)value).model = card_collect_channel.model;
                 ((card_collect_list)value).image = card_collect_channel.image;
@@ -201,8 +201,8 @@ public class CardCollectPanel : BaseMonoBehaviour
         mainScrollView.removeItems();
         for (int i = 0; i < Data.activity.cardCollect.mainList.Count; i++)
         {
-            GameObject gameObject = mainScrollView.addItem(Data.activity.cardCollect.mainList[i]);
-            CardCollectItem component = gameObject.GetComponent<CardCollectItem>();
+            GameObject itemObj = mainScrollView.addItem(Data.activity.cardCollect.mainList[i]);
+            CardCollectItem component = itemObj.GetComponent<CardCollectItem>();
             mainList.Add(component);
         }
         mainScrollView.Reposition();
@@ -221,15 +221,15 @@ public class CardCollectPanel : BaseMonoBehaviour
                 if (mainSelect.gameObject != go)
                 {
                     mainSelect.hideSelect();
-                    CardCollectItem component2 = go.GetComponent<CardCollectItem>();
-                    component2.showSelect();
-                    mainSelect = component2;
+                    CardCollectItem component = go.GetComponent<CardCollectItem>();
+                    component.showSelect();
+                    mainSelect = component;
                     countTime = 0;
                     tipTxt.text = "(点击查看头像)";
                     unGetSign.SetActive(value: true);
                     CancelInvoke("showExhibit");
                     LitJson.JsonData jsonData = new LitJson.JsonData();
-                    jsonData["id"] = component2.cc_benkEndInfo.id;
+                    jsonData["id"] = component.cc_benkEndInfo.id;
                     Socket.Send(CMD.ActCollectCard_card, jsonData);
                 }
             };
