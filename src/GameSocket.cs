@@ -179,8 +179,8 @@ public class GameSocket : UnitySingleton<GameSocket>
             
             for (int i = 0; i < _list.Count; i++)
             {
-                CallbackContext temp = (CallbackContext)_list[i];
-                temp.func(temp.data);
+                CallbackContext context = (CallbackContext)_list[i];
+                context.func(context.data);
             }
             _list.Clear();
         }
@@ -199,14 +199,14 @@ public class GameSocket : UnitySingleton<GameSocket>
                 {
                     break;
                 }
-                CallbackContext temp = (CallbackContext)_list[0];
-                Debuger.Log("recv("+(temp.change==null?"0":"1")+")->"+temp.data.ToJson());
+                CallbackContext context = (CallbackContext)_list[0];
+                Debuger.Log("recv("+(context.change==null?"0":"1")+")->"+context.data.ToJson());
                 _list.RemoveAt(0);
-                if (temp.change != null)
+                if (context.change != null)
                 {
-                    checkUpdateChangeFun(temp.change);
+                    checkUpdateChangeFun(context.change);
                 }
-                temp.func(temp.data);
+                context.func(context.data);
             }
         }
     }
@@ -292,8 +292,8 @@ public class GameSocket : UnitySingleton<GameSocket>
                 if (isChange && handler["Change"] != null)
                 {
                     changeList = new ArrayList();
-                    ArrayList temparr = (ArrayList)handler["Change"];
-                    foreach (SocketCallback item in temparr)
+                    ArrayList changeHandlers = (ArrayList)handler["Change"];
+                    foreach (SocketCallback item in changeHandlers)
                     {
                         changeList.Add(new CallbackContext(item, jd));
                     }
@@ -331,11 +331,11 @@ public class GameSocket : UnitySingleton<GameSocket>
                     callbackList.Add(new CallbackContext(func, jd));
                 }
 
-                int remai = count - bodyLen;
-                if (remai <= 0)
+                int remain = count - bodyLen;
+                if (remain <= 0)
                     break;
-                byte[] next = new byte[remai];
-                Array.Copy(bytes, total + bodyLen, next, 0, remai);
+                byte[] next = new byte[remain];
+                Array.Copy(bytes, total + bodyLen, next, 0, remain);
 
 
                 SplitPackage(next);
@@ -361,8 +361,8 @@ public class GameSocket : UnitySingleton<GameSocket>
         if (errmsg.IndexOf("Resource.Item.Failed.", StringComparison.Ordinal) != -1)
         {
             Hashtable itemInfo = CacheData.Instance.ItemList;
-            string[] temparr = StringUtil.Split(errmsg, ".");
-            item_info curr_item = (item_info)itemInfo[temparr[3]];
+            string[] parts = StringUtil.Split(errmsg, ".");
+            item_info curr_item = (item_info)itemInfo[parts[3]];
             if (curr_item != null)
             {
                 UnitySingleton<TipsManager>.Instance.show("" + ItemConstants.getColorNameByQuality(curr_item) + " 数量不足");
@@ -526,10 +526,10 @@ public class GameSocket : UnitySingleton<GameSocket>
         }
     }
 
-    public object BytesToStruct(byte[] bytes, Type strcutType)
+    public object BytesToStruct(byte[] bytes, Type structType)
     {
         //得到结构体的大小
-        int size = Marshal.SizeOf(strcutType);
+        int size = Marshal.SizeOf(structType);
         //分配结构体大小的内存空间
         IntPtr structPtr = Marshal.AllocHGlobal(size);
         try
@@ -537,7 +537,7 @@ public class GameSocket : UnitySingleton<GameSocket>
             //将byte数组拷到分配好的内存空间
             Marshal.Copy(bytes, 0, structPtr, size);
             //将内存空间转换为目标结构体
-            return Marshal.PtrToStructure(structPtr, strcutType);
+            return Marshal.PtrToStructure(structPtr, structType);
         }
         finally
         {
