@@ -327,8 +327,7 @@ public class GameSocket : UnitySingleton<GameSocket>
                 }
                 else
                 {
-                    SocketCallback func = OnErrorHandler;
-                    callbackList.Add(new CallbackContext(func, jd));
+                    callbackList.Add(new CallbackContext(OnErrorHandler, jd));
                 }
 
                 int remain = count - bodyLen;
@@ -388,8 +387,7 @@ public class GameSocket : UnitySingleton<GameSocket>
             JsonData jdata = obj as JsonData ?? JsonMapper.ToObject(jsonstr);
             data["data"] = jdata;
         }
-        string temp = data.ToJson();
-        data["s"] = TakenTools.getSign(temp);
+        data["s"] = TakenTools.getSign(data.ToJson());
         string jd = data.ToJson();
         if (lastSendStr == c)
         {
@@ -452,8 +450,7 @@ public class GameSocket : UnitySingleton<GameSocket>
         byte[] data = Encoding.UTF8.GetBytes(msg);
         outputstream.Write(data, 0, data.Length);
         outputstream.Close();
-        byte[] bytes = stream.ToArray();
-        return bytes;
+        return stream.ToArray();
     }
 
     public static byte[] decompression(byte[] msg)
@@ -466,8 +463,7 @@ public class GameSocket : UnitySingleton<GameSocket>
         {
             stream.Write(data, 0, count);
         }
-        byte[] bytes = stream.ToArray();    
-        return bytes;
+        return stream.ToArray();
     }
 
     public void SendMessage(object obj)
@@ -581,12 +577,11 @@ public class GameSocket : UnitySingleton<GameSocket>
         {
             return;
         }
-        string key= c;
-        ArrayList al = (ArrayList)handler[key];
+        ArrayList al = (ArrayList)handler[c];
         if (al == null)
         {
             al = new ArrayList();
-            handler[key] = al;
+            handler[c] = al;
         }
         lock (this)
         {
@@ -598,8 +593,7 @@ public class GameSocket : UnitySingleton<GameSocket>
     public void removeCallBack(string c, SocketCallback callback)
     {
         
-        string key = c;
-        ArrayList al = (ArrayList)handler[key];
+        ArrayList al = (ArrayList)handler[c];
         if (al == null)
         {
             return;
