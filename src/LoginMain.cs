@@ -279,8 +279,7 @@ public class LoginMain : BaseMonoBehaviour
 
 
                 System.Collections.IDictionary serverDiz = json["list"];
-                System.Collections.IDictionary josnDiz = json;
-                bool contains = josnDiz.Contains("self");
+                bool contains = dic.Contains("self");
 
                 System.Collections.IDictionary selfDiz = null;
                 if (contains)
@@ -371,8 +370,7 @@ public class LoginMain : BaseMonoBehaviour
     void showVersion(int cache, int version)
     {
         versionTxt.text = "version：" + Application.version + "." + cache + "." + version;
-        long vv = Convert.ToInt64(StringUtil.Split(Application.version, ".")[1]);
-        GlobalTools.ClientTime = vv;
+        GlobalTools.ClientTime = Convert.ToInt64(StringUtil.Split(Application.version, ".")[1]);
     }
 
     void testNetWork()
@@ -431,8 +429,7 @@ public class LoginMain : BaseMonoBehaviour
         GlobalTools.CacheVer = cacheVer;
         GlobalTools.CacheUrl = cacheUrl;
         Debug.Log("CacheUrl->" + GlobalTools.CacheUrl);
-        long ClientTime = GlobalTools.ClientTime;
-        if (GlobalTools.ClientVer > ClientTime)
+        if (GlobalTools.ClientVer > GlobalTools.ClientTime)
         {
             string client_url = msg["data"]["client_url"].ToString();
             string goUrl = "https://itunes.apple.com/cn/app/idAPP_ID_PLACEHOLDER";
