@@ -442,8 +442,8 @@ public class LoginMain : BaseMonoBehaviour
                     break;
                 }
             }
-            string msg2 = string.IsNullOrEmpty(goUrl)? "请去原渠道获取最新下载包.":"你的客户端版本需要更新.";
-            Dialog.show("提示",msg2,
+            string updateMsg = string.IsNullOrEmpty(goUrl)? "请去原渠道获取最新下载包.":"你的客户端版本需要更新.";
+            Dialog.show("提示",updateMsg,
                  (yes) =>
                  {
                      if (!string.IsNullOrEmpty(goUrl))
@@ -501,7 +501,7 @@ public class LoginMain : BaseMonoBehaviour
                 }
                 Data.role.local_time = Data.role.server_time;
 
-                WWW dis = new WWW("http://stat.game.example/Tool_Stat/up/channel/" + BralezaSDK.instance.getChannel() + "/uid/" + username.value + "/type/logined/plat/" + Application.platform + "/sign/" + TakenTools.getSign(BralezaSDK.instance.getChannel() + username.value + "logined" + Application.platform));
+                WWW stat = new WWW("http://stat.game.example/Tool_Stat/up/channel/" + BralezaSDK.instance.getChannel() + "/uid/" + username.value + "/type/logined/plat/" + Application.platform + "/sign/" + TakenTools.getSign(BralezaSDK.instance.getChannel() + username.value + "logined" + Application.platform));
                 Manager.Game_Login(Data.role.uid, GameManager.Gender.reyun_o, "-1", Data.role.server_id + "", Data.role.level, Data.role.role_name);
                 if (ES2.Exists("UserInfo.txt?tag=IsSuper"))
                 {
