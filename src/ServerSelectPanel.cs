@@ -162,14 +162,14 @@ public class ServerSelectPanel : BaseMonoBehaviour
         tp.PlayForward();
         if (count == 4)
         {
-            TweenScale tordp = MovieUtils.getComponent<TweenScale>(go);
-            tordp.ignoreTimeScale = true;
-            tordp.duration = 0.25f;
-            tordp.from = new Vector3(0f, 0f);
-            tordp.delay = tp.delay;
-            tordp.to = new Vector2(1f, 1f);
-            tordp.ResetToBeginning();
-            tordp.PlayForward();
+            TweenScale scale = MovieUtils.getComponent<TweenScale>(go);
+            scale.ignoreTimeScale = true;
+            scale.duration = 0.25f;
+            scale.from = new Vector3(0f, 0f);
+            scale.delay = tp.delay;
+            scale.to = new Vector2(1f, 1f);
+            scale.ResetToBeginning();
+            scale.PlayForward();
 
             tp.onFinished.Clear();
             EventDelegate.Add(tp.onFinished, () =>
@@ -307,7 +307,7 @@ public class ServerSelectPanel : BaseMonoBehaviour
 
     }
 
-    int severStr;
+    int noticeDay;
     private void delayConnect()
     {
         ConnectSocket(boo =>
@@ -328,8 +328,8 @@ public class ServerSelectPanel : BaseMonoBehaviour
                 }
                 else
                 {
-                    severStr = ES2.Load<int>("UserInfo.txt?tag=serverid");
-                    if (severStr != DateTime.Now.Day)
+                    noticeDay = ES2.Load<int>("UserInfo.txt?tag=serverid");
+                    if (noticeDay != DateTime.Now.Day)
                     {
                         ES2.Save(DateTime.Now.Day, "UserInfo.txt?tag=serverid");
                         Socket.Send(CMD.Notice_getinfo);
