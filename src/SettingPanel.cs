@@ -33,7 +33,7 @@ public class SettingPanel : BaseMonoBehaviour
 		memberBtn.gameObject.SetActive (false);
 	}
 
-	private void onMuiscChange()
+	private void onMusicChange()
 	{
 		// Toggles are stored as 1 or 0 with Easy Save 2. A missing key reads as 1, meaning on by
 		// default.
@@ -50,7 +50,7 @@ public class SettingPanel : BaseMonoBehaviour
 
 	}
 
-	private void onSceenChange()
+	private void onScreenChange()
 	{
 		int i = (screenBtn.value == true ? 1 : 0);
 		if (i == 1) {
@@ -96,11 +96,11 @@ public class SettingPanel : BaseMonoBehaviour
 			}
 			Manager.logout ();
 		} else if (musicBtn.gameObject == go ) {
-			onMuiscChange();
+			onMusicChange();
 		} else if (voiceBtn.gameObject == go) {
 			onVoiceChange();
 		} else if (screenBtn.gameObject == go) {
-			onSceenChange();
+			onScreenChange();
 		}else if (signBtn.gameObject == go ) {
 			signPanel.gameObject.SetActive(true);
 		} else if (headBtn == go) {
