@@ -118,8 +118,8 @@ public class PreLoading : BaseMonoBehaviour
     {
         // 572 is the track width, endX − startX; for example, 50 percent puts the ball at −286 +
         // 286 = 0.
-        float pi = progress / 100f * 572;
-        lightBall.transform.localPosition = new Vector3(startX + pi, lightBall.transform.localPosition.y);
+        float per = progress / 100f * 572;
+        lightBall.transform.localPosition = new Vector3(startX + per, lightBall.transform.localPosition.y);
         line.fillAmount = progress / 100f;
         perTxt.text = "" + progress+" %";
     }
