@@ -18,9 +18,9 @@ public class NoticeScrollView : DynamicScrollView
     public GameObject addItem(NoticeInfo info)
     {
         GameObject obj = itemObject;
-        GameObject oo = NGUITools.AddChild(table.gameObject, obj);
-        NoticeScrollItem item = oo.GetComponent<NoticeScrollItem>();
-        return oo;
+        GameObject go = NGUITools.AddChild(table.gameObject, obj);
+        NoticeScrollItem item = go.GetComponent<NoticeScrollItem>();
+        return go;
     }
 
     public void Reposition()

@@ -12,18 +12,18 @@ public class ServerList : DynamicScrollView
     public GameObject addItem(ServerInfo info, ServerSelectPanel serverSelect)
     {
         GameObject obj = serverItem.gameObject;
-        GameObject oo;
+        GameObject go;
         if (grid)
         {
-            oo = NGUITools.AddChild(grid.gameObject, obj);
+            go = NGUITools.AddChild(grid.gameObject, obj);
         }
         else
         {
-            oo = NGUITools.AddChild(scroll.gameObject, obj);
+            go = NGUITools.AddChild(scroll.gameObject, obj);
         }       
-        oo.SetActive(true);
-        ServerListItem item = oo.GetComponent<ServerListItem>();
+        go.SetActive(true);
+        ServerListItem item = go.GetComponent<ServerListItem>();
         item.show(info, serverSelect);
-        return oo;
+        return go;
     }
 }
