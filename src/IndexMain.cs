@@ -408,9 +408,9 @@ public class IndexMain : BaseMonoBehaviour
         Socket.addCallBack(CMD.UnionWar_getinfo, onLandWarInfo);
         Socket.addCallBack(CMD.UnionWar_enterland, onEnterLand);
         Socket.Send(CMD.UnionWar_getinfo);
-        JsonData da = new JsonData();
-        da["id"] = id;
-        Socket.Send(CMD.UnionWar_enterland, da);
+        JsonData data = new JsonData();
+        data["id"] = id;
+        Socket.Send(CMD.UnionWar_enterland, data);
     }
 
     void onLandWarInfo(JsonData msg)

@@ -32,9 +32,9 @@ public class PlayerInfoPanel : BaseMonoBehaviour
     {
         gameObject.SetActive(true);
         nameTxt.text = levelTxt.text = cpiTxt.text = leagueTxt.text = string.Empty;
-        JsonData o = new JsonData();
-        o["uid"] = uid;
-        Socket.Send(CMD.Role_info, o);
+        JsonData data = new JsonData();
+        data["uid"] = uid;
+        Socket.Send(CMD.Role_info, data);
     }
 
     void onInfo(JsonData msg)
