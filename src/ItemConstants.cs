@@ -51,8 +51,7 @@ public class ItemConstants
     /// </summary>
     public static string getColorNameByQuality(string name, int quality)
     {
-        string str = getQualityColor(quality);
-        return ("[" + str + "]" + name + "[-]");
+        return ("[" + getQualityColor(quality) + "]" + name + "[-]");
     }
 
     public static string getColorNameByQuality(ItemInfo info)
