@@ -279,8 +279,7 @@ public class LoginMain : BaseMonoBehaviour
 
 
                 System.Collections.IDictionary serverDiz = json["list"];
-                System.Collections.IDictionary josnDiz = json;
-                bool contains = josnDiz.Contains("self");
+                bool contains = dic.Contains("self");
 
                 System.Collections.IDictionary selfDiz = null;
                 if (contains)
@@ -371,8 +370,7 @@ public class LoginMain : BaseMonoBehaviour
     void showVersion(int cache, int version)
     {
         versionTxt.text = "version：" + Application.version + "." + cache + "." + version;
-        long vv = Convert.ToInt64(StringUtil.Split(Application.version, ".")[1]);
-        GlobalTools.ClientTime = vv;
+        GlobalTools.ClientTime = Convert.ToInt64(StringUtil.Split(Application.version, ".")[1]);
     }
 
     void testNetWork()
@@ -431,8 +429,7 @@ public class LoginMain : BaseMonoBehaviour
         GlobalTools.CacheVer = cacheVer;
         GlobalTools.CacheUrl = cacheUrl;
         Debug.Log("CacheUrl->" + GlobalTools.CacheUrl);
-        long ClientTime = GlobalTools.ClientTime;
-        if (GlobalTools.ClientVer > ClientTime)
+        if (GlobalTools.ClientVer > GlobalTools.ClientTime)
         {
             string client_url = msg["data"]["client_url"].ToString();
             string goUrl = "https://itunes.apple.com/cn/app/idAPP_ID_PLACEHOLDER";
@@ -445,8 +442,8 @@ public class LoginMain : BaseMonoBehaviour
                     break;
                 }
             }
-            string msg2 = string.IsNullOrEmpty(goUrl)? "请去原渠道获取最新下载包.":"你的客户端版本需要更新.";
-            Dialog.show("提示",msg2,
+            string updateMsg = string.IsNullOrEmpty(goUrl)? "请去原渠道获取最新下载包.":"你的客户端版本需要更新.";
+            Dialog.show("提示",updateMsg,
                  (yes) =>
                  {
                      if (!string.IsNullOrEmpty(goUrl))
@@ -504,7 +501,7 @@ public class LoginMain : BaseMonoBehaviour
                 }
                 Data.role.local_time = Data.role.server_time;
 
-                WWW dis = new WWW("http://stat.game.example/Tool_Stat/up/channel/" + BralezaSDK.instance.getChannel() + "/uid/" + username.value + "/type/logined/plat/" + Application.platform + "/sign/" + TakenTools.getSign(BralezaSDK.instance.getChannel() + username.value + "logined" + Application.platform));
+                WWW stat = new WWW("http://stat.game.example/Tool_Stat/up/channel/" + BralezaSDK.instance.getChannel() + "/uid/" + username.value + "/type/logined/plat/" + Application.platform + "/sign/" + TakenTools.getSign(BralezaSDK.instance.getChannel() + username.value + "logined" + Application.platform));
                 Manager.Game_Login(Data.role.uid, GameManager.Gender.reyun_o, "-1", Data.role.server_id + "", Data.role.level, Data.role.role_name);
                 if (ES2.Exists("UserInfo.txt?tag=IsSuper"))
                 {
