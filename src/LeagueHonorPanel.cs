@@ -263,7 +263,7 @@ public class LeagueHonorPanel : BaseMonoBehaviour {
 		// Seconds left until the position refresh, from the server flush time minus the local
 		// clock.
 		int cd = Data.league.flush_time - Data.role.local_time;
-		cdTxt.text = StringUtil.timeFormat((long)cd, true, true);
+		cdTxt.text = StringUtil.timeFormat(cd, true, true);
     }
     
     /// <summary>

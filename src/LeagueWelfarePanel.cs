@@ -92,10 +92,10 @@ public class LeagueWelfarePanel : BaseMonoBehaviour {
 			// pray_num counts down past zero as paid attempts are used; for example, pray_num -2
 			// gives usenum 3, the cost row for the third paid prayer.
 			int usenum = Mathf.Abs(Data.league.pray_num) + 1;
-			league_gift_pay paylist= ((league_gift_pay)Cache.LeagueGiftPayList[(int)usenum]);
+			league_gift_pay paylist= ((league_gift_pay)Cache.LeagueGiftPayList[usenum]);
 			// When no row exists for that count, the previous row's cost is used.
 			if(paylist == null) {
-				paylist = ((league_gift_pay)Cache.LeagueGiftPayList[(int)usenum-1]);
+				paylist = ((league_gift_pay)Cache.LeagueGiftPayList[usenum-1]);
 			}
 			
 			ItemInfo itemInfo = ResInfo.str2item(paylist.req);
