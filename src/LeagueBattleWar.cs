@@ -623,8 +623,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 	//增加一个单元英雄
 	private void addSingleHero(LeagueWarData.Enemy entry, bool isLeft)
 	{
-		LeagueWarData.Enemy newHinfo = entry;
-		WarPlayerItem hero = creatHeros(newHinfo, isLeft);
+		WarPlayerItem hero = creatHeros(entry, isLeft);
 		if (hero)
 		{
 			if (isLeft)
@@ -635,7 +634,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 			{
 				rightMonstars.Add(hero);
 			}
-			hero.info = newHinfo;
+			hero.info = entry;
 		}
 
 		if (!hero)

@@ -217,8 +217,7 @@ public class LeagueGodnessPanel : BaseMonoBehaviour {
         // Looks up the next level's row; no row means the goddess is at max level.
         league_godness_level godLvInfo = (league_godness_level)Cache.LeagueGodnessLevelList[mInfo.level + 1];
 		
-		Texture godness_texture = Res.getLeagueBg(godId + "goddess");
-        godness.mainTexture = godness_texture;
+        godness.mainTexture = Res.getLeagueBg(godId + "goddess");
         godnessName.spriteName = godId + "goddessword";
 		if(!GlobalTools.isBanshu){
 		 levelTxt.text = "Lv." + mInfo.level ;
@@ -242,8 +241,7 @@ public class LeagueGodnessPanel : BaseMonoBehaviour {
 
     private string getEffectStr(league_godness_info info, LeagueData.Godness mInfo)
     {
-        string str = info.skillDesc(mInfo.level);
-        return str;
+        return info.skillDesc(mInfo.level);
     }
 
 	/// <summary>

@@ -16,8 +16,7 @@ public class LeagueMessageScrollView : DynamicScrollView
 	/// Rows are cloned from the hidden template into the table.
 	/// </summary>
 	public GameObject addItem(LeagueData.Message info) {
-		GameObject prefab = itemObject;
-		GameObject obj = NGUITools.AddChild(table.gameObject, prefab);
+		GameObject obj = NGUITools.AddChild(table.gameObject, itemObject);
 		LeagueMessageScrollItem item = obj.GetComponent<LeagueMessageScrollItem>();
 		item.show(info);
 		return obj;

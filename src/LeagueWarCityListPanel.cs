@@ -24,16 +24,15 @@ public class LeagueWarCityListPanel : BaseMonoBehaviour
             {
                 continue;
             }
-            LeagueWarData.Map city = info;
             GameObject item = NGUITools.AddChild(grid.gameObject, cityItem);
-            item.name = "war" + city.id;
+            item.name = "war" + info.id;
             item.SetActive(true);
-            string now = city.id == Data.leagueWar.cityInfo.id ? "（当前）" : "";
-            item.transform.Find("nameTxt").GetComponent<UILabel>().text = city.city.name + now;
+            string now = info.id == Data.leagueWar.cityInfo.id ? "（当前）" : "";
+            item.transform.Find("nameTxt").GetComponent<UILabel>().text = info.city.name + now;
             IndexPanel.RegistUIButton(item, go =>
             {
                 gameObject.SetActive(false);
-                main.leagueWarPanel.warOkPanel.checkEnter(city);
+                main.leagueWarPanel.warOkPanel.checkEnter(info);
             });
         }
         grid.Reposition();
