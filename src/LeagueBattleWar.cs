@@ -142,9 +142,9 @@ public class LeagueBattleWar : BaseMonoBehaviour
 
 	void onJoinInfo(JsonData msg)
 	{
-		LeagueWarData.Enemy newhinfo = Data.leagueWar.joinEnemy(msg["data"]);
+		LeagueWarData.Enemy enemy = Data.leagueWar.joinEnemy(msg["data"]);
 		// Allies of the attacking league go on the left side, and defenders go on the right side.
-		addSingleHero(newhinfo, newhinfo.league_id == Data.leagueWar.cityInfo.attack);
+		addSingleHero(enemy, enemy.league_id == Data.leagueWar.cityInfo.attack);
 	}
 
 	void onLeaveInfo(JsonData msg)
@@ -483,27 +483,27 @@ public class LeagueBattleWar : BaseMonoBehaviour
 	{
 		for (int i = 0; i < avatarList.Count; i++)
 		{
-			BaseAvatar poss = avatarList[i];
-			UILabel nameTxt = poss.transform.FindChild("nameTxt").GetComponent<UILabel>();
-			UILabel scoreTxt = poss.transform.FindChild("scoreTxt").GetComponent<UILabel>();
-			UILabel leagueTxt = poss.transform.FindChild("leagueTxt").GetComponent<UILabel>();
+			BaseAvatar avatar = avatarList[i];
+			UILabel nameTxt = avatar.transform.FindChild("nameTxt").GetComponent<UILabel>();
+			UILabel scoreTxt = avatar.transform.FindChild("scoreTxt").GetComponent<UILabel>();
+			UILabel leagueTxt = avatar.transform.FindChild("leagueTxt").GetComponent<UILabel>();
 			if (Data.leagueWar.topList.Count > i)
 			{
 				LeagueWarData.RankPlayerInfo mInfo = Data.leagueWar.topList[i];
-				poss.show(mInfo.mod);
-				poss.gameObject.SetActive(true);
+				avatar.show(mInfo.mod);
+				avatar.gameObject.SetActive(true);
 				nameTxt.text = HeroConstants.getHeroName(mInfo.role_name, mInfo.quality);
 				scoreTxt.text = mInfo.score + "积分";
-				poss.transform.FindChild("posSign").GetComponent<UISprite>().spriteName = mInfo.pos + "icon";
+				avatar.transform.FindChild("posSign").GetComponent<UISprite>().spriteName = mInfo.pos + "icon";
 				leagueTxt.text = Data.leagueWar.getLeagueColorStr(mInfo.league_id, mInfo.league_short);
-				IndexPanel.RegistUIButton(poss.gameObject, (GameObject go) =>
+				IndexPanel.RegistUIButton(avatar.gameObject, (GameObject go) =>
 				{
 					main.showPlayerInfoPanel(mInfo.uid);
 				});
 			}
 			else
 			{
-				poss.gameObject.SetActive(false);
+				avatar.gameObject.SetActive(false);
 			}
 		}
 	}
@@ -594,13 +594,13 @@ public class LeagueBattleWar : BaseMonoBehaviour
 			callback();
 			return;
 		}
-		WarPlayerItem pob1 = getRandomHero(leftMonstars);
-		WarPlayerItem pob2 = getRandomHero(rightMonstars);
+		WarPlayerItem leftHero = getRandomHero(leftMonstars);
+		WarPlayerItem rightHero = getRandomHero(rightMonstars);
 		if (league_id == Data.leagueWar.cityInfo.attack)
 		{
-			if (pob1)
+			if (leftHero)
 			{
-				pob1.showAttack(super == 1, stone2, callback);
+				leftHero.showAttack(super == 1, stone2, callback);
 			}
 			else
 			{
@@ -609,9 +609,9 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		}
 		else
 		{
-			if (pob2)
+			if (rightHero)
 			{
-				pob2.showAttack(super == 1, stone1, callback);
+				rightHero.showAttack(super == 1, stone1, callback);
 			}
 			else
 			{
@@ -673,17 +673,17 @@ public class LeagueBattleWar : BaseMonoBehaviour
 			if (creature != null)
 			{
 				creature.SetActive(true);
-				WarPlayerItem heroPrefab1 = creature.GetComponent<WarPlayerItem>();
+				WarPlayerItem hero = creature.GetComponent<WarPlayerItem>();
 				TweenPosition tween = MovieUtils.getComponent<TweenPosition>(gameObject);
-				heroPrefab1.Avatar.changeDirect = isLeft ? BaseAvatar.Direct.Left : BaseAvatar.Direct.Right;
+				hero.Avatar.changeDirect = isLeft ? BaseAvatar.Direct.Left : BaseAvatar.Direct.Right;
 				tween.enabled = false;
-				heroPrefab1.skillEffect.gameObject.SetActive(false);
-				if (heroPrefab1)
+				hero.skillEffect.gameObject.SetActive(false);
+				if (hero)
 				{
-					heroPrefab1.name = "WarPlayer" + hinfo.uid;
-					heroPrefab1.show(hinfo);
+					hero.name = "WarPlayer" + hinfo.uid;
+					hero.show(hinfo);
 					addedMonsters.Add(hinfo.uid, creature);
-					return heroPrefab1;
+					return hero;
 				}
 			}
 			return null;
