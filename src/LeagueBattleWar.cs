@@ -660,8 +660,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		{
 			//已经增加该角色
 			creature = (GameObject)addedMonsters[hinfo.uid];
-			WarPlayerItem heroPrefab2 = creature.GetComponent<WarPlayerItem>();
-			return heroPrefab2;
+			return creature.GetComponent<WarPlayerItem>();
 		}
 		else
 		{
