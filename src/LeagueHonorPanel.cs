@@ -127,20 +127,20 @@ public class LeagueHonorPanel : BaseMonoBehaviour {
 		InvokeRepeating("showCdText", 0, 1);
 		Data.league.initPosition(msg["data"]);
 		int counter = Data.league.posList.Count;
-		league_position info3 = (league_position)Cache.LeaguePositionList[2 + ""];
-		league_position info4 = (league_position)Cache.LeaguePositionList[3 + ""];
-		league_position info5 = (league_position)Cache.LeaguePositionList[4 + ""];
-		league_position info6 = (league_position)Cache.LeaguePositionList[5 + ""];
-		league_position info7 = (league_position)Cache.LeaguePositionList[6 + ""];
-		league_position info8 = (league_position)Cache.LeaguePositionList[7 + ""];
+		league_position rank2Info = (league_position)Cache.LeaguePositionList[2 + ""];
+		league_position rank3Info = (league_position)Cache.LeaguePositionList[3 + ""];
+		league_position rank4Info = (league_position)Cache.LeaguePositionList[4 + ""];
+		league_position rank5Info = (league_position)Cache.LeaguePositionList[5 + ""];
+		league_position rank6Info = (league_position)Cache.LeaguePositionList[6 + ""];
+		league_position rank7Info = (league_position)Cache.LeaguePositionList[7 + ""];
         // Capacity is set to each rank's max so showGrid can draw that many slots, empty ones
         // included.
-        List<LeagueData.Position> temp1 = new List<LeagueData.Position>(info3.max);
-        List<LeagueData.Position> temp2 = new List<LeagueData.Position>(info4.max);
-		List<LeagueData.Position> temp3 = new List<LeagueData.Position>(info5.max);
-		List<LeagueData.Position> temp4 = new List<LeagueData.Position>(info6.max);
-		List<LeagueData.Position> temp5 = new List<LeagueData.Position>(info7.max);
-		List<LeagueData.Position> temp6 = new List<LeagueData.Position>(info8.max);
+        List<LeagueData.Position> rank2List = new List<LeagueData.Position>(rank2Info.max);
+        List<LeagueData.Position> rank3List = new List<LeagueData.Position>(rank3Info.max);
+		List<LeagueData.Position> rank4List = new List<LeagueData.Position>(rank4Info.max);
+		List<LeagueData.Position> rank5List = new List<LeagueData.Position>(rank5Info.max);
+		List<LeagueData.Position> rank6List = new List<LeagueData.Position>(rank6Info.max);
+		List<LeagueData.Position> rank7List = new List<LeagueData.Position>(rank7Info.max);
 
 		avatar1.gameObject.SetActive(false);
 		Data.league.fei1 = null;
@@ -155,7 +155,7 @@ public class LeagueHonorPanel : BaseMonoBehaviour {
 				avatar1.gameObject.SetActive(true);
 			}
 			else if (info.pos == 2) {
-				temp1.Add(info);
+				rank2List.Add(info);
                 // Rank 2 holders with order 0 and order 1 are kept as fei1 and fei2 for the two
                 // rank-2 seats.
                 if (info.order == 0)
@@ -164,47 +164,47 @@ public class LeagueHonorPanel : BaseMonoBehaviour {
                     Data.league.fei2 = info;
 			}
 			else if (info.pos == 3) {
-				temp2.Add(info);
+				rank3List.Add(info);
 			}
 			else if (info.pos == 4) {
-				temp3.Add(info);
+				rank4List.Add(info);
 			}
 			else if (info.pos == 5) {
-				temp4.Add(info);
+				rank5List.Add(info);
 			}
 			else if (info.pos == 6) {
-				temp5.Add(info);
+				rank6List.Add(info);
 			}
 			else if (info.pos == 7) {
-				temp6.Add(info);
+				rank7List.Add(info);
 			}
 		}
         // When only the order-1 holder exists, it goes in the second seat so the empty seat stays
         // the first.
-        if (temp1.Count == 1 && Data.league.fei2 != null)
+        if (rank2List.Count == 1 && Data.league.fei2 != null)
         {
-            showAvatar(avatar3, temp1, 0, nameTxt3);
-            showAvatar(avatar2, temp1, 1, nameTxt2);
+            showAvatar(avatar3, rank2List, 0, nameTxt3);
+            showAvatar(avatar2, rank2List, 1, nameTxt2);
         }
         else
         {
-            showAvatar(avatar2, temp1, 0, nameTxt2);
-            showAvatar(avatar3, temp1, 1, nameTxt3);
+            showAvatar(avatar2, rank2List, 0, nameTxt2);
+            showAvatar(avatar3, rank2List, 1, nameTxt3);
         }
-		showAvatar(avatar4, temp2, 0, nameTxt4);
-		showAvatar(avatar5, temp2, 1, nameTxt5);
-		showAvatar(avatar6, temp2, 2, nameTxt6);
-		showAvatar(avatar7, temp2, 3, nameTxt7);
+		showAvatar(avatar4, rank3List, 0, nameTxt4);
+		showAvatar(avatar5, rank3List, 1, nameTxt5);
+		showAvatar(avatar6, rank3List, 2, nameTxt6);
+		showAvatar(avatar7, rank3List, 3, nameTxt7);
 		// 添加职位标志
 
         addBtn1.SetActive(!avatar2.gameObject.activeSelf && Data.league.owner == Data.role.uid);
         // Add buttons appear only to the alliance owner and only over an empty rank-2 seat.
         addBtn2.SetActive(!avatar3.gameObject.activeSelf && Data.league.owner == Data.role.uid);
 
-		showGrid(grid1, temp3, "Honorbanner1" );
-		showGrid(grid2, temp4, "Honorbanner2" );
-		showGrid(grid3, temp5, "Honorbanner3" );
-		showGrid(grid4, temp6, "Honorbanner4" );
+		showGrid(grid1, rank4List, "Honorbanner1" );
+		showGrid(grid2, rank5List, "Honorbanner2" );
+		showGrid(grid3, rank6List, "Honorbanner3" );
+		showGrid(grid4, rank7List, "Honorbanner4" );
 
 		table.Reposition();
         // Small signs are placed 12 units below their grid after the table reposition has moved
@@ -230,8 +230,8 @@ public class LeagueHonorPanel : BaseMonoBehaviour {
 			
 			UILabel nameTxt = (UILabel)tempObj.GetComponentInChildren(typeof(UILabel));
 			
-			UISprite honorTxt = tempObj.GetComponent<UISprite>();
-            honorTxt.spriteName = honorBG;
+			UISprite banner = tempObj.GetComponent<UISprite>();
+            banner.spriteName = honorBG;
 			grid.AddChild(tempObj.transform);
 			if (j < list.Count) {
 				LeagueData.Position info = list[j];
