@@ -48,16 +48,16 @@ public class LeagueMemberScrollItem : BaseMonoBehaviour
 			// time: under 60 minutes shows minutes, up to 24 hours hours, else days, e.g. 90
 			// minutes shows 2 hours.
 			DateTime time = StringUtil.ConvertIntDateTime(info.time);
-			TimeSpan a1 = new TimeSpan(time.Ticks);
+			TimeSpan lastSpan = new TimeSpan(time.Ticks);
 			DateTime localTime = StringUtil.ConvertIntDateTime(Data.role.local_time);
-			TimeSpan a2 = new TimeSpan(localTime.Ticks);
-			TimeSpan a3 = a1.Subtract(a2).Duration();
-			if (a3.TotalMinutes < 60) {
-				timeTxt.text = "[cccccc]" + Convert.ToInt32(a3.TotalMinutes) + "分钟前[-]";
-			} else if (a3.TotalHours <= 24) {
-				timeTxt.text = "[cccccc]" + Convert.ToInt32(a3.TotalHours) + "小时前[-]";
+			TimeSpan localSpan = new TimeSpan(localTime.Ticks);
+			TimeSpan elapsed = lastSpan.Subtract(localSpan).Duration();
+			if (elapsed.TotalMinutes < 60) {
+				timeTxt.text = "[cccccc]" + Convert.ToInt32(elapsed.TotalMinutes) + "分钟前[-]";
+			} else if (elapsed.TotalHours <= 24) {
+				timeTxt.text = "[cccccc]" + Convert.ToInt32(elapsed.TotalHours) + "小时前[-]";
 			} else {
-				timeTxt.text = "[cccccc]" + Convert.ToInt32(a3.TotalDays) + "天前[-]";
+				timeTxt.text = "[cccccc]" + Convert.ToInt32(elapsed.TotalDays) + "天前[-]";
 			}
 		}
 		Res.showHeadIcon(icon, info.mod, true);
