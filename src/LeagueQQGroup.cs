@@ -29,10 +29,10 @@ public class LeagueQQGroup : BaseMonoBehaviour
 
 	private void GroupClick(GameObject go) {
 		// Substring(13) cuts the "selectListBtn" prefix, leaving the index: 0 is QQ, 1 is WeChat.
-		string name = go.name.Substring(13);
-		if (name == "1") {
+		string index = go.name.Substring(13);
+		if (index == "1") {
 			selected.text = "微信群";
-		} else if (name == "0") {
+		} else if (index == "0") {
 			selected.text = "QQ群";
 		}
 		hide();
@@ -56,10 +56,10 @@ public class LeagueQQGroup : BaseMonoBehaviour
 	/// hide(false) opens the list and ticks the toggle matching the current text; any text other
 	/// than QQ ticks the WeChat one.
 	/// </summary>
-	private void hide(bool show = true) {
-		grid.gameObject.SetActive(!show);
-		black.SetActive(!show);
-		if (!show) {
+	private void hide(bool hidden = true) {
+		grid.gameObject.SetActive(!hidden);
+		black.SetActive(!hidden);
+		if (!hidden) {
 			GameObject go1 = (GameObject)list[0];
 			UIToggle toogle1 = go1.GetComponent<UIToggle>();
 			GameObject go2 = (GameObject)list[1];

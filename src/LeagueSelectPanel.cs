@@ -25,7 +25,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 	public ItemBox itembox5;
 	public ItemBox itembox6;
 	private ArrayList itemList;
-	private bool isRan;
+	private bool isRandom;
 
 	private void Awake() {
 		UIEventListener.Get(backBtn).onClick = onClick;
@@ -56,7 +56,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 	private void onJoinBack(JsonData msg) {
 		int id = (int)msg["data"]["id"];
 		Data.role.league_id = id;
-		if (isRan) {
+		if (isRandom) {
 			league_info info = Cache.LeagueInfoList[id] as league_info;
 			this.success.show(info);
 		} else {
@@ -89,7 +89,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 			// Id 0 asks the server to pick the nation.
 			valueContainer["id"] = 0;
 			Socket.Send(CMD.League_join, valueContainer);
-			isRan = true;
+			isRandom = true;
 		} else {
 			// Nation buttons are named with a three-character prefix before the nation id; any
 			// other button reaching here must follow that pattern or the parse throws.
@@ -98,7 +98,7 @@ public class LeagueSelectPanel : BaseMonoBehaviour
 			// A direct join asks for confirmation because it gives up the random-join reward.
 			Dialog.show(string.Empty, "是否放弃占卜，直接加入" + info.name +"？\n[ff0000](直接加入将无法或者占卜奖励哦)[-]", delegate(bool yes) {
 				if (yes) {
-					isRan = false;
+					isRandom = false;
 					JsonData valueContainer = new JsonData();
 					valueContainer["id"] = id;
 					Socket.Send(CMD.League_join, valueContainer);

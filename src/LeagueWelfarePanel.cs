@@ -92,13 +92,13 @@ public class LeagueWelfarePanel : BaseMonoBehaviour {
 			// pray_num counts down past zero as paid attempts are used; for example, pray_num -2
 			// gives usenum 3, the cost row for the third paid prayer.
 			int usenum = Mathf.Abs(Data.league.pray_num) + 1;
-			league_gift_pay paylist= ((league_gift_pay)Cache.LeagueGiftPayList[usenum]);
+			league_gift_pay payInfo= ((league_gift_pay)Cache.LeagueGiftPayList[usenum]);
 			// When no row exists for that count, the previous row's cost is used.
-			if(paylist == null) {
-				paylist = ((league_gift_pay)Cache.LeagueGiftPayList[usenum-1]);
+			if(payInfo == null) {
+				payInfo = ((league_gift_pay)Cache.LeagueGiftPayList[usenum-1]);
 			}
 			
-			ItemInfo itemInfo = ResInfo.str2item(paylist.req);
+			ItemInfo itemInfo = ResInfo.str2item(payInfo.req);
 			string color = "00ff00";
 			// Red marks a cost the current medal balance can't cover.
 			if(Data.role.league_medal<itemInfo.num) {
