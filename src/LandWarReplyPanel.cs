@@ -35,9 +35,9 @@ public class LandWarReplyPanel : BaseMonoBehaviour
         gameObject.SetActive(false);
         if (replayBtn.gameObject == go || backBtn.gameObject == go)
         {
-            JsonData da = new JsonData();
-            da["id"] = info.id;
-            Socket.Send(CMD.UnionWar_usecard, da);
+            JsonData data = new JsonData();
+            data["id"] = info.id;
+            Socket.Send(CMD.UnionWar_usecard, data);
         }
     }
 
@@ -56,14 +56,14 @@ public class LandWarReplyPanel : BaseMonoBehaviour
         info = value;
 
         gameObject.SetActive(true);
-        string cardE = info.type == 1 ? "[00ff00]" : "[ff0000]";
+        string color = info.type == 1 ? "[00ff00]" : "[ff0000]";
         if (info.type == 1)
         {
-            msgTxt.text = value.name + "骑士团对我们累计使用了" + cardE + value.num + "张正面卡[-],有恩必报,有债必还是我们的格言.";
+            msgTxt.text = value.name + "骑士团对我们累计使用了" + color + value.num + "张正面卡[-],有恩必报,有债必还是我们的格言.";
         }
         else
         {
-            msgTxt.text = value.name + "骑士团对我们累计使用了" + cardE + value.num + "张负面卡[-],我们必须让对方知道我们的厉害!";
+            msgTxt.text = value.name + "骑士团对我们累计使用了" + color + value.num + "张负面卡[-],我们必须让对方知道我们的厉害!";
         }
         talkTxt.text = Manager.Language.GetString(value.type == 1 ? "UnionWar.CardDescGood" : "UnionWar.CardDescBad");
         sign.spriteName = value.type == 1 ? "repayword" : "revengeword";
