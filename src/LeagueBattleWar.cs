@@ -112,10 +112,10 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		// would otherwise remove them from ballList later.
 		for (int i = 0; i < ballList.Count; i++)
 		{
-			GameObject tweenobj = (GameObject)ballList[i];
-			if (tweenobj != null)
+			GameObject ball = (GameObject)ballList[i];
+			if (ball != null)
 			{
-				Destroy(tweenobj);
+				Destroy(ball);
 			}
 		}
 		ballList.Clear();
@@ -168,14 +168,14 @@ public class LeagueBattleWar : BaseMonoBehaviour
 
 	void onMorale(object value)
 	{
-		string more = Data.leagueWar.hurt > 0 ? "+" : string.Empty;
-		moraleTxt.text = "当前士气" + Data.leagueWar.morale + ",伤害" + more + Data.leagueWar.hurt + "%";
+		string sign = Data.leagueWar.hurt > 0 ? "+" : string.Empty;
+		moraleTxt.text = "当前士气" + Data.leagueWar.morale + ",伤害" + sign + Data.leagueWar.hurt + "%";
 	}
 
 	void onMsg(JsonData msg)
 	{
-		string text1 = msg["data"]["msg"].ToString();
-		showTalkMsg(text1);
+		string text = msg["data"]["msg"].ToString();
+		showTalkMsg(text);
 	}
 
 	void onCombatInfo(JsonData msg) //国战普通攻击结果
@@ -443,35 +443,35 @@ public class LeagueBattleWar : BaseMonoBehaviour
 	private void showScoreBtn()
 	{
 		league_war_plunder_time = (setting_info)Cache.SettingInfo[("league_war_plunder_time")];
-		string[] _time = league_war_plunder_time.value.Split(',');
+		string[] windows = league_war_plunder_time.value.Split(',');
 		// Only two plunder windows are held; a setting with more than two comma-separated entries
 		// would overflow these arrays.
 		int[] startTime = new int[2];
 		int[] endTime = new int[2];
-		for (int i = 0; i < _time.Length; i++)
+		for (int i = 0; i < windows.Length; i++)
 		{
 			// Each plunder window entry is read at fixed offsets as "HH:MM?HH:MM": hours at 0,
 			// minutes at 3, end hours at 6, end minutes at 9, added to today's start in seconds.
 			// For example "12:00-13:30" gives a start of today+43200 and an end of today+48600.
-			startTime[i] = Convert.ToInt32(_time[i].Substring(0, 2))*3600 + Convert.ToInt32(_time[i].Substring(3, 2))*60 + Data.leagueWar.today_time;
-			endTime[i] = Convert.ToInt32(_time[i].Substring(6, 2))*3600 + Convert.ToInt32(_time[i].Substring(9, 2))*60 + Data.leagueWar.today_time;
+			startTime[i] = Convert.ToInt32(windows[i].Substring(0, 2))*3600 + Convert.ToInt32(windows[i].Substring(3, 2))*60 + Data.leagueWar.today_time;
+			endTime[i] = Convert.ToInt32(windows[i].Substring(6, 2))*3600 + Convert.ToInt32(windows[i].Substring(9, 2))*60 + Data.leagueWar.today_time;
 		}
 		// The opening label shows the next window that has not started yet: the first window, then
 		// the second, then tomorrow's first. It is hidden only while a window is open.
 		if (startTime[0] > Data.role.local_time)
 		{
 			scoreOpenTxt.gameObject.SetActive(true);
-			scoreOpenTxt.text = string.Format("{0}{1}", _time[0].Substring(0, 5), "可抢夺");
+			scoreOpenTxt.text = string.Format("{0}{1}", windows[0].Substring(0, 5), "可抢夺");
 		}
 		else if (endTime[0] < Data.role.local_time && Data.role.local_time < startTime[1])
 		{
 			scoreOpenTxt.gameObject.SetActive(true);
-			scoreOpenTxt.text = string.Format("{0}{1}", _time[1].Substring(0, 5), "可抢夺");
+			scoreOpenTxt.text = string.Format("{0}{1}", windows[1].Substring(0, 5), "可抢夺");
 		}
 		else if (endTime[1] < Data.role.local_time)
 		{
 			scoreOpenTxt.gameObject.SetActive(true);
-			scoreOpenTxt.text = string.Format("{0}{1}{2}", "明日", _time[0].Substring(0, 5), "可抢夺");
+			scoreOpenTxt.text = string.Format("{0}{1}{2}", "明日", windows[0].Substring(0, 5), "可抢夺");
 		}
 		else
 		{
