@@ -39,10 +39,10 @@ public class LeagueHonorAwardItem : BaseMonoBehaviour {
 		}
 
 		// Each reward fills the next slot in order; rewards are expected to number at most five.
-		List<ItemInfo> itemList = ResInfo.str2itemList(info.reward);
-		for (int j = 0; j < itemList.Count; j++) {
+		List<ItemInfo> items = ResInfo.str2itemList(info.reward);
+		for (int j = 0; j < items.Count; j++) {
 			ItemBox tempBox = (ItemBox)this.itemList[j];
-            tempBox.show(itemList[j],true);
+            tempBox.show(items[j],true);
 			tempBox.gameObject.SetActive(true);
 		}
 

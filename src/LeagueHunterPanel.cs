@@ -85,7 +85,7 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 			black.SetActive(true);
 			if (succ == 1) {
 				inAuto = true;
-				wimMovie();
+				winMovie();
 			} else {
 				inAuto = false;
 				loseMovie();
@@ -99,7 +99,7 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 	private void onAutoInfoBack(JsonData msg) {
 		int auto = 0;
 		if (auto == 1) {
-			wimMovie();
+			winMovie();
 		} else {
 			loseMovie();
 		}
@@ -210,7 +210,7 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 	/// Scales the win sign from 3 to 0.7 then to 1, shows the stage reward, and one second later
 	/// moves to the next boss.
 	/// </summary>
-	private void wimMovie() {
+	private void winMovie() {
 		winSign.SetActive(true);
 		TweenScale ts = MovieUtils.getComponent<TweenScale>(winSign);
 		ts.delay = 0f;
