@@ -112,10 +112,10 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		// would otherwise remove them from ballList later.
 		for (int i = 0; i < ballList.Count; i++)
 		{
-			GameObject tweenobj = (GameObject)ballList[i];
-			if (tweenobj != null)
+			GameObject ball = (GameObject)ballList[i];
+			if (ball != null)
 			{
-				Destroy(tweenobj);
+				Destroy(ball);
 			}
 		}
 		ballList.Clear();
@@ -142,9 +142,9 @@ public class LeagueBattleWar : BaseMonoBehaviour
 
 	void onJoinInfo(JsonData msg)
 	{
-		LeagueWarData.Enemy newhinfo = Data.leagueWar.joinEnemy(msg["data"]);
+		LeagueWarData.Enemy enemy = Data.leagueWar.joinEnemy(msg["data"]);
 		// Allies of the attacking league go on the left side, and defenders go on the right side.
-		addSingleHero(newhinfo, newhinfo.league_id == Data.leagueWar.cityInfo.attack);
+		addSingleHero(enemy, enemy.league_id == Data.leagueWar.cityInfo.attack);
 	}
 
 	void onLeaveInfo(JsonData msg)
@@ -168,14 +168,14 @@ public class LeagueBattleWar : BaseMonoBehaviour
 
 	void onMorale(object value)
 	{
-		string more = Data.leagueWar.hurt > 0 ? "+" : string.Empty;
-		moraleTxt.text = "当前士气" + Data.leagueWar.morale + ",伤害" + more + Data.leagueWar.hurt + "%";
+		string sign = Data.leagueWar.hurt > 0 ? "+" : string.Empty;
+		moraleTxt.text = "当前士气" + Data.leagueWar.morale + ",伤害" + sign + Data.leagueWar.hurt + "%";
 	}
 
 	void onMsg(JsonData msg)
 	{
-		string text1 = msg["data"]["msg"].ToString();
-		showTalkMsg(text1);
+		string text = msg["data"]["msg"].ToString();
+		showTalkMsg(text);
 	}
 
 	void onCombatInfo(JsonData msg) //国战普通攻击结果
@@ -443,35 +443,35 @@ public class LeagueBattleWar : BaseMonoBehaviour
 	private void showScoreBtn()
 	{
 		league_war_plunder_time = (setting_info)Cache.SettingInfo[("league_war_plunder_time")];
-		string[] _time = league_war_plunder_time.value.Split(',');
+		string[] windows = league_war_plunder_time.value.Split(',');
 		// Only two plunder windows are held; a setting with more than two comma-separated entries
 		// would overflow these arrays.
 		int[] startTime = new int[2];
 		int[] endTime = new int[2];
-		for (int i = 0; i < _time.Length; i++)
+		for (int i = 0; i < windows.Length; i++)
 		{
 			// Each plunder window entry is read at fixed offsets as "HH:MM?HH:MM": hours at 0,
 			// minutes at 3, end hours at 6, end minutes at 9, added to today's start in seconds.
 			// For example "12:00-13:30" gives a start of today+43200 and an end of today+48600.
-			startTime[i] = Convert.ToInt32(_time[i].Substring(0, 2))*3600 + Convert.ToInt32(_time[i].Substring(3, 2))*60 + Data.leagueWar.today_time;
-			endTime[i] = Convert.ToInt32(_time[i].Substring(6, 2))*3600 + Convert.ToInt32(_time[i].Substring(9, 2))*60 + Data.leagueWar.today_time;
+			startTime[i] = Convert.ToInt32(windows[i].Substring(0, 2))*3600 + Convert.ToInt32(windows[i].Substring(3, 2))*60 + Data.leagueWar.today_time;
+			endTime[i] = Convert.ToInt32(windows[i].Substring(6, 2))*3600 + Convert.ToInt32(windows[i].Substring(9, 2))*60 + Data.leagueWar.today_time;
 		}
 		// The opening label shows the next window that has not started yet: the first window, then
 		// the second, then tomorrow's first. It is hidden only while a window is open.
 		if (startTime[0] > Data.role.local_time)
 		{
 			scoreOpenTxt.gameObject.SetActive(true);
-			scoreOpenTxt.text = string.Format("{0}{1}", _time[0].Substring(0, 5), "可抢夺");
+			scoreOpenTxt.text = string.Format("{0}{1}", windows[0].Substring(0, 5), "可抢夺");
 		}
 		else if (endTime[0] < Data.role.local_time && Data.role.local_time < startTime[1])
 		{
 			scoreOpenTxt.gameObject.SetActive(true);
-			scoreOpenTxt.text = string.Format("{0}{1}", _time[1].Substring(0, 5), "可抢夺");
+			scoreOpenTxt.text = string.Format("{0}{1}", windows[1].Substring(0, 5), "可抢夺");
 		}
 		else if (endTime[1] < Data.role.local_time)
 		{
 			scoreOpenTxt.gameObject.SetActive(true);
-			scoreOpenTxt.text = string.Format("{0}{1}{2}", "明日", _time[0].Substring(0, 5), "可抢夺");
+			scoreOpenTxt.text = string.Format("{0}{1}{2}", "明日", windows[0].Substring(0, 5), "可抢夺");
 		}
 		else
 		{
@@ -483,27 +483,27 @@ public class LeagueBattleWar : BaseMonoBehaviour
 	{
 		for (int i = 0; i < avatarList.Count; i++)
 		{
-			BaseAvatar poss = avatarList[i];
-			UILabel nameTxt = poss.transform.FindChild("nameTxt").GetComponent<UILabel>();
-			UILabel scoreTxt = poss.transform.FindChild("scoreTxt").GetComponent<UILabel>();
-			UILabel leagueTxt = poss.transform.FindChild("leagueTxt").GetComponent<UILabel>();
+			BaseAvatar avatar = avatarList[i];
+			UILabel nameTxt = avatar.transform.FindChild("nameTxt").GetComponent<UILabel>();
+			UILabel scoreTxt = avatar.transform.FindChild("scoreTxt").GetComponent<UILabel>();
+			UILabel leagueTxt = avatar.transform.FindChild("leagueTxt").GetComponent<UILabel>();
 			if (Data.leagueWar.topList.Count > i)
 			{
 				LeagueWarData.RankPlayerInfo mInfo = Data.leagueWar.topList[i];
-				poss.show(mInfo.mod);
-				poss.gameObject.SetActive(true);
+				avatar.show(mInfo.mod);
+				avatar.gameObject.SetActive(true);
 				nameTxt.text = HeroConstants.getHeroName(mInfo.role_name, mInfo.quality);
 				scoreTxt.text = mInfo.score + "积分";
-				poss.transform.FindChild("posSign").GetComponent<UISprite>().spriteName = mInfo.pos + "icon";
+				avatar.transform.FindChild("posSign").GetComponent<UISprite>().spriteName = mInfo.pos + "icon";
 				leagueTxt.text = Data.leagueWar.getLeagueColorStr(mInfo.league_id, mInfo.league_short);
-				IndexPanel.RegistUIButton(poss.gameObject, (GameObject go) =>
+				IndexPanel.RegistUIButton(avatar.gameObject, (GameObject go) =>
 				{
 					main.showPlayerInfoPanel(mInfo.uid);
 				});
 			}
 			else
 			{
-				poss.gameObject.SetActive(false);
+				avatar.gameObject.SetActive(false);
 			}
 		}
 	}
@@ -594,13 +594,13 @@ public class LeagueBattleWar : BaseMonoBehaviour
 			callback();
 			return;
 		}
-		WarPlayerItem pob1 = getRandomHero(leftMonstars);
-		WarPlayerItem pob2 = getRandomHero(rightMonstars);
+		WarPlayerItem leftHero = getRandomHero(leftMonstars);
+		WarPlayerItem rightHero = getRandomHero(rightMonstars);
 		if (league_id == Data.leagueWar.cityInfo.attack)
 		{
-			if (pob1)
+			if (leftHero)
 			{
-				pob1.showAttack(super == 1, stone2, callback);
+				leftHero.showAttack(super == 1, stone2, callback);
 			}
 			else
 			{
@@ -609,9 +609,9 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		}
 		else
 		{
-			if (pob2)
+			if (rightHero)
 			{
-				pob2.showAttack(super == 1, stone1, callback);
+				rightHero.showAttack(super == 1, stone1, callback);
 			}
 			else
 			{
@@ -623,8 +623,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 	//增加一个单元英雄
 	private void addSingleHero(LeagueWarData.Enemy entry, bool isLeft)
 	{
-		LeagueWarData.Enemy newHinfo = entry;
-		WarPlayerItem hero = creatHeros(newHinfo, isLeft);
+		WarPlayerItem hero = creatHeros(entry, isLeft);
 		if (hero)
 		{
 			if (isLeft)
@@ -635,7 +634,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 			{
 				rightMonstars.Add(hero);
 			}
-			hero.info = newHinfo;
+			hero.info = entry;
 		}
 
 		if (!hero)
@@ -661,8 +660,7 @@ public class LeagueBattleWar : BaseMonoBehaviour
 		{
 			//已经增加该角色
 			creature = (GameObject)addedMonsters[hinfo.uid];
-			WarPlayerItem heroPrefab2 = creature.GetComponent<WarPlayerItem>();
-			return heroPrefab2;
+			return creature.GetComponent<WarPlayerItem>();
 		}
 		else
 		{
@@ -674,17 +672,17 @@ public class LeagueBattleWar : BaseMonoBehaviour
 			if (creature != null)
 			{
 				creature.SetActive(true);
-				WarPlayerItem heroPrefab1 = creature.GetComponent<WarPlayerItem>();
+				WarPlayerItem hero = creature.GetComponent<WarPlayerItem>();
 				TweenPosition tween = MovieUtils.getComponent<TweenPosition>(gameObject);
-				heroPrefab1.Avatar.changeDirect = isLeft ? BaseAvatar.Direct.Left : BaseAvatar.Direct.Right;
+				hero.Avatar.changeDirect = isLeft ? BaseAvatar.Direct.Left : BaseAvatar.Direct.Right;
 				tween.enabled = false;
-				heroPrefab1.skillEffect.gameObject.SetActive(false);
-				if (heroPrefab1)
+				hero.skillEffect.gameObject.SetActive(false);
+				if (hero)
 				{
-					heroPrefab1.name = "WarPlayer" + hinfo.uid;
-					heroPrefab1.show(hinfo);
+					hero.name = "WarPlayer" + hinfo.uid;
+					hero.show(hinfo);
 					addedMonsters.Add(hinfo.uid, creature);
-					return heroPrefab1;
+					return hero;
 				}
 			}
 			return null;
