@@ -158,93 +158,93 @@ public class HeroShowListPanel : BaseMonoBehaviour
         // any other name matches no case.
         string str = button.name.Substring(13);
         int num = Convert.ToInt32(str);
-        UILabel ll = button.transform.FindChild("txt").GetComponent<UILabel>();
+        UILabel label = button.transform.FindChild("txt").GetComponent<UILabel>();
         switch (num)
         {
             case 10:
-                heroMajorTxt.text = ll.text;
+                heroMajorTxt.text = label.text;
                 nowMajor = 0;
                 break;
             case 11:
-                heroMajorTxt.text = ll.text;
+                heroMajorTxt.text = label.text;
                 nowMajor = 1;
                 break;
             case 12:
-                heroMajorTxt.text = ll.text;
+                heroMajorTxt.text = label.text;
                 nowMajor = 2;
                 break;
             case 13:
-                heroMajorTxt.text = ll.text;
+                heroMajorTxt.text = label.text;
                 nowMajor = 3;
                 break;
             case 14:
-                heroMajorTxt.text = ll.text;
+                heroMajorTxt.text = label.text;
                 nowMajor = 4;
                 break;
             case 15:
-                heroMajorTxt.text = ll.text;
+                heroMajorTxt.text = label.text;
                 nowMajor = 5;
                 break;
 
             case 100:
-                heroTypeTxt.text = ll.text;
+                heroTypeTxt.text = label.text;
                 nowQuality = 0;
                 break;
             case 101:
                 // Quality 6 is filtered as "6 or higher" in getHeroList; the others need an exact
                 // match.
-                heroTypeTxt.text = ll.text;
+                heroTypeTxt.text = label.text;
                 nowQuality = 6;
                 break;
             case 102:
-                heroTypeTxt.text = ll.text;
+                heroTypeTxt.text = label.text;
                 nowQuality = 5;
                 break;
             case 103:
-                heroTypeTxt.text = ll.text;
+                heroTypeTxt.text = label.text;
                 nowQuality = 4;
                 break;
             case 104:
-                heroTypeTxt.text = ll.text;
+                heroTypeTxt.text = label.text;
                 nowQuality = 3;
                 break;
             case 105:
-                heroTypeTxt.text = ll.text;
+                heroTypeTxt.text = label.text;
                 nowQuality = 2;
                 break;
 
             case 1000:
-                heroNewTxt.text = ll.text;
+                heroNewTxt.text = label.text;
                 // Option 1000 turns on the new-first sort, 1001 goes back to quality and power.
                 nowNew = 1;
                 break;
             case 1001:
                 nowNew = 0;
-                heroNewTxt.text = ll.text;
+                heroNewTxt.text = label.text;
                 break;
             case 10000:
                 nowkind =0;
-                heroKindTxt.text = ll.text;
+                heroKindTxt.text = label.text;
                 break;
             case 10001:
                 nowkind = 1;
-                heroKindTxt.text = ll.text;
+                heroKindTxt.text = label.text;
                 break;
             case 10002:
                 nowkind = 2;
-                heroKindTxt.text = ll.text;
+                heroKindTxt.text = label.text;
                 break;
             case 10003:
                 nowkind = 3;
-                heroKindTxt.text = ll.text;
+                heroKindTxt.text = label.text;
                 break;
             case 10004:
                 nowkind = 4;
-                heroKindTxt.text = ll.text;
+                heroKindTxt.text = label.text;
                 break;
             case 10005:
                 nowkind = 5;
-                heroKindTxt.text = ll.text;
+                heroKindTxt.text = label.text;
                 break;
                 
         }
