@@ -28,7 +28,7 @@ public class CityPanel : BaseMonoBehaviour {
 	
 	public void OnEnable()
 	{
-		if((bool)Socket)
+		if(Socket)
 		{
 			Socket.Send(CMD.Friend_online);
 			Socket.addCallBack(CMD.Friend_online , onOnlineBack);
@@ -60,7 +60,7 @@ public class CityPanel : BaseMonoBehaviour {
 	
 	public void OnDisable()
 	{
-		if((bool)Socket)
+		if(Socket)
 		{
 			Socket.removeCallBack(CMD.Friend_online , onOnlineBack);
 			
@@ -72,8 +72,8 @@ public class CityPanel : BaseMonoBehaviour {
 			// reply.
 			for(int i=0;i<heroList.Count ;i++)
 			{
-				CityAvatar tempS = (CityAvatar)heroList[i];
-				Destroy(tempS.gameObject);
+				CityAvatar avatar = (CityAvatar)heroList[i];
+				Destroy(avatar.gameObject);
 			}
 			heroList.Clear();
 			CancelInvoke();
@@ -123,8 +123,8 @@ public class CityPanel : BaseMonoBehaviour {
 		// After padding, the list holds at least 40 avatars. An avatar showing a talk bubble is
 		// skipped for this tick.
 		int runIndex = UnityEngine.Random.Range(0 , heroList.Count);
-		CityAvatar tempS = (CityAvatar)heroList[runIndex];
-		if( tempS.talkBg.gameObject.activeSelf)
+		CityAvatar avatar = (CityAvatar)heroList[runIndex];
+		if( avatar.talkBg.gameObject.activeSelf)
 		{
 			return;
 		}
@@ -134,25 +134,25 @@ public class CityPanel : BaseMonoBehaviour {
 		int run = UnityEngine.Random.Range(0 , 100);
 		if(run > 80)
 		{
-			tempS.showRandomEmotion();
+			avatar.showRandomEmotion();
 		}else if(run > 60)
 		{
 			float moveLen = UnityEngine.Random.Range(-150 , 150);
-			tempS.lookLeftAndRight(null,2,0.7f);
+			avatar.lookLeftAndRight(null,2,0.7f);
 			// Walks out by moveLen, then back by the same amount, ending where it started.
-			tempS.showMoveTo(new Vector2(tempS.transform.localPosition.x+moveLen , tempS.transform.localPosition.y),delegate() {
-				tempS.showMoveTo(new Vector2(tempS.transform.localPosition.x-moveLen , tempS.transform.localPosition.y),null,0.5f);
+			avatar.showMoveTo(new Vector2(avatar.transform.localPosition.x+moveLen , avatar.transform.localPosition.y),delegate() {
+				avatar.showMoveTo(new Vector2(avatar.transform.localPosition.x-moveLen , avatar.transform.localPosition.y),null,0.5f);
 			},0.5f);
 			
 		}else if(run > 40)
 		{
-			tempS.showJump();
+			avatar.showJump();
 		}else if(run > 10)
 		{
-			tempS.showRound(360);
+			avatar.showRound(360);
 		}else if(run > 0)
 		{
-			tempS.lookLeftAndRight(null,2,0.7f);
+			avatar.lookLeftAndRight(null,2,0.7f);
 		}
 	}
 
@@ -178,33 +178,33 @@ public class CityPanel : BaseMonoBehaviour {
 			float ranY = UnityEngine.Random.Range(-10,10);
 
 			obj.transform.localPosition = new Vector3(xIndex*iW+ranX-220,yIndex*-f_iH+ranY);
-			CityAvatar tempS = obj.GetComponent<CityAvatar>();
-			if(tempS)
+			CityAvatar avatar = obj.GetComponent<CityAvatar>();
+			if(avatar)
 			{
 				// Depths grow with index so later avatars draw over earlier ones. The talk text
 				// sits above its own bubble.
-				tempS.model.depth += index;
-				tempS.shadow.depth += index;
+				avatar.model.depth += index;
+				avatar.shadow.depth += index;
 				
-				tempS.talkBg.depth += index+5;
-				tempS.talkTxt.depth = tempS.talkBg.depth + index+5;
+				avatar.talkBg.depth += index+5;
+				avatar.talkTxt.depth = avatar.talkBg.depth + index+5;
 				
-				tempS.nameTxt.depth += index;
+				avatar.nameTxt.depth += index;
 				
-				tempS.show(oInfo.mod);
+				avatar.show(oInfo.mod);
 				
-				tempS.changeState = BaseAvatar.Action.stand;
-				tempS.changeDirect = (BaseAvatar.Direct)(UnityEngine.Random.Range(100,0)>=50 ? 1: 0);
+				avatar.changeState = BaseAvatar.Action.stand;
+				avatar.changeDirect = (BaseAvatar.Direct)(UnityEngine.Random.Range(100,0)>=50 ? 1: 0);
 				
 				if(!string.IsNullOrEmpty(oInfo.short_name))
 				{
-					tempS.nameTxt.text = "["+oInfo.short_name+"]"+oInfo.role_name;
+					avatar.nameTxt.text = "["+oInfo.short_name+"]"+oInfo.role_name;
 				}else
 				{
-					tempS.nameTxt.text = oInfo.role_name;
+					avatar.nameTxt.text = oInfo.role_name;
 				}
 					
-				heroList.Add(tempS);
+				heroList.Add(avatar);
 
 				// Only friends with a main set can get a battle bubble, shown about one time in
 				// five.
@@ -212,7 +212,7 @@ public class CityPanel : BaseMonoBehaviour {
 				{
 					if(UnityEngine.Random.Range(100,0)>=80)
 					{
-						tempS.showTalkMsg("与"+oInfo.main+"战斗中");
+						avatar.showTalkMsg("与"+oInfo.main+"战斗中");
 					}
 				}
 				
