@@ -31,13 +31,13 @@ public class LandWarBigCard : BaseMonoBehaviour {
 	/// caption; the bigLight onFinished hook set in Awake then starts hideCard.
 	/// </summary>
 	public void showMovie(LandWarData.UseCardInfo useCard){
-		union_war_card cardIndo=(union_war_card)Cache.UnionWarCardList[useCard.id];
-		nameTxt.text=cardIndo.name;
+		union_war_card cardInfo=(union_war_card)Cache.UnionWarCardList[useCard.id];
+		nameTxt.text=cardInfo.name;
 		// A card whose target is our own union counts as used against us, so the caption names the
 		// user (fname) rather than the target (tname).
 		bool isDebuff=useCard.to==Data.role.union_id;
-		descTxt.text=cardIndo.desc_3;
-		string color=cardIndo.category==1?"[00ff00]":"[ff0000]";
+		descTxt.text=cardInfo.desc_3;
+		string color=cardInfo.category==1?"[00ff00]":"[ff0000]";
 		if(isDebuff){
 			useTxt.text=color+StringUtil.getStarName(useCard.fshort_name)+useCard.fname+"\n对我们使用了[-]";
 		}else{
@@ -49,8 +49,8 @@ public class LandWarBigCard : BaseMonoBehaviour {
 		cardTipBg.gameObject.SetActive (false);
 		cardTipBg.alpha = 1;
 		card.alpha = 1;
-		card.spriteName = cardIndo.category==1?"badgecard1":"badgecard2";
-		signSp.spriteName = "card"+cardIndo.id;
+		card.spriteName = cardInfo.category==1?"badgecard1":"badgecard2";
+		signSp.spriteName = "card"+cardInfo.id;
 		// Rotation, scale, position and alphas are reset first so a card replayed while still
 		// visible starts from the same pose every time; the earlier card's tweens and glow stop,
 		// so its fade does not hide this one.
@@ -64,7 +64,7 @@ public class LandWarBigCard : BaseMonoBehaviour {
 
 		transform.localPosition = new Vector3 (0, -116);
 		transform.DOLocalMoveY (-16, timeShow).OnComplete(()=>{
-			bigLight.namePrefix=cardIndo.category==2?"beffect0":"geffect0";
+			bigLight.namePrefix=cardInfo.category==2?"beffect0":"geffect0";
 			bigLight.gameObject.SetActive(true);
 			bigLight.ResetToBeginning();
 			bigLight.Play();

@@ -65,7 +65,7 @@ public class LandWarPanel : BaseMonoBehaviour
     private LandWarBuyPanel buyPanel;
     private LandWarListPanel2 listPanel;
     private LandWarReplyPanel replayPanel;
-	private LandWarTipPanel blancePanel;
+	private LandWarTipPanel balancePanel;
     private List<LandWarNoticeItem> cardLogList;
 
 
@@ -305,11 +305,11 @@ public class LandWarPanel : BaseMonoBehaviour
     void onBalance(JsonData msg)
     {
         LandWarData.LandBalance balanceInfo = Data.landWar.json2info<LandWarData.LandBalance>(msg["data"]);
-        if (blancePanel == null)
+        if (balancePanel == null)
         {
-            blancePanel = ToolKit.loadPrefab<LandWarTipPanel>("panles/LandWarTipPanel", transform, "LandWarTipPanel");
+            balancePanel = ToolKit.loadPrefab<LandWarTipPanel>("panles/LandWarTipPanel", transform, "LandWarTipPanel");
         }
-        blancePanel.show(balanceInfo);
+        balancePanel.show(balanceInfo);
     }
 
     void onClose(JsonData msg)
