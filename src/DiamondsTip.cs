@@ -25,11 +25,7 @@ public class DiamondsTip
 	public static string LeagueWarClearCD = "LeagueWarClearCD";
 	public static string LeagueDonate = "LeagueDonate";
 
-	/// <summary>
-	/// The value here is "LeagueDonate10", which differs from the field's spelling. Code matching
-	/// on the string must use the value.
-	/// </summary>
-	public static string LeagurDonate10 = "LeagueDonate10";
+	public static string LeagueDonate10 = "LeagueDonate10";
 
 
 

@@ -315,7 +315,7 @@ public class LeagueGodnessPanel : BaseMonoBehaviour {
             });
 		}
 		else if (goldBtn2.gameObject == go) {
-            DiamondsDialog.show("提示", "本次贡献需要消耗1000彩钻(只消耗彩钻)", Data.checkDiamondsTip(DiamondsTip.LeagurDonate10), (boo, check) => {
+            DiamondsDialog.show("提示", "本次贡献需要消耗1000彩钻(只消耗彩钻)", Data.checkDiamondsTip(DiamondsTip.LeagueDonate10), (boo, check) => {
                 if (boo)
                 {
                     JsonData msg = new JsonData();
@@ -323,7 +323,7 @@ public class LeagueGodnessPanel : BaseMonoBehaviour {
                     msg["type"] = 4;
                     Socket.Send(CMD.League_donate, msg);
                     if (check)
-                        Data.addDiamondsTip(DiamondsTip.LeagurDonate10);
+                        Data.addDiamondsTip(DiamondsTip.LeagueDonate10);
                 }
             });
 		}
