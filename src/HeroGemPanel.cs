@@ -327,7 +327,7 @@ public class HeroGemPanel : BaseMonoBehaviour
         nameTxt.text = name;
 
         Res.showGemIcon(icon, info.baseInfo.sp_weapon_icon + "");
-        levelTxt.text = string.Format("Lv." + info.gem_level, new System.Object[0]);
+        levelTxt.text = "Lv." + info.gem_level;
         levelTxt.gameObject.SetActive(info.gem_level > 0);
 
         typeTxt.text = typeInfo.name;
