@@ -4309,7 +4309,7 @@ public class CacheData : JsonData
     {
         // The team is looked up by id in MonsterTeamList. The comparison rate is the enemy's cpi
         // as a percentage of the player's, e.g. 1500 against 1000 gives 150.
-        monster_team monster = (monster_team)MonsterTeamList[teamId];
+        monster_team monster = MonsterTeamList[teamId];
         // With selfCpi 0 the float division gives infinity, or NaN when the team's cpi is also 0.
         float rate = (float)monster.cpi / (float)selfCpi * 100.0f;
         ICollection col = EnemyEvaluateList.Values;

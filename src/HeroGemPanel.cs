@@ -317,7 +317,7 @@ public class HeroGemPanel : BaseMonoBehaviour
         if (info.baseInfo.sp_weapon_type == 0 || info.baseInfo.appraise < 5)
             return;
 
-        typeInfo = (hero_sp_weapon_type)Cache.HeroSpWeaponTypeList[info.baseInfo.sp_weapon_type];
+        typeInfo = Cache.HeroSpWeaponTypeList[info.baseInfo.sp_weapon_type];
         cpiTxt.text = info.gem_cpi + "";
         string name = HeroConstants.getHeroName(info.baseInfo.weapon, info.baseInfo.appraise);
         if (info.gem_wake > 0)
@@ -488,7 +488,7 @@ public class HeroGemPanel : BaseMonoBehaviour
 
         // This is a direct cast with no null check, so the level table must also have a row for
         // the current gem_level, including level 0.
-        hero_sp_weapon_level curWLevel = (hero_sp_weapon_level)Cache.HeroSpWeaponLevelList[info.gem_level];
+        hero_sp_weapon_level curWLevel = Cache.HeroSpWeaponLevelList[info.gem_level];
 
         if (wLevel != null)
         {

@@ -127,7 +127,7 @@ public class LeagueHunterPanel : BaseMonoBehaviour
 			info = Cache.LeagueBossList[Cache.LeagueBossList.Count] as league_boss;
 		}
 		rankTxt.text = info.id  + "";
-		monster_team cfg = Cache.MonsterTeamList[info.monster_id] as monster_team;
+		monster_team cfg = Cache.MonsterTeamList[info.monster_id];
 		nameTxt.text = cfg.name;
 		cpiTxt.text = "战力 " + cfg.cpi;
 		avatar.show(cfg.model);

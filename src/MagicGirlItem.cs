@@ -179,7 +179,7 @@ public class MagicGirlItem : BaseMonoBehaviour
     {
         _level = level;
         nameSp.spriteName = "witchword" + level;
-        monster_team monster = (monster_team)Cache.MonsterTeamList[System.Convert.ToInt32(npc)];
+        monster_team monster = Cache.MonsterTeamList[System.Convert.ToInt32(npc)];
         cpiTxt.text = monster.cpi.ToString();
         Res.showUIbgTexture(girl, string.Format("{0}{1}", "witchnpc", Data.activity.actMagicGirl.type));
         if (canPillage)

@@ -257,7 +257,7 @@ public class NewEquipMergePanel : BaseMonoBehaviour
 		if ((int)msg ["data"] ["op"] == 0) {
 			string res = msg ["data"] ["res"].ToString ();
 			string getItemStr = string.Empty;
-			IDictionary counts = (IDictionary)msg ["data"] ["counts"];
+			IDictionary counts = msg ["data"] ["counts"];
 			foreach (DictionaryEntry de in counts) {
 				if (getItemStr == string.Empty) {
 					getItemStr += getColorType (de.Key.ToString ()) + "x" + de.Value.ToString ();

@@ -64,7 +64,7 @@ public class WorldSelectPanel : BaseMonoBehaviour
 		// The list maps stage id to its star string; ids not shown in the current area are not in
 		// maps and are passed over.
 		LitJson.JsonData data = msg["data"]["list"];
-		System.Collections.IDictionary idict = data as System.Collections.IDictionary;  
+		System.Collections.IDictionary idict = data;  
 		foreach (System.Collections.DictionaryEntry entry in idict) 
 		{
 
