@@ -810,11 +810,6 @@ public class CallPanel : BaseMonoBehaviour
         //服务器的开服时间是减掉8个小时
         int openTime = ((Data.role.open_time + 8 * 3600) / (3600 * 24)) * 3600 * 24;
         int openTimeNew = openTime - 8 * 3600;
-        DateTime dt = StringUtil.ConvertIntDateTime(Data.role.open_time);
-        DateTime dt2 = StringUtil.ConvertIntDateTime(openTimeNew);
-
-        string timeStr = dt.ToString("yyyy-MM-dd HH:mm:ss");
-        string timeStr2 = dt2.ToString("yyyy-MM-dd HH:mm:ss");
 
         // The hero is hidden exchange_day days after the start of its server_day, counted from
         // that opening midnight.

@@ -438,8 +438,7 @@ public class NewEquipMergePanel : BaseMonoBehaviour
 
 	private void showDecompose ()
 	{
-		ArrayList array = null;
-		array = Data.bag.getEquipByType (ItemInfo.EquipAll);
+		ArrayList array = Data.bag.getEquipByType (ItemInfo.EquipAll);
 		ArrayList list = new ArrayList ();
 		// Only gear above purple (effect_base over 3) is listed for manual breakdown. Green, blue
 		// and purple are only counted, for the quality checkboxes.
